@@ -1,0 +1,186 @@
+using System;
+using System.Text;
+
+namespace PinyinInitials
+{
+    /// <summary>
+    /// Maps Chinese characters to the uppercase Latin initial of their pinyin by comparing
+    /// multi-byte code values against boundary characters in the system default ANSI code page.
+    /// </summary>
+    internal class PinyinInitialConverter
+    {
+        private static bool initialized;
+
+        private static int firstCode;
+
+        private static int lastCode;
+
+        private static char[] boundaryChars;
+
+        private static int[] boundaryCodes;
+
+        private static char[] initialLetters;
+
+        /// <summary>
+        /// Builds boundaryCodes lazily on first use. The flag is not synchronized, so concurrent
+        /// first calls may both fill the table with the same values.
+        /// </summary>
+        private static void EnsureInitialized()
+        {
+            bool flag = PinyinInitialConverter.initialized;
+            if (!flag)
+            {
+                // The 26 entries line up one to one with initialLetters. Repeated boundary
+                // characters give equal codes and therefore empty ranges, so those letters are
+                // skipped.
+                for (int i = 0; i < 26; i++)
+                {
+                    PinyinInitialConverter.boundaryCodes[i] = PinyinInitialConverter.GetCharCode(PinyinInitialConverter.boundaryChars[i]);
+                }
+                // Sentinel upper bound, so the search below can read boundaryCodes[num2 + 1] for
+                // every num2 up to 25.
+                PinyinInitialConverter.boundaryCodes[26] = PinyinInitialConverter.lastCode;
+                PinyinInitialConverter.initialized = true;
+            }
+        }
+
+        /// <summary>
+        /// value must not be null; its Length is read outside the try block. If any character
+        /// throws during conversion, the whole result becomes empty.
+        /// </summary>
+        public static string ToPinyinInitials(string value)
+        {
+            PinyinInitialConverter.EnsureInitialized();
+            string text = "";
+            int num = value.Length;
+            try
+            {
+                for (int i = 0; i < num; i++)
+                {
+                    text += PinyinInitialConverter.GetInitial(value[i]);
+                }
+            }
+            catch (Exception)
+            {
+                text = "";
+            }
+            return text;
+        }
+
+        private static char GetInitial(char chr)
+        {
+            bool flag = chr >= 'a' && chr <= 'z';
+            if (flag)
+            {
+                // Lowercase ASCII becomes uppercase, e.g. 'b' (98) gives 98 - 97 + 65 = 66, which
+                // is 'B'.
+                return (char)((int)chr - 97 + 65);
+            }
+            bool flag2 = chr >= 'A' && chr <= 'Z';
+            char result;
+            if (flag2)
+            {
+                result = chr;
+            }
+            else
+            {
+                int num = PinyinInitialConverter.GetCharCode(chr);
+                // Characters whose code falls outside the table range, including single-byte
+                // characters that return code 0, are returned unchanged.
+                bool flag3 = num < PinyinInitialConverter.firstCode || num > PinyinInitialConverter.lastCode;
+                if (flag3)
+                {
+                    result = chr;
+                }
+                else
+                {
+                    int num2 = 0;
+                    // Finds the half-open range [boundaryCodes[i], boundaryCodes[i+1]) that
+                    // contains the code.
+                    while (num2 < 26 && (num < PinyinInitialConverter.boundaryCodes[num2] || num >= PinyinInitialConverter.boundaryCodes[num2 + 1]))
+                    {
+                        num2++;
+                    }
+                    // lastCode equals the exclusive sentinel, so no range matches it; it is forced
+                    // to the final letter instead.
+                    bool flag4 = num == PinyinInitialConverter.lastCode;
+                    if (flag4)
+                    {
+                        num2 = 25;
+                    }
+                    // Letters are stored in lowercase, so this branch returns lowercase while
+                    // ASCII input is returned uppercase.
+                    result = PinyinInitialConverter.initialLetters[num2];
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Returns the first two bytes of the character in Encoding.Default as a big-endian value,
+        /// or 0 if it encodes to fewer than two bytes or the encoding throws. Results depend on the
+        /// machine's ANSI code page.
+        /// </summary>
+        private static int GetCharCode(char chr)
+        {
+            string text = "";
+            text += chr;
+            int result;
+            try
+            {
+                byte[] bytes = Encoding.Default.GetBytes(text);
+                bool flag = bytes.Length < 2;
+                if (flag)
+                {
+                    result = 0;
+                    return result;
+                }
+                // Lead byte goes in the high 8 bits; e.g. bytes 0xB0 0xA1 give 0xB0A1 = 45217,
+                // which is firstCode.
+                result = ((int)bytes[0] << 8 & 65280) + ((int)bytes[1] & 255);
+                return result;
+            }
+            catch (Exception)
+            {
+            }
+            result = 0;
+            return result;
+        }
+
+        /// <summary>
+        /// Tests raw UTF-16 code units, not code page values. text must not be null.
+        /// </summary>
+        public static bool ContainsHanCharacter(string text)
+        {
+            int num = 57344;
+            int num2 = 45054;
+            char[] array = text.ToCharArray();
+            bool result;
+            foreach (char c in array)
+            {
+                int num3 = Convert.ToInt32(c);
+                // The lower bound is greater than the upper bound, so this condition can never be
+                // true.
+                bool flag = num3 >= num && num3 <= num2;
+                if (flag)
+                {
+                    result = true;
+                    return result;
+                }
+            }
+            result = false;
+            return result;
+        }
+
+
+        static PinyinInitialConverter()
+        {
+            initialized = false;
+            firstCode = 45217;
+            lastCode = 63486;
+            boundaryChars = new char[] { '啊', '芭', '擦', '搭', '蛾', '发', '噶', '哈', '哈', '击', '喀', '垃', '妈', '拿', '哦', '啪', '期', '然', '撒', '塌', '塌', '塌', '挖', '昔', '压', '匝' };
+            boundaryCodes = new int[27];
+            initialLetters = new char[] { 'a', 'b', 'c', 'd', 'e', 'f', 'g', 'h', 'h', 'j', 'k', 'l', 'm', 'n', 'o', 'p', 'q', 'r', 's', 't', 't', 't', 'w', 'x', 'y', 'z' };
+        }
+    }
+}

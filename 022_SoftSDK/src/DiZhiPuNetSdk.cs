@@ -1,0 +1,9 @@
+namespace Soft.SDK
+{
+    /// <summary>
+    /// Empty class with no members or native bindings; it exposes nothing to call.
+    /// </summary>
+    public class DiZhiPuNetSdk
+    {
+    }
+}

@@ -1,0 +1,134 @@
+using Soft.SDK;
+using Soft.VideoBase;
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace Jvs801Cut
+{
+    /// <summary>
+    /// Cuts JVS files: a player finds key-frame byte positions, and the header is rewritten with
+    /// the new frame count.
+    /// </summary>
+    internal class Jvs801CutVideo : CutVideoAbstract
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override unsafe void Start()
+        {
+            try
+            {
+                FileStream fileStream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                FileStream fileStream2 = new FileStream(this._saveFileName, FileMode.Create);
+                byte[] array = new byte[102400L];
+                long num = (long)(fileStream.Length * this._startPercent);
+                long num2 = (long)(fileStream.Length * this._endPercent);
+                // Frame count written to the header; it is replaced when a start key frame is
+                // found.
+                long num3 = (long)(this._endFrame - this._startFrame);
+                this._port = (int)JVS801SDK.JVSP_CreatePlayer(true);
+                JVS801SDK.JVSP_OpenFile(this._port, this._fileName);
+                JVS801SDK.JVSP_Play(this._port);
+                Thread.Sleep(200);
+                // Each seek is followed by a sleep so the player has moved before its position is
+                // read.
+                JVS801SDK.JVSP_GotoKeyFrame(this._port, this._startFrame, true);
+                Thread.Sleep(200);
+                int num4 = 0;
+                int num5 = 0;
+                if (JVS801SDK.JVSP_GetKeyFramePos(this._port, ref this._startKeyPos, ref num4))
+                {
+                    num = (long)this._startKeyPos;
+                    num3 = (long)(this._endFrame - num4);
+                }
+
+                JVS801SDK.JVSP_GotoKeyFrame(this._port, this._endFrame, true);
+                Thread.Sleep(200);
+                if (JVS801SDK.JVSP_GetKeyFramePos(this._port, ref this._endKeyPos, ref num5))
+                {
+                    num2 = (long)this._endKeyPos;
+                    // Uses the start key frame's index, num4, not the end one, to match the new
+                    // start position.
+                    num3 = (long)(this._endFrame - num4);
+                }
+
+                int num6 = sizeof(JVS801SDK._JVS_HEADER);
+                byte[] array2 = new byte[num6];
+                array2.Initialize();
+                IntPtr intPtr = Marshal.AllocHGlobal(num6);
+                // Takes the header from the player if it has one; otherwise reads it from the file
+                // start. Either way only i_total_frames changes.
+                if (JVS801SDK.JVSP_GetHeaderData(this._port, intPtr))
+                {
+                    JVS801SDK._JVS_HEADER* ptr = (JVS801SDK._JVS_HEADER*)(void*)intPtr;
+                    ptr->i_total_frames = (uint)num3;
+                    Marshal.Copy(intPtr, array2, 0, num6);
+                }
+                else
+                {
+                    fileStream.Seek(0L, SeekOrigin.Begin);
+                    fileStream.Read(array2, 0, num6);
+                    fixed (byte* ptr2 = array2)
+                    {
+                        JVS801SDK._JVS_HEADER* ptr3 = (JVS801SDK._JVS_HEADER*)ptr2;
+                        ptr3->i_total_frames = (uint)num3;
+                    }
+                }
+
+                // The header block is written twice in a row before the frame data.
+                fileStream2.Write(array2, 0, num6);
+                fileStream2.Write(array2, 0, num6);
+                JVS801SDK.JVSP_Stop(this._port);
+                JVS801SDK.JVSP_ReleasePlayer(this._port);
+                // Copies from the start key position to the end key position in 102400-byte
+                // blocks, rounded up.
+                int num7 = ((num2 - num) % (long)array.Length == 0L) ? ((int)((num2 - num) / (long)array.Length)) : ((int)((num2 - num) / (long)array.Length) + 1);
+                fileStream.Seek(num, SeekOrigin.Begin);
+                int num9;
+                for (int i = 0; i < num7; i++)
+                {
+                    if (this._killProcess)
+                    {
+                        break;
+                    }
+
+                    num9 = fileStream.Read(array, 0, 102400);
+                    if (i == num7 - 1)
+                    {
+                        num9 = (((num2 - num) % (long)array.Length == 0L) ? num9 : ((int)(num2 - num - (long)(array.Length * (num7 - 1)))));
+                    }
+
+                    fileStream2.Write(array, 0, num9);
+                    array.Initialize();
+                    this._progress = (i + 1) * 100 / num7;
+                    if (this.CutVideoProgressEvent != null)
+                    {
+                        this.CutVideoProgressEvent(this._progress);
+                    }
+                }
+
+                fileStream.Flush();
+                fileStream.Close();
+                fileStream2.Flush();
+                fileStream2.Close();
+                if (!this._killProcess)
+                {
+                    this._progress = 100;
+                    if (this.CutVideoProgressEvent != null)
+                    {
+                        this.CutVideoProgressEvent(this._progress);
+                    }
+                }
+            }
+            catch
+            {
+            }
+
+            if (this.CutVideoOverEvent != null)
+            {
+                this.CutVideoOverEvent(this._result);
+            }
+        }
+    }
+}
