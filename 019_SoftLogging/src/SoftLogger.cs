@@ -32,7 +32,7 @@ namespace Soft.Logging
     <appender-ref ref=""SoftLoggerAppender"" />
   </logger>
   <appender name=""SoftLoggerAppender"" type=""log4net.Appender.RollingFileAppender,log4net"" >
-    <param name=""File"" value=""{path}\{fileName}\{fileName}.log""/>
+    <param name=""File"" value=""{path}/{fileName}/{fileName}.log""/>
     <param name=""AppendToFile"" value=""true"" />
     <param name=""RollingStyle"" value=""Date"" />
     <param name=""DatePattern"" value=""yyyy_MM_dd.log"" />
