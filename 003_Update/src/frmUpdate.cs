@@ -50,9 +50,9 @@ namespace Update
 
         private void frmUpdate_Load(object sender, EventArgs e)
         {
-            // All three values must be set before the form loads; an empty one closes the form
+            // All three values must be set before the form loads; a missing one closes the form
             // without updating.
-            if (_appName.Length < 1 || _dirUpdate.Length < 1 || _dirTemp.Length < 1)
+            if (string.IsNullOrEmpty(_appName) || string.IsNullOrEmpty(_dirUpdate) || string.IsNullOrEmpty(_dirTemp))
             {
                 Close();
             }
@@ -75,8 +75,7 @@ namespace Update
             // True only when a running instance was found, so the program is restarted only if it
             // was running before.
             bool blRestart = KillProcess(_appName);
-            // CloseMainWindow returns once the close message is sent, not when the process has
-            // exited; the pause gives it time to let go of its files before they are overwritten.
+            // KillProcess waits for the program to exit; the pause lets it release its files.
             Thread.Sleep(1000);
             CreatTempFolder();
             List<System.IO.FileInfo> updateFiles = GetUpdatedFile();
@@ -90,7 +89,7 @@ namespace Update
                 {
                     if (blRestart)
                     {
-                        System.Diagnostics.Process.Start(_appName + ".exe");
+                        System.Diagnostics.Process.Start(AppDomain.CurrentDomain.BaseDirectory + _appName + ".exe");
                     }
                 }
                 else
@@ -104,7 +103,7 @@ namespace Update
         private List<System.IO.FileInfo> GetUpdatedFile()
         {
             DirectoryInfo info = new DirectoryInfo(_dirUpdate);
-            if (info == null)
+            if (!info.Exists)
             {
                 return new List<FileInfo>();
             }
@@ -119,8 +118,8 @@ namespace Update
             string dirApp = AppDomain.CurrentDomain.BaseDirectory;
             foreach (FileInfo fileinfo in updateFiles)
             {
-                string filePathTarget = string.Format(@"{0}\{1}", dirApp, fileinfo.Name);
-                string filePathSource = string.Format(@"{0}\{1}", _dirTemp, fileinfo.Name);
+                string filePathTarget = string.Format(@"{0}\{1}", dirApp, RelativeName(fileinfo));
+                string filePathSource = string.Format(@"{0}\{1}", _dirTemp, RelativeName(fileinfo));
                 // Files added by the update have no backup in the temp folder; their failed copy
                 // is caught and the new file stays.
                 if (File.Exists(filePathTarget))
@@ -142,8 +141,6 @@ namespace Update
             if (Directory.Exists(_dirTemp))
             {
                 DirectoryInfo dir = new DirectoryInfo(_dirTemp);
-                // Only top-level files are removed; Directory.Delete below is not recursive, and
-                // if subfolders remain its failure is caught.
                 foreach (FileInfo fileinfo in dir.GetFiles())
                 {
                     try
@@ -158,7 +155,7 @@ namespace Update
 
                 try
                 {
-                    Directory.Delete(_dirTemp);
+                    Directory.Delete(_dirTemp, true);
                 }
                 catch(Exception ex)
                 {
@@ -183,7 +180,7 @@ namespace Update
 
                 try
                 {
-                    Directory.Delete(_dirUpdate);
+                    Directory.Delete(_dirUpdate, true);
                 }
                 catch (Exception ex)
                 {
@@ -199,12 +196,12 @@ namespace Update
             foreach (FileInfo fileinfo in updateFiles)
             {
                 
-                // Only the file name is kept, so files from subfolders of the update folder are
-                // copied straight into the program folder root; the backup and rollback paths
+                // Files keep their place below the update folder; the backup and rollback paths
                 // follow the same rule.
-                string filePathTarget = string.Format(@"{0}\{1}", dirApp, fileinfo.Name);  
+                string filePathTarget = string.Format(@"{0}\{1}", dirApp, RelativeName(fileinfo));  
                 try
                 {
+                    Directory.CreateDirectory(Path.GetDirectoryName(filePathTarget));
                     File.Copy(fileinfo.FullName, filePathTarget, true);
                 }
                 catch (Exception ex)
@@ -227,12 +224,13 @@ namespace Update
             string dirApp = AppDomain.CurrentDomain.BaseDirectory;
             foreach (FileInfo fileinfo in updateFiles)
             {
-                string filePathApp = string.Format(@"{0}\{1}", dirApp, fileinfo.Name);
-                string filePathBackup = string.Format(@"{0}\{1}", _dirTemp, fileinfo.Name);
+                string filePathApp = string.Format(@"{0}\{1}", dirApp, RelativeName(fileinfo));
+                string filePathBackup = string.Format(@"{0}\{1}", _dirTemp, RelativeName(fileinfo));
                 if (File.Exists(filePathApp))
                 {
                     try
                     {
+                        Directory.CreateDirectory(Path.GetDirectoryName(filePathBackup));
                         File.Copy(filePathApp, filePathBackup, true);
                     }
                     catch (Exception ex)
@@ -243,6 +241,14 @@ namespace Update
             }
 
             return blResult;
+        }
+
+        /// <summary>
+        /// The file's path below the update folder.
+        /// </summary>
+        private string RelativeName(FileInfo fileinfo)
+        {
+            return fileinfo.FullName.Substring(new DirectoryInfo(_dirUpdate).FullName.Length).TrimStart('\\', '/');
         }
 
         private void CreatTempFolder()
@@ -285,8 +291,8 @@ namespace Update
                     for (int i = 0; i < shipProcesses.Length; i++)
                     {
                         // False means there is no main window or the message could not be sent, so
-                        // the process is killed outright.
-                        if (shipProcesses[i].CloseMainWindow() == false)
+                        // the process is killed outright; so is one that has not exited in time.
+                        if (shipProcesses[i].CloseMainWindow() == false || !shipProcesses[i].WaitForExit(5000))
                         {
                             shipProcesses[i].Kill();
                         }

@@ -198,7 +198,7 @@ namespace Soft.Configuration
         private static byte[] getBytes(string s,string encodingName)
         {
             if (s != null)
-                return Encoding.GetEncoding(encodingName).GetBytes(s);
+                return Encoding.GetEncoding(encodingName).GetBytes(s + "\0");
             return null;
         } 
     }

@@ -25,7 +25,7 @@ namespace Soft.SDK
 
         //extract feature
         [DllImport(DllName, EntryPoint = "#3", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int ExtractFeature(IntPtr _hWnd, ref BITMAPINFOHEADER frameHeader, IntPtr frameData, ref FmEngFeature feature);
+        public static extern int ExtractFeature(IntPtr _hWnd, ref FranlzeEng.BITMAPINFOHEADER frameHeader, IntPtr frameData, ref FmEngFeature feature);
 
         /// <summary>
         /// Each setter returns the engine's status code and should be called after Init has

@@ -47,7 +47,7 @@ namespace Soft.SDK
         /// </summary>
         public struct RtFgEngInitParam
         {
-            public BITMAPINFOHEADER frameInfo;
+            public FranlzeEng.BITMAPINFOHEADER frameInfo;
             public int faceWidthMin;
             public int faceCountMax;
             public int extractFeature;

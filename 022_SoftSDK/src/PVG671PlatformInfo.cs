@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
-using IPVGServer.PVG;
 
 namespace Soft.SDK
 {

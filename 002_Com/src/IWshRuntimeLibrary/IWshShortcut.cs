@@ -7,7 +7,7 @@ namespace IWshRuntimeLibrary
     //////////////////////////////////////////////////////////////////////
     // IWshShortcut interface
     //////////////////////////////////////////////////////////////////////
-    [ComImport, DefaultMember("FullName"), Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B")]
+    [ComImport, DefaultMember("FullName"), Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface IWshShortcut
     {
         /// <summary>
