@@ -10,12 +10,12 @@ namespace Caching
     /// key stays. Key-based members (ContainsKey, Count, Keys, Remove) see dead entries too;
     /// value-based ones (indexer, TryGetValue, Contains, enumeration) skip them.
     /// </summary>
-    internal sealed class WeakDictionary<TKey, TValue> : ICollection<KeyValuePair<TKey, TValue>>, IDictionary<TKey, TValue>, IEnumerable, IEnumerable<KeyValuePair<TKey, TValue>> where TValue: class
+    internal sealed class WeakReferenceDictionary<TKey, TValue> : ICollection<KeyValuePair<TKey, TValue>>, IDictionary<TKey, TValue>, IEnumerable, IEnumerable<KeyValuePair<TKey, TValue>> where TValue: class
     {
         private IDictionary<TKey, WeakReference> dictionary;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public WeakDictionary()
+        public WeakReferenceDictionary()
         {
             this.dictionary = new Dictionary<TKey, WeakReference>();
         }
@@ -173,10 +173,10 @@ namespace Caching
 
         private sealed class WeakValueCollection : ICollection<TValue>, IEnumerable<TValue>, IEnumerable
         {
-            private WeakDictionary<TKey, TValue> owner;
+            private WeakReferenceDictionary<TKey, TValue> owner;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public WeakValueCollection(WeakDictionary<TKey, TValue> parent)
+            public WeakValueCollection(WeakReferenceDictionary<TKey, TValue> parent)
             {
                 this.owner = parent;
             }
