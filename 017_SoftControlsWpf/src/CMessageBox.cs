@@ -358,7 +358,7 @@ namespace Soft.Controls.Wpf
             //加载样式
             try
             {
-                Application.Current.FindResource("ConfirmMessageStype");
+                Application.Current.FindResource("ConfirmMessageStyle");
             }
             catch (Exception)
             {
@@ -499,7 +499,7 @@ namespace Soft.Controls.Wpf
             //加载样式
             try
             {
-                Application.Current.FindResource("ConfirmMessageStype");
+                Application.Current.FindResource("ConfirmMessageStyle");
             }
             catch (Exception)
             {

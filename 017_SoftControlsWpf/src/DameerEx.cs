@@ -9,6 +9,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.ComponentModel;
 using System.Text;
+using DateTimePickerFormat = System.Windows.Forms.DateTimePickerFormat;
 
 namespace Soft.Controls.Wpf
 {
@@ -253,8 +254,11 @@ namespace Soft.Controls.Wpf
                 }
                 if (txtHour != null)
                 {
+                    txtHour.PreviewKeyUp -= new KeyEventHandler(txtSec_KeyUp);
                     txtHour.PreviewKeyUp += new KeyEventHandler(txtSec_KeyUp);
+                    txtHour.GotFocus -= new RoutedEventHandler(txt_GotFocus);
                     txtHour.GotFocus += new RoutedEventHandler(txt_GotFocus);
+                    txtHour.LostFocus -= new RoutedEventHandler(txtSec_LostFocus);
                     txtHour.LostFocus += new RoutedEventHandler(txtSec_LostFocus);
                     if (Value != null)
                     {
@@ -263,8 +267,11 @@ namespace Soft.Controls.Wpf
                 }
                 if (txtMiu != null)
                 {
+                    txtMiu.PreviewKeyUp -= new KeyEventHandler(txtSec_KeyUp);
                     txtMiu.PreviewKeyUp += new KeyEventHandler(txtSec_KeyUp);
+                    txtMiu.GotFocus -= new RoutedEventHandler(txt_GotFocus);
                     txtMiu.GotFocus += new RoutedEventHandler(txt_GotFocus);
+                    txtMiu.LostFocus -= new RoutedEventHandler(txtSec_LostFocus);
                     txtMiu.LostFocus += new RoutedEventHandler(txtSec_LostFocus);
                     if (Value != null)
                     {
@@ -273,8 +280,11 @@ namespace Soft.Controls.Wpf
                 }
                 if (txtSec != null)
                 {
+                    txtSec.PreviewKeyUp -= new KeyEventHandler(txtSec_KeyUp);
                     txtSec.PreviewKeyUp += new KeyEventHandler(txtSec_KeyUp);
+                    txtSec.GotFocus -= new RoutedEventHandler(txt_GotFocus);
                     txtSec.GotFocus += new RoutedEventHandler(txt_GotFocus);
+                    txtSec.LostFocus -= new RoutedEventHandler(txtSec_LostFocus);
                     txtSec.LostFocus += new RoutedEventHandler(txtSec_LostFocus);
                     if (Value != null)
                     {
@@ -593,7 +603,7 @@ namespace Soft.Controls.Wpf
             {
                 SetValue(ValueProperty, value);
                 // The routed event always reports default(DateTime) as the old value.
-                OnTimeUpdated(default(DateTime), value.Value);
+                OnTimeUpdated(default(DateTime), value ?? DateTime.MinValue);
             }
         }
         #endregion 
@@ -955,7 +965,7 @@ namespace Soft.Controls.Wpf
                 setPos(getPos() + offset);
                 // Appending literal text keeps a one-letter part from being read as a standard
                 // format string. Only the part's own characters stay at the recorded position.
-                string rep = FormatClass.dtpex.Val.ToString(getPart() + "$$$$$$$$0").TrimEnd(',');
+                string rep = FormatClass.dtpex.Val.ToString(getPart() + ",").TrimEnd(',');
                 Text.Remove(getPos(), getLength());
                 Text.Insert(getPos(), rep);
                 // Later parts shift by however much this part grew or shrank. Example: "MMMM" at

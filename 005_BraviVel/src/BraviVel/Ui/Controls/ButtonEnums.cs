@@ -1,4 +1,4 @@
-namespace BraviVel.Ui.Controls
+namespace Soft.Controls.Wpf
 {
     public enum ButtonSizeToContent
     {

@@ -1,4 +1,4 @@
-namespace BraviVel.Ui.Controls
+namespace Soft.Controls.Wpf
 {
     public enum CMessageBoxButton
     {
@@ -8,6 +8,8 @@ namespace BraviVel.Ui.Controls
         YesNoCancel = 3,
         YesNo = 4,
         RetryCancel = 5,
+        None = 6,
+        Ok = OK,
     }
 
     public enum CMessageBoxDefaultButton
@@ -31,6 +33,7 @@ namespace BraviVel.Ui.Controls
         Question = 32,
         Warning = 48,
         Information = 64,
+        Asterisk = 64,
     }
 
     public enum CMessageBoxResult

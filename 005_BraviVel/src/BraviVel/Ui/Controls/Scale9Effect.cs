@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 
-namespace BraviVel.Ui.Controls {
+namespace WPFCtl.Simple {
 	/// <summary>
 	/// Nine-slice stretch effect. Corner bands keep their size, the middle bands scale by
 	/// ScaleX/ScaleY, and EffectMapping converts hit points between the stretched and original

@@ -5,8 +5,9 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.IO;
 using System.ComponentModel;
+using WPFCtl.Simple;
 
-namespace BraviVel.Ui.Controls
+namespace Soft.Controls.Wpf
 {
     /// <summary>
     /// 轻按钮

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
-namespace BraviVel.Ui.Controls
+namespace Soft.Controls.Wpf
 {
     /// <summary>
     ///   带左右带滑动角标的滑动选择
@@ -40,7 +40,7 @@ namespace BraviVel.Ui.Controls
             new PropertyMetadata(0.0, BorderWidthPropertyChanged));
 
         public static readonly DependencyProperty StepProperty = DependencyProperty.Register("Step",
-            typeof(StepChange), typeof(XToggleButton), new UIPropertyMetadata(null));
+            typeof(StepChange), typeof(XToggleButton), new UIPropertyMetadata(new StepChange()));
 
 
         /// <summary>
