@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using TalvaFen.Model;
-using BraviVel.Ui.Controls;
+using Soft.Controls.Wpf;
 
 namespace TalvaFen
 {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using Microsoft.Win32;
 using Soft.Drawings;
-using BraviVel.Ui.Controls;
+using Soft.Controls.Wpf;
 using BraviVel.ViewModel;
 using BraviVel.Model.Common;
 using Image = System.Drawing.Image;

@@ -22,7 +22,7 @@ using Button = System.Windows.Controls.Button;
 using CheckBox = System.Windows.Controls.CheckBox;
 using Image = System.Windows.Controls.Image;
 using MenuItem = System.Windows.Controls.MenuItem;
-using MessageBox = Soft.Controls.Wpf.XMessageBox;
+using MessageBox = Soft.Controls.Wpf.CMessageBox;
 using WindowState = System.Windows.WindowState;
 
 #endregion

@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading;
 using System.Windows;
 using System.Windows.Input;
-using BraviVel.Ui.Controls;
+using Soft.Controls.Wpf;
 using Soft.Core;
 using Soft.VideoBase;
 
