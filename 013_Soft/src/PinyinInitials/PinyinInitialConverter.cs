@@ -5,7 +5,7 @@ namespace PinyinInitials
 {
     /// <summary>
     /// Maps Chinese characters to the uppercase Latin initial of their pinyin by comparing
-    /// multi-byte code values against boundary characters in the system default ANSI code page.
+    /// multi-byte code values against boundary characters in the GB2312 code page.
     /// </summary>
     internal class PinyinInitialConverter
     {
@@ -117,9 +117,9 @@ namespace PinyinInitials
         }
 
         /// <summary>
-        /// Returns the first two bytes of the character in Encoding.Default as a big-endian value,
-        /// or 0 if it encodes to fewer than two bytes or the encoding throws. Results depend on the
-        /// machine's ANSI code page.
+        /// Returns the first two bytes of the character in GB2312 (code page 936), whose codes the
+        /// boundary table holds, as a big-endian value, or 0 if it encodes to fewer than two bytes
+        /// or the encoding throws.
         /// </summary>
         private static int GetCharCode(char chr)
         {
@@ -128,7 +128,7 @@ namespace PinyinInitials
             int result;
             try
             {
-                byte[] bytes = Encoding.Default.GetBytes(text);
+                byte[] bytes = Encoding.GetEncoding(936).GetBytes(text);
                 bool flag = bytes.Length < 2;
                 if (flag)
                 {

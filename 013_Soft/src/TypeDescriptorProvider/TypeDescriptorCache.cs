@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
-using gIG73j3AmmIWu2WaO9w;
+using Soft.Reflection.Accessors;
 using PropertyCache;
-using FoReAs3ctnsS3sOYses;
+using Soft.Binding.Descriptors;
 
 namespace TypeDescriptorProvider
 {
@@ -120,7 +120,7 @@ namespace TypeDescriptorProvider
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static ValueGetters.IValueGetter CreateReader(PropertyInfo property, PropertyCollection config)
 		{
-			ValueGetters.IValueGetter reader = AccessorFactory.nKrmz1Kftg(property);
+			ValueGetters.IValueGetter reader = AccessorFactory.CreateGetter(property);
 			if (reader != null)
 			{
 				// Dictionary.Add throws if the same PropertyInfo is registered twice in one
@@ -133,7 +133,7 @@ namespace TypeDescriptorProvider
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static ValueSetters.IValueSetter CreateWriter(PropertyInfo property, PropertyCollection config)
 		{
-			ValueSetters.IValueSetter writer = AccessorFactory.RkeRZDcrJJ(property);
+			ValueSetters.IValueSetter writer = AccessorFactory.CreateSetter(property);
 			if (writer != null)
 			{
 				config.GetWriters().Add(property, writer);

@@ -75,9 +75,9 @@ namespace Workers
                             {
                                 // The counter tells the scheduler how many workers are parked in
                                 // Wait; it is changed only while the lock is held.
-                                ++Scheduler.threadCountInQueueWaiting;
+                                ++Scheduler.ActiveThreads;
                                 System.Threading.Monitor.Wait(Scheduler);
-                                --Scheduler.threadCountInQueueWaiting;
+                                --Scheduler.ActiveThreads;
                             }
 
                             // After waking, the stop flag is checked before touching the queue so

@@ -1,4 +1,3 @@
-using ScreenCapturing;
 using Soft.Core;
 
 namespace Soft.Core

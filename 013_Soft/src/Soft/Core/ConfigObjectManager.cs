@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
-using ScreenCapturing;
 using Soft.Core;
 
 namespace Soft.Core

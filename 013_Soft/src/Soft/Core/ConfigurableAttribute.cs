@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using ScreenCapturing;
 using Soft.Core;
 
 namespace Soft.Core

@@ -200,23 +200,22 @@ namespace Soft.Core
 					}
 					else
 					{
-						// Each match is a run of non-spaces plus trailing spaces and '=' signs.
-						// For "width = 800" the matches are "width =" and "800", giving key
-						// "width" and value "800".
-						var mches = Regex.Matches(strLine, @"(\S+) *=*");
+						// The first match is the key (a run of characters other than spaces and
+						// '=') with the spaces and '=' after it. For "width=800" and
+						// "width = 800" the matches are "width=" or "width =" and "800", giving
+						// key "width" and value "800", as WriteSettings writes them.
+						var mches = Regex.Matches(strLine, @"([^\s=]+) *=*");
 
 						if (mches.Count >= 2)
 						{
-							// With exactly two tokens the first one, trimmed only of trailing
-							// spaces, is the key, so "a=b" (one token) is skipped.
 							if (mches.Count == 2)
-								insert(mches[0].Value.TrimEnd(), mches[1].Value.TrimStart());
+								insert(mches[0].Groups[1].Value, mches[1].Value.TrimStart());
 							else
 							{
 								// More than two tokens: the value is everything after the first
 								// '=', trimmed, so values may contain spaces.
 								string lValue = strLine.Substring(strLine.IndexOf('=') + 1).Trim();
-								insert(mches[0].Value.TrimEnd(), lValue);
+								insert(mches[0].Groups[1].Value, lValue);
 							}
 						}
 					}
@@ -305,7 +304,7 @@ namespace Soft.Core
 			StackFrame stackFrame = stackTrace.GetFrame(1);     
 			string methodName = stackFrame.GetMethod().Name;    
 			string className = stackFrame.GetMethod().DeclaringType.Name;
-			DiagnosticLog.FileLogger.LogTaggedMessage(className, methodName, str);
+			FileLogging.FileLogger.LogEntry(className, methodName, str);
 		}
 
         /// <summary>
@@ -313,7 +312,7 @@ namespace Soft.Core
         /// </summary>
 		public static void WriteWithDate(string str)
 		{
-			DiagnosticLog.FileLogger.LogPartial(str);
+			FileLogging.FileLogger.LogText(str);
 		}
 
         /// <summary>
@@ -327,7 +326,7 @@ namespace Soft.Core
 			StackFrame stackFrame = stackTrace.GetFrame(1);     //调用者的栈桢
 			string methodName = stackFrame.GetMethod().Name;    //根据栈桢获取方法名
 			string className = stackFrame.GetMethod().DeclaringType.Name;//根据栈桢获取方法所在类
-			DiagnosticLog.FileLogger.LogFormattedMessage(className, methodName, logLine, args);
+			FileLogging.FileLogger.LogFormattedEntry(className, methodName, logLine, args);
 		}
 
         /// <summary>
@@ -337,7 +336,7 @@ namespace Soft.Core
         /// <param name="path">日志文件</param>
 		public static void WriteWithDate(string logLine, string path)
 		{
-			DiagnosticLog.FileLogger.LogAndPrepareFile(logLine, path);
+			FileLogging.FileLogger.LogToDirectory(logLine, path);
 		}
 
 

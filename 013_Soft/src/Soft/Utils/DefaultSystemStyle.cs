@@ -77,6 +77,24 @@ namespace Soft.Utils
             get { return FlatStyle.Standard; }
         }
 
+        /// <summary>
+        /// The default style keeps the system's standard button colours.
+        /// </summary>
+        public Color ButtonBackColor
+        {
+            get { return SystemColors.Control; }
+        }
+
+        public Color ButtonOverColor
+        {
+            get { return SystemColors.ControlLight; }
+        }
+
+        public Color ButtonDownColor
+        {
+            get { return SystemColors.ControlDark; }
+        }
+
         public Color ButtonForeColor
         {
             get { return Color.Black; }

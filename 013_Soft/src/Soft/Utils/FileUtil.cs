@@ -38,21 +38,19 @@ namespace Soft.Utils
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetUniqueFileName(string ext)
         {
-            return FileNameGenerator.GetUniqueFileName(ext);
+            return _FileUtil.GetUniqueFileName(ext);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool CopyFile(string fromPath, string toPath, CopyProgressRoutineEventHandler copyProgressEvent, CopyFileFlags copyFlags, int bufferSize = 3145728)
         {
-            CopyFileClass copyFileClass = new CopyFileClass();
-            return copyFileClass.Copy(fromPath, toPath, copyProgressEvent, copyFlags, bufferSize);
+            return _FileUtil.CopyFile(fromPath, toPath, copyProgressEvent, copyFlags, bufferSize);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool CopyFile(string fromPath, string toPath, CopyProgressRoutineWithUserObjEventHandler copyProgressEvent, CopyFileFlags copyFlags, object userObj, int bufferSize = 3145728)
         {
-            CopyFileClass copyFileClass = new CopyFileClass();
-            return copyFileClass.Copy(fromPath, toPath, copyProgressEvent, copyFlags, userObj, bufferSize);
+            return _FileUtil.CopyFile(fromPath, toPath, copyProgressEvent, copyFlags, userObj, bufferSize);
         }
     }
 }

@@ -85,7 +85,7 @@ namespace Soft.Utils
 
         public static void Yuv32ToYuy2(IntPtr yuv32Buf, IntPtr yuy2Buf, int width, int height)
         {
-            FrameConverter.GatherPixelPairs(yuv32Buf, yuy2Buf, width, height);
+            FrameConverter.CompactPixelPairs(yuv32Buf, yuy2Buf, width, height);
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace Soft.Utils
         /// </summary>
         public static void Yuy2Truncate(IntPtr source, IntPtr destination, int truncateWidth, int truncateHeight, ref Size frameSz)
         {
-            FrameConverter.CropPacked(source, destination, truncateWidth, truncateHeight, ref frameSz);
+            FrameConverter.CropPlane(source, destination, truncateWidth, truncateHeight, ref frameSz);
         }
 
         public static void Yv12Truncate(IntPtr source, IntPtr destination, int truncateWidth, int truncateHeight, ref Size frameSz)

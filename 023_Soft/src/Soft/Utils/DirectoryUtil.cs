@@ -403,7 +403,7 @@ namespace Soft.Utils
                 moTrusteeObj.Get();
                 // The trustee carries only the user name with a null domain; moTrusteeObj is
                 // passed but not read by CreateTrustee.
-                ManagementObject moNewAce = CreateAce(CreateTrustee(null, user, moTrusteeObj), default(SecurityPrivilege));
+                ManagementObject moNewAce = CreateAce(CreateTrustee(null, user, moTrusteeObj), default(AceType));
 
                 mboDacl.Add(moNewAce);
                 // The array is assigned back as a whole, since changing the list alone does not
@@ -480,7 +480,7 @@ namespace Soft.Utils
         /// <param name="moTrustee"></param>
         /// <param name="privilege"></param>
         /// <returns></returns>
-        static ManagementObject CreateAce(ManagementObject moTrustee, SecurityPrivilege privilege)
+        static ManagementObject CreateAce(ManagementObject moTrustee, AceType privilege)
         {
             // The instance is only filled in memory and is used as an embedded object inside the
             // Dacl array.

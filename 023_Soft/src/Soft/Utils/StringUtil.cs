@@ -9,6 +9,11 @@ namespace Soft.Utils
     public class StringUtil
     {
         /// <summary>
+        /// The time text shown while no time is known.
+        /// </summary>
+        public const string DefaultValue = "00:00:00";
+
+        /// <summary>
         /// 把秒换算成时分秒几小时几分几秒
         /// </summary>
         /// <param name="seconds"></param>

@@ -127,9 +127,7 @@ namespace Soft.Utils
                 }
                 // Runs on every exit path, including early returns from inside the try block.
                 GC.Collect();
-                GC.WaitForFullGCComplete();
                 GC.Collect();
-                GC.WaitForFullGCComplete();
             }
             return true;
         }
@@ -214,9 +212,7 @@ namespace Soft.Utils
                     tofs = null;
                 }
                 GC.Collect();
-                GC.WaitForFullGCComplete();
                 GC.Collect();
-                GC.WaitForFullGCComplete();
             }
             return true;
         }

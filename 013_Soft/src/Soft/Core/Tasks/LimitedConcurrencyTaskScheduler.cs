@@ -87,7 +87,7 @@ namespace Soft.Core.Tasks
             {
                 foreach (TaskWorker worker in workers)
                 {
-                    worker.Kill();
+                    worker.Stop();
                 }
 
                 Monitor.PulseAll(this);
@@ -111,7 +111,7 @@ namespace Soft.Core.Tasks
                             {
                                 int index = workers.Count - 1;
                                 worker = workers[index];
-                                worker.Kill();
+                                worker.Stop();
                                 workers.RemoveAt(index);
                                 Monitor.PulseAll(this);
                             }

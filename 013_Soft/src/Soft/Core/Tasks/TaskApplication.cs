@@ -231,6 +231,26 @@ namespace Soft.Core.Tasks
         }
 
         /// <summary>
+        /// Called by Task.Start for a foreground task: registers it, so its changes are reported.
+        /// </summary>
+        internal static void IncreaseForegroundJobCount(Task task)
+        {
+            AddTask(task);
+        }
+
+        /// <summary>
+        /// Messages of the tasks' exceptions. Their resource file is not in the repo, so the key
+        /// itself is the message.
+        /// </summary>
+        internal static class SR
+        {
+            internal static string GetString(string name)
+            {
+                return name;
+            }
+        }
+
+        /// <summary>
         /// Removal is keyed by Id, so a different task object with the same Id is removed as well.
         /// </summary>
         internal static void UnregisterTask(Task task)
