@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using Soft.Utils;
+using Xunit;
+
+namespace BraviVel.Tests.Core
+{
+    public class UtilsJobTests
+    {
+        [Fact]
+        public void StringUtilReadsTheTimeFromAFileName()
+        {
+            Assert.Equal(new[] { new DateTime(2023, 5, 6, 7, 8, 9) }, StringUtil.GetFileTimeFromNameString(@"D:\rec\ch01_2023-05-06_07-08-09.mp4"));
+            Assert.Empty(StringUtil.GetFileTimeFromNameString("clip.mp4"));
+        }
+
+        [Fact]
+        public void GivesThePinyinInitialsOfAChineseName()
+        {
+            Assert.Equal("zsf", PinYinUtil.GetPym("张三丰"));
+            Assert.Equal("wA1", PinYinUtil.GetPym("王a1"));
+        }
+
+        [Fact]
+        public void FileUtilCopiesWithProgressAndCancels()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bvtest-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string src = Path.Combine(dir, "a.bin"), dst = Path.Combine(dir, "b.bin"), cancelled = Path.Combine(dir, "c.bin");
+            byte[] data = new byte[10000];
+            new Random(1).NextBytes(data);
+            File.WriteAllBytes(src, data);
+
+            var percents = new List<int>();
+            Assert.True(FileUtil.CopyFile(src, dst, (total, done, percent) => { percents.Add(percent); return FileUtil.CopyProgressResult.Continue; },
+                FileUtil.CopyFileFlags.COPY_FILE_FAIL_IF_EXISTS, 4096));
+            Assert.Equal(data, File.ReadAllBytes(dst));
+            Assert.Equal(new[] { 40, 81, 100, 100 }, percents);
+
+            Assert.False(FileUtil.CopyFile(src, cancelled, (total, done, percent) => FileUtil.CopyProgressResult.Cancel,
+                FileUtil.CopyFileFlags.COPY_FILE_FAIL_IF_EXISTS, 4096));
+            Assert.False(File.Exists(cancelled));
+        }
+
+        [Fact]
+        public void Yuv420ToRgbGivesTheRightPixel()
+        {
+            // A 2x2 red frame in BT.601: Y=81, U=90, V=240. I420 holds U before V, YV12 V before U.
+            Assert.Equal(new byte[] { 0, 0, 254, 0, 0, 254, 0, 0, 0, 0, 254, 0 }, Convert(new byte[] { 81, 81, 81, 81, 90, 240 }, YuvUtil.Yv12UVToRgb24Downward));
+            Assert.Equal(new byte[] { 0, 0, 254, 0, 0, 254, 0, 0, 0, 0, 254, 0 }, Convert(new byte[] { 81, 81, 81, 81, 240, 90 }, YuvUtil.Yv12ToRgb24Downward));
+        }
+
+        private static byte[] Convert(byte[] frame, Action<IntPtr, IntPtr, int, int> convert)
+        {
+            // Rows of 2 BGR pixels padded to 8 bytes; the first 12 bytes cover row 0, its padding and row 1's first pixel.
+            var src = GCHandle.Alloc(frame, GCHandleType.Pinned);
+            var rgb = new byte[16];
+            var dst = GCHandle.Alloc(rgb, GCHandleType.Pinned);
+            try { convert(src.AddrOfPinnedObject(), dst.AddrOfPinnedObject(), 2, 2); }
+            finally { src.Free(); dst.Free(); }
+            byte[] head = new byte[12];
+            Array.Copy(rgb, head, 12);
+            return head;
+        }
+    }
+}
