@@ -358,7 +358,7 @@ namespace BraviVel.ViewModel
             }
             else
             {
-                var languageType = IniFileCom.IniFile.IniReadValue("Language", "Type");
+                var languageType = IniFileCom.IniFile.ReadString("Language", "Type", "");
                 // The second address is used for the zh-CN language setting and the first for
                 // every other value, so the order of UpdateServices' result matters.
                 var webStr = languageType == "zh-CN" ? webAdds[1] : webAdds[0];

@@ -200,9 +200,13 @@ namespace BraviVel.Model.Common
      else
      {
       // A line with no '=' gives one match and is dropped; a line starting with '=' loses its
-      // first '=' in the value.
+      // first '=' in the value. A "key=" line keeps its key with an empty value.
       var mc = Regex.Matches(line, @"[^=]+");
-      if (mc.Count >= 2)
+      if (mc.Count == 1 && line.IndexOf('=') > 0)
+      {
+       SetValue(mc[0].Value.TrimEnd(), @"");
+      }
+      else if (mc.Count >= 2)
       {
        if (mc.Count == 2)
        {

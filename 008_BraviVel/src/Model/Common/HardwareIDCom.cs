@@ -162,10 +162,14 @@ namespace BraviVel.Model.Common
             {
                 ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("Select * from Win32_NetworkAdapterConfiguration");
                 string serialNumber = "";
-                // Every adapter configuration is visited, and the last one's value is kept; one
-                // with no MacAddress throws and goes to the catch.
+                // Every adapter configuration is visited, and the last one's value is kept;
+                // adapters with no MacAddress (most virtual ones) are skipped.
                 foreach (var mo in managementObjectSearcher.Get())
                 {
+                    if (mo["MacAddress"] == null)
+                    {
+                        continue;
+                    }
                     serialNumber = mo["MacAddress"].ToString().Trim();
                 }
                 return serialNumber;

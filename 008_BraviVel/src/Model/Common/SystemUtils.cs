@@ -294,10 +294,9 @@ namespace BraviVel.Model.Common
             try
             {
                 RegistryKey key = Registry.LocalMachine;
-                // The 64-bit system picks the Wow6432Node view explicitly. CreateSubKey opens the
-                // key and creates it if absent, which needs write access to HKLM; an access
-                // failure lands in the catch below.
-                key = key.CreateSubKey(Environment.Is64BitOperatingSystem? @"SOFTWARE\Wow6432Node\Microsoft\Internet Explorer" : @"SOFTWARE\Microsoft\Internet Explorer");
+                // The 64-bit system picks the Wow6432Node view explicitly. OpenSubKey only reads,
+                // so no write access to HKLM is needed; a missing key gives null.
+                key = key.OpenSubKey(Environment.Is64BitOperatingSystem? @"SOFTWARE\Wow6432Node\Microsoft\Internet Explorer" : @"SOFTWARE\Microsoft\Internet Explorer");
                 if (key != null)
                 {
                     ieVer = (string)key.GetValue("Version");

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using Soft.Configuration;
 
 
 namespace BraviVel.Model.Common
@@ -9,12 +11,12 @@ namespace BraviVel.Model.Common
     public class IniFileCom
     {
         static string _filePath;
-        static IniFile _iniFile;
+        static IniFiles _iniFile;
 
         /// <summary>
         /// ini文件类
         /// </summary>
-        public static IniFile IniFile
+        public static IniFiles IniFile
         {
             // Assigning here replaces the shared instance for every caller.
             get { return IniFileCom._iniFile; }
@@ -35,9 +37,10 @@ namespace BraviVel.Model.Common
         static IniFileCom()
         {
             // Built once by the static constructor, before first use: Common.ini in the
-            // application base directory.
-            _filePath = AppDomain.CurrentDomain.BaseDirectory + "\\Common.ini";
-            _iniFile = new IniFile(_filePath);
+            // application base directory, read and written by Soft.Configuration's IniFiles.
+            // Path.Combine, because the profile calls take the path as it is, with no MONO_IOMAP.
+            _filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Common.ini");
+            _iniFile = new IniFiles(_filePath);
         }
     }
 }

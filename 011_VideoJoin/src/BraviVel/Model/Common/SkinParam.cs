@@ -21,6 +21,11 @@ namespace BraviVel.Model.Common
         public static bool IsHighResolution;
 
         /// <summary>
+        /// 程序运行目录, ending in a separator
+        /// </summary>
+        public static string AppRun = AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>
         /// Runs once on first use of SkinParam, so scale and high-resolution flag are fixed for the
         /// process.
         /// </summary>
