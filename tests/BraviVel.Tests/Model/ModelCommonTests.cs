@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
@@ -61,25 +62,43 @@ namespace BraviVel.Tests.Model
         }
 
         [Fact]
-        public void ConfigHelperWritesAndReadsTheProgramsAppConfig()
+        public void ConfigHelperWritesTheAppConfigThatTheNextRunReads()
         {
-            string key = "bvtest" + Guid.NewGuid().ToString("N");
+            // ConfigurationManager caches appSettings for the run (as ConfigHelper's comment says), so the
+            // write and the read are two runs here: two app domains on the same config file.
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".config");
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><configuration><appSettings/></configuration>");
             try
             {
-                Assert.True(ConfigHelper.SetConfig(key, "on"));
-                Assert.True(ConfigHelper.SetConfig(new Dictionary<string, string> { { key, "off" } }));
-                ConfigurationManager.RefreshSection("appSettings");
-                Assert.Equal("off", ConfigHelper.GetConfig(key));
-                Assert.Equal("off", ConfigHelper.GetConfig()[key]);
-                Assert.Equal("d", ConfigHelper.GetConfig(key + "x", "d"));
-                Assert.False(ConfigHelper.SetConfig(new Dictionary<string, string>()));
+                Assert.Equal("True|True|False", InRun(file, nameof(WriteConfig)));
+                Assert.Equal("off|off|d", InRun(file, nameof(ReadConfig)));
             }
-            finally
+            finally { File.Delete(file); }
+        }
+
+        private static string InRun(string configFile, string method)
+        {
+            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configFile };
+            AppDomain run = AppDomain.CreateDomain("run", null, setup);
+            try
             {
-                var exe = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                exe.AppSettings.Settings.Remove(key);
-                exe.Save();
+                run.DoCallBack((CrossAppDomainDelegate)Delegate.CreateDelegate(typeof(CrossAppDomainDelegate), typeof(ModelCommonTests).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static)));
+                return (string)run.GetData("result");
             }
+            finally { AppDomain.Unload(run); }
+        }
+
+        private static void WriteConfig()
+        {
+            AppDomain.CurrentDomain.SetData("result", ConfigHelper.SetConfig("skin", "on") + "|"
+                + ConfigHelper.SetConfig(new Dictionary<string, string> { { "skin", "off" } }) + "|"
+                + ConfigHelper.SetConfig(new Dictionary<string, string>()));
+        }
+
+        private static void ReadConfig()
+        {
+            AppDomain.CurrentDomain.SetData("result", ConfigHelper.GetConfig("skin") + "|" + ConfigHelper.GetConfig()["skin"] + "|"
+                + ConfigHelper.GetConfig("missing", "d"));
         }
 
         [Fact]
