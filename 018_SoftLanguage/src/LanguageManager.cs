@@ -24,7 +24,7 @@ namespace Soft.Language
         /// <summary>
         /// 用户设置内容
         /// </summary>
-        private static UserSettingModel _UserSetting = new UserSettingModel();
+        private static UserSettingModel _UserSetting = Language.UserSetting;
         /// <summary>
         /// 为使用Element控件而创建的Host
         /// </summary>
@@ -69,6 +69,7 @@ namespace Soft.Language
                 value.Value.Load();
                 value.Value.OnLanguageChanged();
             }
+            Language.OnCurrentLanguageChanged();
             return true;
         }
 
