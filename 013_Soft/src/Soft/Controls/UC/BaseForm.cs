@@ -5,7 +5,6 @@ namespace Soft.Controls.UC {
     using System.ComponentModel;
     using System.Runtime.InteropServices;
     using Soft;
-    using Soft.Forms;
     using Soft.Language;
 
     [ComVisible(false)]

@@ -30,7 +30,6 @@ namespace Soft.Controls.UC
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DateTimePickerExx));
 			this.lblMinute = new System.Windows.Forms.Label();
 			this.lblHour = new System.Windows.Forms.Label();
 			this.lminute = new System.Windows.Forms.NumericUpDown();
@@ -44,21 +43,27 @@ namespace Soft.Controls.UC
 			// 
 			// lblMinute
 			// 
-			resources.ApplyResources(this.lblMinute, "lblMinute");
+			// The layout stood in the control's .resx, which is lost; it is set here instead.
+			this.lblMinute.AutoSize = true;
+			this.lblMinute.Location = new System.Drawing.Point(116, 6);
+			this.lblMinute.Text = "分";
 			this.lblMinute.BackColor = System.Drawing.Color.Transparent;
 			this.lblMinute.ForeColor = System.Drawing.Color.FromArgb(63, 63, 63);
 			this.lblMinute.Name = "lblMinute";
 			// 
 			// lblHour
 			// 
-			resources.ApplyResources(this.lblHour, "lblHour");
+			this.lblHour.AutoSize = true;
+			this.lblHour.Location = new System.Drawing.Point(48, 6);
+			this.lblHour.Text = "时";
 			this.lblHour.BackColor = System.Drawing.Color.Transparent;
 			this.lblHour.ForeColor = System.Drawing.Color.FromArgb(63, 63, 63);
 			this.lblHour.Name = "lblHour";
 			// 
 			// lminute
 			// 
-			resources.ApplyResources(this.lminute, "lminute");
+			this.lminute.Location = new System.Drawing.Point(68, 2);
+			this.lminute.Size = new System.Drawing.Size(45, 21);
 			this.lminute.Maximum = new decimal(new int[] {
 			59,
 			0,
@@ -70,7 +75,8 @@ namespace Soft.Controls.UC
 			// 
 			// lhour
 			// 
-			resources.ApplyResources(this.lhour, "lhour");
+			this.lhour.Location = new System.Drawing.Point(2, 2);
+			this.lhour.Size = new System.Drawing.Size(45, 21);
 			this.lhour.Maximum = new decimal(new int[] {
 			23,
 			0,
@@ -82,7 +88,8 @@ namespace Soft.Controls.UC
 			// 
 			// lsecond
 			// 
-			resources.ApplyResources(this.lsecond, "lsecond");
+			this.lsecond.Location = new System.Drawing.Point(134, 2);
+			this.lsecond.Size = new System.Drawing.Size(45, 21);
 			this.lsecond.Maximum = new decimal(new int[] {
 			59,
 			0,
@@ -94,7 +101,9 @@ namespace Soft.Controls.UC
 			// 
 			// lblSecond
 			// 
-			resources.ApplyResources(this.lblSecond, "lblSecond");
+			this.lblSecond.AutoSize = true;
+			this.lblSecond.Location = new System.Drawing.Point(182, 6);
+			this.lblSecond.Text = "秒";
 			this.lblSecond.BackColor = System.Drawing.Color.Transparent;
 			this.lblSecond.ForeColor = System.Drawing.Color.FromArgb(63, 63, 63);
 			this.lblSecond.Name = "lblSecond";
@@ -110,7 +119,7 @@ namespace Soft.Controls.UC
 			this.Controls.Add(this.lminute);
 			this.Controls.Add(this.lhour);
 			this.Name = "DateTimePickerExx";
-			resources.ApplyResources(this, "$this");
+			this.Size = new System.Drawing.Size(205, 25);
 			this.Load += new System.EventHandler(this.DateTimePickerExxLoad);
 			((System.ComponentModel.ISupportInitialize)(this.lminute)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.lhour)).EndInit();
