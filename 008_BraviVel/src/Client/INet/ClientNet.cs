@@ -1,4 +1,5 @@
 using BraviVel.Model.Common;
+using ProtectApp;
 using Soft.Core;
 using Soft.Logging;
 using System;
@@ -108,9 +109,8 @@ namespace BraviVel.Client.INet
                 feedback.str4 = sb.ToString().Substring(0, sb.Length - 1);
             }
 
-            // bool.Parse throws if the IsVip setting is not "true" or "false", and that exception
-            // is not caught here.
-            if (bool.Parse(CustomConfig.CustomModle["IsVip", false]))
+            // A missing or other IsVip setting counts as false.
+            if (bool.TryParse(CustomConfig.CustomModle["IsVip", false], out bool isVip) && isVip)
             {
                 feedback.str5 = CustomConfig.CustomModle["DisplayName", false];
             }
@@ -137,8 +137,7 @@ namespace BraviVel.Client.INet
                 if (File.Exists(file))
                 {
                     var fileInfo = new FileInfo(file);
-                    // The cast to int overflows for files of 2 GB or more.
-                    size = "xx" + ConfigCom.FileCountSize((int)fileInfo.Length);
+                    size = "xx" + ConfigCom.FileCountSize(fileInfo.Length);
                 }
                 // Mode 0 describes "name$size$ext;". Mode 1 adds "&timestamp" after the name to
                 // match the name given to the copy that is uploaded.
@@ -159,7 +158,7 @@ namespace BraviVel.Client.INet
                 if (File.Exists(file))
                 {
                     var fileInfo = new FileInfo(file);
-                    size = "xx" + ConfigCom.FileCountSize((int)fileInfo.Length);
+                    size = "xx" + ConfigCom.FileCountSize(fileInfo.Length);
                 }
                 // Same description rules as the undecodable list, controlled by the separate mode
                 // flag.
@@ -467,7 +466,7 @@ namespace BraviVel.Client.INet
                 return;
             }
 
-            if (bool.Parse(CustomConfig.CustomModle["IsVip", false]))
+            if (bool.TryParse(CustomConfig.CustomModle["IsVip", false], out bool isVip) && isVip)
             {
                 controlInfo.str2 = CustomConfig.CustomModle["DisplayName", false];
             }
@@ -583,7 +582,7 @@ namespace BraviVel.Client.INet
             {
                 try
                 {
-                    File.Copy(sourceFile, destFile);
+                    File.Copy(sourceFile, destFile, true);
                 }
                 catch (Exception e)
                 {

@@ -311,6 +311,7 @@ namespace BraviVel.Client.INet
         }
     }
 
+#if OTHER_VERSION // out of the build: V2/Reference.cs holds the UpdateFileDetail that the update code and its callers use
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -385,6 +386,7 @@ namespace BraviVel.Client.INet
             }
         }
     }
+#endif
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
     [System.SerializableAttribute()]

@@ -5,6 +5,7 @@ namespace BraviVel.Client.INet {
     using System.Web.Services.Protocols;
     using System.Xml.Serialization;
     using System.ComponentModel;
+    using ProtectApp;
     
     #pragma warning disable 1591
 

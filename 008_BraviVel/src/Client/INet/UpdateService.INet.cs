@@ -60,7 +60,7 @@ namespace BraviVel.Client.INet
                 loginRequestV2 = new UserUpdataSoftwareRequestV2() { SoftId = 0, DeviceSerial = HardwareIDCom.GetHardWareID(), Version = ConfigCom.GetVersionString(), VersionEx = ConfigCom.GetAppVersion(), Req1 = "", Req2 = "" };
                 ServiceV2.Url = url;
                 serviceLib = ServiceV2.UpdateFileRequest(loginRequestV2);
-                if (serviceLib != null && serviceLib.VerifyState != VerifyState.VerifyOk)
+                if (serviceLib != null && serviceLib.VerifyState != VerifyUpdateState.SoftNoUpdate)
                 {
                     return true;
                 }
@@ -97,8 +97,8 @@ namespace BraviVel.Client.INet
                         exists = false;
                         string version = FileVersionInfo.GetVersionInfo(fList[j].FullName).FileVersion;
                         string version2 = list[i].Version;
-                        int version2c = ToVersionInt(version2);
-                        int versionc = ToVersionInt(version);
+                        long version2c = ToVersionInt(version2);
+                        long versionc = ToVersionInt(version);
                         if (version2c > versionc)
                         {
                             returnflist.Add(list[i]);
@@ -119,7 +119,7 @@ namespace BraviVel.Client.INet
             dList = fList;
             return returnflist;
         }
-        private int ToVersionInt(string version)
+        private long ToVersionInt(string version)
         {
             if (version == null)
             {
@@ -146,7 +146,7 @@ namespace BraviVel.Client.INet
             {
                 int.TryParse(parts[3], out revision);
             }
-            return major * 1000 + minor * 100 + build * 10 + revision;
+            return ((long)major << 48) + ((long)minor << 32) + ((long)build << 16) + revision;
         }
         public bool CheckDownloadFiles(List<UpdateFileDetail> listItems, ref List<UpdateFileDetail> returnflist)
         {
@@ -213,6 +213,8 @@ namespace BraviVel.Client.INet
             }
 
             controlCancel = false;
+            totalFileSize = 0;
+            sumLenght = 0;
 
             foreach (var item in fList)
             {

@@ -35,7 +35,7 @@ namespace BraviVel.Client.INet.V2 {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/SoftAuthorityServer")]
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class UpdateFileDetail {
+    public partial class UpdateFileDetail {
         
         private string md5HashField;
         
