@@ -230,5 +230,15 @@ namespace Soft.SDK
         /// RGB32 has four bytes per pixel, so a 640 by 480 frame is 1,228,800 bytes.
         /// </summary>
         public const int T_RGB32 = 7;
+
+        /// <summary>
+        /// The frame type codes above as the enum the decoders compare nType with.
+        /// </summary>
+        public enum EN_DATE_TYPE
+        {
+            DATA_TYPE_UYVY = T_UYVY,
+            DATA_TYPE_YV12 = T_YV12,
+            DATA_TYPE_RGB32 = T_RGB32
+        }
     }
 }

@@ -190,6 +190,13 @@ namespace Soft.SDK
         private const String DllName = @"hikvision_v3\hikvision_v3.dll";
     }
 
+    /// <summary>
+    /// The name Soft.VideoBase's HikV3VideoDecoder and HikVisionModule call this SDK by.
+    /// </summary>
+    public class HikV3SDK : HIKSDKV3
+    {
+    }
+
     public class HikStreamPacket
     {
 

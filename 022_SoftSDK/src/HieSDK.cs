@@ -211,6 +211,16 @@ namespace Soft.SDK
         public const int T_YV12 = 3;
         public const int T_RGB32 = 7;
 
+        /// <summary>
+        /// The frame type codes above as the enum the decoders compare nType with.
+        /// </summary>
+        public enum EN_DATE_TYPE
+        {
+            DATA_TYPE_UYVY = T_UYVY,
+            DATA_TYPE_YV12 = T_YV12,
+            DATA_TYPE_RGB32 = T_RGB32
+        }
+
         public HieSDK()
         {
         }

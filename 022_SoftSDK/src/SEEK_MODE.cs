@@ -11,6 +11,10 @@ namespace Soft.SDK
 		SM_UNKNOWN = 0,
 		SM_TIME,
 		SM_FRAMENUMBER,
-		SM_PERCENT = 4
+		SM_PERCENT = 4,
+		/// <summary>
+		/// Seek by frame number to a key frame (FileVideoDecoder's FileDecodeSDK.Seek).
+		/// </summary>
+		KEY_POS
 	}
 }

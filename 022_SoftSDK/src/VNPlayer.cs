@@ -294,4 +294,11 @@ namespace Soft.SDK
             }
         }
     }
+
+    /// <summary>
+    /// The name Soft.VideoBase's VnVideoDecoder calls this SDK by.
+    /// </summary>
+    public class SvacSDK : VNPlayer
+    {
+    }
 }

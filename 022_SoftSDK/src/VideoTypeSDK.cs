@@ -75,6 +75,31 @@ namespace Soft.SDK
 		VC1,
 		V800,
 		TKL,
-		DllNet = 1000
+		DllNet = 1000,
+		// The members below are the ones Soft.VideoBase and VideoJoin use (they were written against another
+		// version of this enum); FileDecodeSDK (stubs/Soft.SDK) reports them.
+		VIDEO_TYPE_UNKOWN,
+		VT_UNKNOWN = VIDEO_TYPE_UNKOWN,
+		VIDEO_TYPE_MP4,
+		VIDEO_TYPE_HIK,
+		VIDEO_TYPE_HIK_JY,
+		VIDEO_TYPE_HIK_MBFSDK,
+		VIDEO_TYPE_DAHUA,
+		VIDEO_TYPE_JOVISION_JVS,
+		VIDEO_TYPE_JOVISION_REC,
+		VIDEO_FILE_ENCODE_TYPE0,
+		H264_Full,
+		H264_MP4,
+		MPEG4_AVI,
+		MPEG4_MP4,
+		WMV9,
+		DAHuaH264,
+		DAHua_MPEG4,
+		DAHua_MPEG4_2,
+		DaHua_H264_MP4,
+		DaHua_H265,
+		DaHua_H265_MP4,
+		DaHua_MPEG4_MP4,
+		E_FILE_ENCODE_TYPE_HISI
 	}
 }

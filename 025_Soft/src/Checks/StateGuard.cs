@@ -27,5 +27,25 @@ namespace Checks
         {
             throw new InvalidOperationException("Internal error");
         }
+
+        internal static void ThrowNotReadable()
+        {
+            throw new NotSupportedException("Because this stream is not open for reading");
+        }
+
+        internal static void ThrowNotWritable()
+        {
+            throw new NotSupportedException("Because this stream is full or not open for writing");
+        }
+
+        internal static void videoPlayerIsNotOpen()
+        {
+            throw new InvalidOperationException("The video player has no video open");
+        }
+
+        internal static void videoPlayerIsNotPlaying()
+        {
+            throw new InvalidOperationException("The video player is not playing");
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace Components
 	{
 		private static readonly ModuleBase instance;
 
-		private static readonly StvCjbWolvkG3kVfqe5.TypeHandleCache<RuntimeTypeHandle, ModuleBase> cache;
+		private static readonly WeakCollections.TypeHandleCache<RuntimeTypeHandle, ModuleBase> cache;
 
 		private volatile bool disposed;
 
@@ -22,7 +22,7 @@ namespace Components
 		static ModuleBase()
 		{
 			instance = new ModuleBase();
-			cache = new StvCjbWolvkG3kVfqe5.TypeHandleCache<RuntimeTypeHandle, ModuleBase>();
+			cache = new WeakCollections.TypeHandleCache<RuntimeTypeHandle, ModuleBase>();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -47,6 +47,17 @@ namespace FileDecoding
 		private bool _nv12Logged;
 
 		/// <summary>
+		/// Takes a decoding port and keeps the callbacks in fields, so they live as long as the SDK may call them.
+		/// </summary>
+		public FileVideoDecoder()
+		{
+			FileDecodeSDK.GetPort(ref this._port);
+			this._frameCallBack = new FileDecodeSDK.CallBackFrame(this.OnFrame);
+			this._decodeRefDoneCallBack = new FileDecodeSDK.CallBackDecodeRefDoneEventHandler(this.OnDecodeRefDone);
+			this._fileEndCallBack = new FileDecodeSDK.CallBackFileEnd(this.OnFileEnd);
+		}
+
+		/// <summary>
 		/// Close runs before ReleasePort so the file is shut while the port is still held.
 		/// </summary>
 		protected override void Dispose(bool disposing)

@@ -127,11 +127,11 @@ namespace Soft.VideoBase
                 switch (data.ChromaType)
                 {
                     case ChromaType.RGB24: Win32API.CopyMemory(picdata.Scan0, data.Buffer, (uint)data.Size); break;
-                    case ChromaType.RGB32: YuvUtil_V2.Rgb32ToRgb24(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
-                    case ChromaType.YV12: YuvUtil_V2.Yv12ToRgb24Downward(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
-                    case ChromaType.I420: YuvUtil_V2.Yv12UVToRgb24Downward(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
+                    case ChromaType.RGB32: YuvUtil.Rgb32ToRgb24(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
+                    case ChromaType.YV12: YuvUtil.Yv12ToRgb24Downward(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
+                    case ChromaType.I420: YuvUtil.Yv12UVToRgb24Downward(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
                     case ChromaType.NV12: YuvUtil_V2.Nv12ToRgb24Downward(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
-                    case ChromaType.YUY2: YuvUtil_V2.Yuy2ToRgb24Downward(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
+                    case ChromaType.YUY2: YuvUtil.Yuy2ToRgb24Downward(data.Buffer, picdata.Scan0, data.Width, data.Height); break;
                     case ChromaType.UYVY: break;
                     case ChromaType.J420: break;
                     case ChromaType.J422: break;

@@ -45,7 +45,7 @@ namespace Soft.VideoBase
         {
             if (!CanWrite)
             {
-                StateGuard.ThrowNotSupportedException();
+                StateGuard.ThrowNotSupported();
             }
         }
 

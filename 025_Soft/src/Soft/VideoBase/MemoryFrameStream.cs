@@ -300,9 +300,8 @@ namespace Soft.VideoBase
             {
                 this._canRead = false;
                 this._canWrite = false;
-                // Only slots below _length are visited, so frames stored at higher indexes are not
-                // disposed here.
-                for (int index = 0; index < this._length; ++index)
+                // Every slot is visited: the stored frames can sit at any index below capacity.
+                for (int index = 0; index < this._capacity; ++index)
                 {
                     if (this._frameArray[index] != null)
                     {

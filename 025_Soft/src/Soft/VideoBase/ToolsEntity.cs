@@ -1,6 +1,5 @@
 using System;
 using Soft.VideoBase;
-using Soft.Core.Model;
 
 namespace Soft.VideoBase
 {

@@ -8,7 +8,6 @@ using Soft.Core;
 using Soft.Logging;
 using Soft.SDK;
 using Soft.Utils;
-using Soft.VideoBase.Frame;
 using Storage;
 using System;
 using System.Diagnostics;
@@ -481,7 +480,7 @@ namespace Soft.VideoBase
 			set
 			{
 				CheckIsPlaying();
-				if (value <= -1 && value >= originalTotalFrame)
+				if (value <= -1 || value >= originalTotalFrame)
 				{
 					// 在位置指针（Position）超出范围时引发异常。
 					throw new ArgumentOutOfRangeException("value");

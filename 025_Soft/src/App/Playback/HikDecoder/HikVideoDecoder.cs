@@ -52,9 +52,9 @@ namespace App.Playback.HikDecoder
 			// The index-done callback is registered before the file opens so a quickly finished
 			// index still reaches OnFileRefDone.
 			HikSDK.PlayM4_SetFileRefCallBack(port, fileRefDoneCallback, 0);
+			fileIndexed = false;
 			if (HikSDK.HikPlayOpenFile(port, fileName))
 			{
-				fileIndexed = false;
 				return true;
 			}
 			return false;

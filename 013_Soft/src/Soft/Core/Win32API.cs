@@ -1,0 +1,18 @@
+using System;
+
+namespace Soft.Core
+{
+    /// <summary>
+    /// Windows API helpers the libraries share (ICommon's Win32API has the same calls behind DALFactory).
+    /// </summary>
+    public class Win32API
+    {
+        /// <summary>
+        /// Copies length bytes from source to destination (kernel32 CopyMemory), in managed code so it runs on Mono too.
+        /// </summary>
+        public static unsafe void CopyMemory(IntPtr destination, IntPtr source, uint length)
+        {
+            Buffer.MemoryCopy((void*)source, (void*)destination, length, length);
+        }
+    }
+}

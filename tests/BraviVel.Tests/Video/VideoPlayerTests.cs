@@ -1,0 +1,116 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using Soft.VideoBase;
+using Xunit;
+
+namespace BraviVel.Tests.Video
+{
+    /// <summary>
+    /// The player as the player windows use it: in-process decoding, FileDecodeSDK's ffmpeg stand-in underneath.
+    /// </summary>
+    public class VideoPlayerTests : IClassFixture<VideoClip>
+    {
+        private readonly VideoClip clip;
+
+        public VideoPlayerTests(VideoClip clip)
+        {
+            this.clip = clip;
+        }
+
+        private static void WaitFor(Func<bool> condition, int milliseconds = 5000)
+        {
+            var until = DateTime.UtcNow.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < until, "timed out");
+                Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void OpensPlaysPausesStepsSeeksAndEnds()
+        {
+            using (var player = new VideoPlayer(0))
+            {
+                var refDone = new ManualResetEvent(false);
+                var ended = new ManualResetEvent(false);
+                player.VideoRefDone += (s, e) => refDone.Set();
+                player.VideoEnded += (s, e) => ended.Set();
+
+                Assert.True(player.Open(clip.ClipPath));
+                Assert.Equal(VideoStatus.Ready, player.Status);
+                player.Play();
+                Assert.True(refDone.WaitOne(5000));
+                Assert.Equal(VideoClip.Frames, player.FrameCount);
+                Assert.Equal(25f, player.ActualRate);
+                Assert.Equal(6f, player.Duration);
+
+                // Pausing holds the position; one step moves it by one frame and shows that frame.
+                WaitFor(() => player.Position >= 5);
+                player.Pause();
+                int paused = player.Position;
+                Thread.Sleep(300);
+                Assert.Equal(paused, player.Position);
+                player.NextFrame();
+                WaitFor(() => player.Status == VideoStatus.Pause && player.Position == paused + 1);
+                Thread.Sleep(200);
+                using (Bitmap shown = player.Renderer.GetBitmap())
+                    Assert.Equal(paused + 1, clip.ClosestFrame(shown, paused + 1));
+
+                // A position beyond the buffered frames makes the decoder seek; the renderer then shows that frame.
+                player.Position = 120;
+                WaitFor(() =>
+                {
+                    using (Bitmap shown = player.Renderer.GetBitmap())
+                        return shown != null && VideoClip.Difference(shown, clip.Frame(120)) < VideoClip.Difference(shown, clip.Frame(119));
+                });
+                Thread.Sleep(200);
+                using (Bitmap shown = player.Renderer.GetBitmap())
+                    Assert.Equal(120, clip.ClosestFrame(shown, 120));
+
+                // Played on from there at a high rate, it reaches the last frame and ends.
+                player.PlaybackRate = 200;
+                player.Play();
+                Assert.True(ended.WaitOne(10000));
+                Assert.False(player.IsPlaying);
+            }
+        }
+
+        [Fact]
+        public void AFileNoDecoderOpensFailsTheOpen()
+        {
+            string text = Path.Combine(clip.Folder, "notes.txt");
+            File.WriteAllText(text, "not a video");
+            using (var player = new VideoPlayer(0))
+            {
+                VideoOpenedEventArgs opened = null;
+                player.VideoOpened += (s, e) => opened = e;
+                Assert.False(player.Open(text));
+                Assert.False(opened.OpenSuccess);
+                Assert.NotEqual(0, opened.Openresult);
+                Assert.Equal(VideoStatus.Init, player.Status);
+                Assert.Equal("", player.Url);
+            }
+        }
+
+        [Fact]
+        public void FileDetailCaptureGivesLengthRateAndFirstFrame()
+        {
+            FileDetailCaptured detail = new FileDetailCapture().GetFileDetailBlock(clip.ClipPath, true);
+            Assert.Equal(6, detail.TotalSecond);
+            Assert.Equal(25f, detail.FrameRate);
+            Assert.Equal(VideoClip.Frames, detail.TotalFrame);
+            Assert.Equal(new Size(VideoClip.Width, VideoClip.Height), detail.ImageSize);
+            Assert.Equal(0, clip.ClosestFrame(detail.FirstFrame, 0));
+        }
+
+        [Fact]
+        public void FirstFrameCapturerGivesAThumbnail()
+        {
+            using (Bitmap thumbnail = new FirstFrameCapturer().GetFirstFrame(clip.ClipPath))
+                Assert.Equal(0, clip.ClosestFrame(thumbnail, 0));
+        }
+    }
+}
