@@ -46,6 +46,8 @@ namespace BraviVel.Tests.Video
                 Assert.Equal(VideoClip.Frames, player.FrameCount);
                 Assert.Equal(25f, player.ActualRate);
                 Assert.Equal(6f, player.Duration);
+                Assert.Throws<ArgumentOutOfRangeException>(() => player.Position = VideoClip.Frames);
+                Assert.Throws<ArgumentOutOfRangeException>(() => player.Position = -1);
 
                 // Pausing holds the position; one step moves it by one frame and shows that frame.
                 WaitFor(() => player.Position >= 5);
