@@ -86,9 +86,12 @@ namespace Soft.SDK
         private static readonly Dictionary<int, Port> ports = new Dictionary<int, Port>();
         private static int nextPort;
 
+        /// <summary>
+        /// The vendor's registration of the calling product: this stand-in registers nothing (-1); decoding does not depend on it.
+        /// </summary>
         public static int Initialize(string customer, uint registerId)
         {
-            return 0;
+            return -1;
         }
 
         public static bool GetPort(ref int nPort)
