@@ -19,9 +19,7 @@ namespace Soft.SDK
         {
             public int width;
             public int height;
-            public int stamp;
             public int type;
-            public int frameRate;
         }
 
         public static bool GetFreePort(ref int nPort) { nPort = -1; return false; }

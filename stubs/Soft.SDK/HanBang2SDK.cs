@@ -8,6 +8,7 @@ namespace Soft.SDK
 {
     public static class HanBang2SDK
     {
+        // The vendor's value is unknown; this stand-in delivers no frame.
         public const int HBPLAY2_PIXEL_YV12 = 0;
 
         public delegate void PHB_PLAY2_DECODE_PROC(int nPort, IntPtr pFrame, IntPtr pUserData);

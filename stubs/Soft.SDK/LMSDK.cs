@@ -8,6 +8,7 @@ namespace Soft.SDK
 {
     public static class LMSDK
     {
+        // Frame types in LM_FRAME_INFO.nFrameType; the vendor's values are unknown (this stand-in delivers no frame).
         public const int VIDEO_TYPE_I420 = 1;
         public const int VIDEO_TYPE_YV12 = 2;
 

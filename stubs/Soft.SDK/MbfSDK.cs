@@ -19,7 +19,6 @@ namespace Soft.SDK
         {
             public int nWidth;
             public int nHeight;
-            public int nStamp;
             public int nType;
         }
 
