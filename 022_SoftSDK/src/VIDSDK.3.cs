@@ -37,7 +37,10 @@ namespace Soft.SDK {
         [StructLayout(LayoutKind.Sequential)]
         public struct VID_AV_VideoEncodeParam {
             public VID_VIDEO_ENCODE_TYPE videoEncodeType;
-            public VID_FFEncodeQuality qualityType;
+            /// <summary>
+            /// MovFileWriter sets it from FFmpegEncodeParam.FfEncodeQuality (same values as VID_FFEncodeQuality).
+            /// </summary>
+            public FFmpegEncoder.FFEncodeQuality qualityType;
             public int width;
             public int height;
             public int qmin;
@@ -80,17 +83,24 @@ namespace Soft.SDK {
             /// <summary>
             /// Count marker, not a usable sample format.
             /// </summary>
-            VID_ASF_NB = 10           ///< Number of sample formats.
+            VID_ASF_NB = 10,           ///< Number of sample formats.
+
+            /// <summary>16-bit samples, the name MovFileWriter uses.</summary>
+            VID_SAMPLE_FMT_16 = VID_ASF_S16
         };
         public enum VID_AUDIO_TYPE {
             VID_AT_UNKNOWN = -1,
             VID_AT_PCM = 0,
-            VID_AT_AAC = 1
+            VID_AT_AAC = 1,
+            /// <summary>The name MovFileWriter uses.</summary>
+            VID_AUDIO_PCM = VID_AT_PCM
         };
         public enum VID_VIDEO_ENCODE_TYPE {
             VID_VET_UNKNOWN = -1,
             VID_VET_H264 = 0,
             VID_VET_MPEG4 = 1,
+            /// <summary>The codec that FFmpeg picks for the output container (MovFileWriter).</summary>
+            VIDEO_ENCODE_FFMPEG = 2
         }
         /// <summary>设置水印枚举</summary>
         public enum VidWatermarkType {
@@ -112,7 +122,10 @@ namespace Soft.SDK {
         public enum VID_MediaType {
             VID_MT_UNKNOWN = -1,
             VID_MT_AUDIO = 0,
-            VID_MT_VIDEO = 1
+            VID_MT_VIDEO = 1,
+            /// <summary>The names MovFileWriter uses.</summary>
+            VID_MEDIA_AUDIO = VID_MT_AUDIO,
+            VID_MEDIA_VIDEO = VID_MT_VIDEO
         }
         /// <summary>目前支持H264编码高质量编码不够精确</summary>
         public enum VID_FFEncodeType {
@@ -137,6 +150,8 @@ namespace Soft.SDK {
             AVI = 0,         /// AVI    (*.avi)
             MP4 = 1,         /// MP4    (*.mp4)
             MOV = 2,          /// MOV    (*.mov)
+            /// <summary>A local file whose container follows its name (MovFileWriter).</summary>
+            LOCAL_FILE = 3
         };
 
 

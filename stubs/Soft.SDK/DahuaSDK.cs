@@ -1,6 +1,6 @@
 // Stand-in for the vendor's DahuaSDK playback SDK (Dahua play SDK, another version than 022's DaHuaSDK), which is not in the repo and is Windows-only: it opens no
 // file, so the Soft.VideoBase decoder that uses it declines every file and VideoDecoder goes on to the next one.
-// Only the members Soft.VideoBase calls are here.
+// Only the members Soft.VideoBase calls are here (its cutter finds no key frame either).
 using System;
 using System.Runtime.InteropServices;
 
@@ -37,5 +37,17 @@ namespace Soft.SDK
         public static bool Pause(int nPort, bool pause) { return false; }
         public static bool ResetSourceBuffer(int nPort) { return false; }
         public static bool SetCurrentFrameNum(int nPort, int frameNum) { return false; }
+
+        /// <summary>A key frame's place (only the byte offset the cutter reads is named).</summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct PFRAME_POS
+        {
+            public int nFilePos;
+        }
+
+        /// <summary>-1: header length unknown.</summary>
+        public static int PLAY_GetFileHeadLength() { return -1; }
+        public static bool PLAY_GetKeyFramePos(int nPort, ushort nValue, int nType, ref PFRAME_POS pos) { return false; }
+        public static bool PLAY_GetNextKeyFramePos(int nPort, ushort nValue, int nType, ref PFRAME_POS pos) { return false; }
     }
 }

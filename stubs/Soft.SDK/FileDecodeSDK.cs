@@ -12,7 +12,7 @@ using System.Threading;
 
 namespace Soft.SDK
 {
-    public static class FileDecodeSDK
+    public static partial class FileDecodeSDK
     {
         public enum COLOR_SPACE
         {

@@ -1,6 +1,6 @@
 // Stand-in for the vendor's HikSDK playback SDK (Hikvision PlayCtrl style), which is not in the repo and is Windows-only: it opens no
 // file, so the Soft.VideoBase decoder that uses it declines every file and VideoDecoder goes on to the next one.
-// Only the members Soft.VideoBase calls are here.
+// Only the members Soft.VideoBase calls are here (its cutter finds no key frame either).
 using System;
 using System.Runtime.InteropServices;
 
@@ -37,5 +37,23 @@ namespace Soft.SDK
         public static bool PlayM4_Pause(int nPort, bool pause) { return false; }
         public static bool PlayM4_SetCurrentFrameNum(int nPort, int frameNum) { return false; }
         public static int PlayM4_GetLastError(int nPort) { return 0; }
+
+        public enum PAN_POS_SRART
+        {
+            BY_FRAMENUM = 1,
+            BY_I_FRAME = 2
+        }
+
+        /// <summary>A key frame's place (only the byte offset the cutter reads is named).</summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct PFRAME_POS
+        {
+            public int nFilePos;
+        }
+
+        /// <summary>-1: header length unknown.</summary>
+        public static int PlayM4_GetFileHeadLength() { return -1; }
+        public static bool PlayM4_GetKeyFramePos(int nPort, ushort nValue, ushort nType, ref PFRAME_POS pos) { return false; }
+        public static bool PlayM4_GetNextKeyFramePos(int nPort, ushort nValue, ushort nType, ref PFRAME_POS pos) { return false; }
     }
 }

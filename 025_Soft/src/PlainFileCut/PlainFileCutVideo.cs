@@ -1,5 +1,6 @@
 using Soft.SDK;
 using Soft.VideoBase;
+using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 
@@ -52,10 +53,10 @@ namespace PlainFileCut
 
                             int num6 = fileStream.Read(array2, 0, 102400);
                             // The last block is cut to the remainder; for 250000 bytes that is
-                            // 250000 - 2*102400 = 45200.
+                            // 250000 - 2*102400 = 45200, or to what was read if that is less.
                             if (i == num5 - 1)
                             {
-                                num6 = (((num4 - num2) % (long)array2.Length == 0L) ? num6 : ((int)(num4 - num2 - (long)(array2.Length * (num5 - 1)))));
+                                num6 = (((num4 - num2) % (long)array2.Length == 0L) ? num6 : Math.Min(num6, (int)(num4 - num2 - (long)(array2.Length * (num5 - 1)))));
                             }
 
                             fileStream2.Write(array2, 0, num6);

@@ -128,6 +128,13 @@ namespace VideoTranscoding
             _decoderStoped = false;
             _transcoding = true;
             _deleteOnStop = false;
+            // A reused instance starts from a clean run: no progress, range stop and seek not yet done, no encoder.
+            _lastProgress = 0;
+            _stopStart = true;
+            _skipProgress = true;
+            _canDroped = false;
+            _isCreateEncoder = false;
+            _modifyWidth = _modifyHeight = 0;
 
             _taskScheduler = AsyncOperationManager.CreateOperation(null);
 
@@ -216,11 +223,12 @@ namespace VideoTranscoding
 
                 _skipProgress = false;
 
-                // Backpressure: waits for the consumer's Pulse after a dequeue or at shutdown; the
-                // count is read without _objlockFrame.
-                if (_frameDataQueue.Count >= FRAMEMAXCOUNT)
+                // Backpressure: waits for the consumer's Pulse after a dequeue or at shutdown. The
+                // count is tested under _objencode, which the consumer holds to pulse, so no pulse
+                // falls between the test and the wait.
+                lock (_objencode)
                 {
-                    lock (_objencode)
+                    if (_frameDataQueue.Count >= FRAMEMAXCOUNT)
                     {
                         Monitor.Wait(_objencode);
                     }
@@ -379,7 +387,8 @@ namespace VideoTranscoding
                 Thread.Sleep(10);
             }
 
-            while (!_decoderStoped)
+            // Frames still queued when decoding ends are written too, unless the run was stopped.
+            while (!_decoderStoped || (_frameDataQueue.Count > 0 && !_deleteOnStop))
             {
                 if (_frameDataQueue.Count == 0)
                 {
