@@ -235,14 +235,14 @@ namespace FileDecoding
 					FileDecodeSDK.Suspended(this._port, true);
 					// The 50 ms pause lets frames already being delivered drain before the seek.
 					Thread.Sleep(50);
-					base.SetPosition(pos);
 					this._seeking = false;
 					// The first frame delivered after the key-frame seek is dropped, because it
 					// may come from before the target.
 					this._skipNextFrame = true;
 					// KEY_POS seeks to a key frame, so playback can land near pos rather than
-					// exactly on it.
+					// exactly on it; the frames are numbered from where it landed.
 					FileDecodeSDK.Seek(this._port, SEEK_MODE.KEY_POS, ref pos);
+					base.SetPosition(pos);
 					FileDecodeSDK.Suspended(this._port, false);
 				}
 			}

@@ -120,7 +120,7 @@ namespace Soft.VideoBase
             return _transcoder != null && _transcoder.Pause(pause);
         }
 
-        /// <summary>停止并删除未完成的输出</summary>
+        /// <summary>停止转码（逐帧转码同时删除未完成的输出）</summary>
         public bool Stop()
         {
             return _transcoder != null && _transcoder.Stop();
