@@ -67,6 +67,7 @@ namespace Soft.SDK
             public volatile bool Stopped;
             public Process Decoder;
             public int NextFrame;
+            public bool RepeatFirst;
             public readonly AutoResetEvent SeekDone = new AutoResetEvent(false);
         }
 
@@ -232,8 +233,9 @@ namespace Soft.SDK
         }
 
         /// <summary>
-        /// Moves decoding to frame nPos (KEY_POS and SM_FRAMENUMBER) or to nPos milliseconds (SM_TIME). A frame that
-        /// the decode thread had already read before the seek is still delivered first.
+        /// Moves decoding to frame nPos (KEY_POS and SM_FRAMENUMBER) or to nPos milliseconds (SM_TIME); frames read
+        /// before the seek are dropped. KEY_POS lands like a key-frame seek, one frame before the target (frame 0 is
+        /// given twice), and that first frame is the one the caller drops.
         /// </summary>
         public static bool Seek(int nPort, SEEK_MODE mode, ref int nPos)
         {
@@ -247,7 +249,8 @@ namespace Soft.SDK
                 Session session = port.Session;
                 if (session == null || session.Stopped)
                     return false;
-                Restart(port, session, frame);
+                Restart(port, session, mode == SEEK_MODE.KEY_POS ? Math.Max(0, frame - 1) : frame);
+                session.RepeatFirst = mode == SEEK_MODE.KEY_POS && frame == 0;
                 session.SeekDone.Set();
             }
             nPos = frame;
@@ -325,13 +328,16 @@ namespace Soft.SDK
             try
             {
                 Process ended = null;
+                Process repeat = null;
                 if (port.RefDone != null)
                     port.RefDone(nPort, port.RefDoneUser);
                 while (!session.Stopped)
                 {
                     Process decoder = session.Decoder;
-                    int number = session.NextFrame;
-                    if (!ReadFrame(decoder, frame))
+                    bool again = repeat == decoder;
+                    repeat = null;
+                    int number = again ? session.NextFrame - 1 : session.NextFrame;
+                    if (!again && !ReadFrame(decoder, frame))
                     {
                         if (session.Stopped)
                             break;
@@ -346,12 +352,20 @@ namespace Soft.SDK
                     }
                     lock (port.Sync)
                     {
-                        if (decoder == session.Decoder)
+                        if (decoder == session.Decoder && !again)
                             session.NextFrame = number + 1;
                     }
                     port.Running.WaitOne();
                     if (session.Stopped)
                         break;
+                    // A frame read before a seek is dropped; the first frame of a key-frame seek to 0 is given twice.
+                    if (decoder != session.Decoder)
+                        continue;
+                    if (session.RepeatFirst)
+                    {
+                        session.RepeatFirst = false;
+                        repeat = decoder;
+                    }
                     long stamp = (long)(number * 1000 / info.Rate);
                     if (info.Created.HasValue && port.Frame != null)
                     {

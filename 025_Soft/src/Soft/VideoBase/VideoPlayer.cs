@@ -1054,6 +1054,8 @@ namespace Soft.VideoBase
 
 				bool isReverse = _isReversePlay;
 				int position = _position;
+				// Read before the queue: frames decoded up to the end are in it by then.
+				bool finished = decodeFinished;
 
 				FrameData data = null;
 				lock (_lockObj)
@@ -1166,7 +1168,7 @@ namespace Soft.VideoBase
 					System.Threading.Thread.Sleep(10);
 
 					//解码完成且队列中没有数据，播放结束
-					if (decodeFinished)
+					if (finished)
 					{
 						isNextFrameFinishedPlay = true;
 						break;
