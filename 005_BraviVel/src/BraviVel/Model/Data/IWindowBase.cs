@@ -1,0 +1,15 @@
+using System.Windows;
+using System.Windows.Threading;
+
+namespace BraviVel.Model.Data
+{
+    /// <summary>
+    /// A window handed to a view model, which changes its state and calls back on its dispatcher.
+    /// </summary>
+    public interface IWindowBase
+    {
+        WindowState WindowState { get; set; }
+
+        Dispatcher Dispatcher { get; }
+    }
+}
