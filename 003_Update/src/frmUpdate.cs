@@ -75,7 +75,8 @@ namespace Update
             // True only when a running instance was found, so the program is restarted only if it
             // was running before.
             bool blRestart = KillProcess(_appName);
-            // KillProcess waits for the program to exit; the pause lets it release its files.
+            // KillProcess waits for the program to exit (under Mono only for one it started); the
+            // pause lets it release its files.
             Thread.Sleep(1000);
             CreatTempFolder();
             List<System.IO.FileInfo> updateFiles = GetUpdatedFile();
@@ -291,10 +292,12 @@ namespace Update
                     for (int i = 0; i < shipProcesses.Length; i++)
                     {
                         // False means there is no main window or the message could not be sent, so
-                        // the process is killed outright; so is one that has not exited in time.
+                        // the process is killed outright; so is one that has not exited in time. One
+                        // that exits meanwhile needs no kill (Mono's WaitForExit returns at once for a
+                        // process it did not start, and Kill then finds it gone).
                         if (shipProcesses[i].CloseMainWindow() == false || !shipProcesses[i].WaitForExit(5000))
                         {
-                            shipProcesses[i].Kill();
+                            try { shipProcesses[i].Kill(); } catch (InvalidOperationException) { }
                         }
                     }
                     blRestart = true;

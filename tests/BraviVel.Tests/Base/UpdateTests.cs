@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace BraviVel.Tests
@@ -21,7 +23,11 @@ namespace BraviVel.Tests
             File.WriteAllText(Path.Combine(_app, "Upd", "plugins", "p.dll"), "plugin");
         }
 
-        public void Dispose() => Directory.Delete(_app, true);
+        public void Dispose()
+        {
+            foreach (var p in Process.GetProcessesByName("restartme")) try { p.Kill(); } catch (InvalidOperationException) { }
+            Directory.Delete(_app, true);
+        }
 
         private void Run(params string[] args)
         {
@@ -61,6 +67,23 @@ namespace BraviVel.Tests
             Run("App", "Missing", "Bak");
             Run();
             Assert.Equal("old", Read("a.txt"));
+        }
+
+        [Fact]
+        public void ARunningProgramIsStoppedAndRestartedOnceItsFilesAreReplaced()
+        {
+            // a native program that logs each start and runs until it is stopped; several instances, as
+            // each one that exits on the close request before the updater kills it must not stop the restart
+            File.WriteAllText(Path.Combine(_app, "r.c"), "#include <stdio.h>\n#include <unistd.h>\nint main(){FILE*f=fopen(\"starts.log\",\"a\");fputs(\"x\\n\",f);fclose(f);for(;;)pause();}");
+            using (var gcc = Process.Start(new ProcessStartInfo("gcc", "-o restartme.exe r.c") { WorkingDirectory = _app, UseShellExecute = false }))
+                gcc.WaitForExit();
+            var running = Enumerable.Range(0, 20).Select(i => Process.Start(new ProcessStartInfo(Path.Combine(_app, "restartme.exe")) { WorkingDirectory = _app, UseShellExecute = false })).ToList();
+            Thread.Sleep(500);
+            Run("restartme", "Upd", "Bak");
+            Thread.Sleep(1000);
+            Assert.Equal("new", Read("a.txt"));
+            Assert.True(running.All(p => p.HasExited));
+            Assert.Equal(21, File.ReadAllLines(Path.Combine(_app, "starts.log")).Length);
         }
     }
 }
