@@ -8,6 +8,7 @@ using Soft.Logging;
 
 namespace CaseAssistant
 {
+    [Configurable(ConfigFileName)]
     public class Archives
     {
         public const string ConfigFileName = "Archives.xml";

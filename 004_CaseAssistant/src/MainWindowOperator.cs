@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using BraviVel.Model.Data;
 using Soft.Language;
 
 namespace CaseAssistant

@@ -5,15 +5,16 @@ namespace CaseAssistant
     class NpLanguage
     {
         /// <summary>
-        /// The language is always "zh-cn"; no other culture is looked up.
+        /// The texts come from this program's own language library (LanguageData/CaseAssistantLang&lt;CODE&gt;.xaml) in the
+        /// current language.
         /// </summary>
         public static string GetText( string key )
         {
-            return LanguageManager.GetInstance( "zh-cn" ).GetLanguageText( key ); 
+            return LanguageManager.GetInstance( "CaseAssistant" ).GetLanguageText( key ); 
         }
         public static LanguageManager GetInstance()
         {
-            return LanguageManager.GetInstance( "zh-cn" );
+            return LanguageManager.GetInstance( "CaseAssistant" );
         }
     }
 }
