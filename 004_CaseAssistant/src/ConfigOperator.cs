@@ -48,9 +48,7 @@ namespace CaseAssistant
             set
             {
                 _caseAssistantPath = value;
-                // Raises change for "LocalPath", not the property name, so bindings on
-                // CaseAssistantPath are only refreshed if the base class maps that name.
-                NotifyChange("LocalPath");
+                NotifyChange("CaseAssistantPath");
             }
         }
 

@@ -241,7 +241,7 @@ namespace CaseAssistant
             get { return _RemoveArchivesCmd ?? (_RemoveArchivesCmd = new DelegateCommand((p) => RemoveArchives(p))); }
         }
         /// <summary>
-        /// FolderType 1 is a file inside a case, and its path is built from the parent case's name.
+        /// FolderType 1 is a file inside a case, found at its FullPath (the case folder) and Name.
         /// Any other value is treated as a case folder, which is deleted recursively along with its
         /// file entries.
         /// </summary>
@@ -257,7 +257,7 @@ namespace CaseAssistant
                 var localArchivesMod2 = Archives.Singleton.ArchivesMods.Find((LocalArchivesMod p) => p.Id == localArchivesMod.ParentID);
                 if (localArchivesMod2 != null)
                 {
-                    string text = string.Format("{0}\\{1}\\{2}", GlobalConfig.LocalPath, localArchivesMod2.Name, localArchivesMod.Name);
+                    string text = Path.Combine(localArchivesMod.FullPath, localArchivesMod.Name);
                     try
                     {
                         // The companion file with the same name and a .dictionary extension is
@@ -275,7 +275,7 @@ namespace CaseAssistant
             {
                 try
                 {
-                    DirectoryInfo directoryInfo = new DirectoryInfo(GlobalConfig.LocalPath + "\\" + localArchivesMod.Name);
+                    DirectoryInfo directoryInfo = new DirectoryInfo(localArchivesMod.FullPath);
                     directoryInfo.Delete(true);
                     // Child entries are dropped only if the folder delete succeeded. The case
                     // entry itself is removed below in either case.
@@ -291,9 +291,8 @@ namespace CaseAssistant
             // entry can disappear while the file stays on disk.
             Archives.Singleton.ArchivesMods.Remove(localArchivesMod);
 
-            // This path sorts without Reverse, unlike the other operations, so the saved order
-            // differs here.
             Archives.Singleton.ArchivesMods.Sort(new ArchivesSort());
+            Archives.Singleton.ArchivesMods.Reverse();
             Archives.Save();
             if (localArchivesMod != null && localArchivesMod.FolderType == 0)
             {
@@ -327,7 +326,7 @@ namespace CaseAssistant
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(GlobalConfig.LocalPath + "\\" + localArchivesMod.Name);
+                    System.Diagnostics.Process.Start(localArchivesMod.FullPath);
                     return;
                 }
                 catch (Exception ex)
@@ -339,7 +338,7 @@ namespace CaseAssistant
             var localArchivesMod2 = Archives.Singleton.ArchivesMods.Find((LocalArchivesMod p) => p.Id == localArchivesMod.ParentID);
             if (localArchivesMod2 != null)
             {
-                string fileName = string.Format("{0}\\{1}\\{2}", GlobalConfig.LocalPath, localArchivesMod2.Name, localArchivesMod.Name);
+                string fileName = Path.Combine(localArchivesMod.FullPath, localArchivesMod.Name);
                 try
                 {
                     System.Diagnostics.Process.Start(fileName);
@@ -550,6 +549,7 @@ namespace CaseAssistant
             LocalArchivesMod localArchivesMod = obj as LocalArchivesMod;
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "ALL Files (*.*)|*.*";
+            openFileDialog.Multiselect = true;
             // Remembers the last folder used. It falls back to the desktop, and then to an empty
             // path if that folder no longer exists.
             String path = CustomConfig.CustomModle["AddCaseFile", true];

@@ -65,17 +65,16 @@ namespace CaseAssistant
             {
                 return _isMaxState;
             }
-            // Every set flips the window between Normal and Maximized, whatever value is assigned.
-            // A minimized window goes to Normal.
+            // True maximizes the window, false restores it to Normal.
             set
             {
                 _isMaxState = value;
                 if (_owerControl != null)
                 {
-                    _owerControl.WindowState = _owerControl.WindowState == WindowState.Normal ? WindowState.Maximized : WindowState.Normal;
+                    _owerControl.WindowState = value ? WindowState.Maximized : WindowState.Normal;
                 }
 
-                NotifyChange("Info_IsMaxState");
+                NotifyChange("IsMaxState");
             }
         }
 

@@ -51,8 +51,8 @@ namespace CaseAssistant
             }
 
             cbxCase.Text = NpLanguage.GetText("FormSelectCase_Title");
-            cbxCase.SelectedIndex = 0;
             cbxCase.ItemsSource = caseNames;
+            cbxCase.SelectedIndex = 0;
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)
@@ -67,10 +67,6 @@ namespace CaseAssistant
 
         private void btnConfirm_Click(object sender, RoutedEventArgs e)
         {
-            // Setting DialogResult closes a modal window, and the result stays true even when a
-            // later step returns early.
-            this.DialogResult = true;
-
             // Find returns the first entry with this name.
             LocalArchivesMod caseMod = Archives.Singleton.ArchivesMods.Find(t => t.Name == CaseName);
             if (caseMod == null)
@@ -127,6 +123,8 @@ namespace CaseAssistant
             {
                 SoftLogger.Logger.Info(ex.Message);
             }
+            // Setting DialogResult closes the modal window; a check that failed above leaves it open.
+            this.DialogResult = true;
         }
     }
 }
