@@ -21,6 +21,6 @@ namespace StructuredDataLib
         }
 
         /// 判断当前语言类型是否为中文
-        public static bool IsLanguageZh => LanguageManager.CurrentLanguageCode.ToLower() == "zh-cn";
+        public static bool IsLanguageZh => LanguageManager.CurrentLanguageCode.ToLower() == "zh";
     }
 }

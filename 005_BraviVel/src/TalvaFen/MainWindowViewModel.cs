@@ -1,4 +1,5 @@
 using BraviVel.Model.Common;
+using BraviVel.Model.Data;
 using Soft.Controls.Wpf;
 using Soft.Drawings;
 using Soft.Logging;
@@ -112,8 +113,7 @@ namespace TalvaFen
         public ICommand SaveLibCmd { get; private set; }
 
         /// <summary>
-        /// The setter flips the window between Normal and Maximized based on its current state, not
-        /// on the value passed in.
+        /// The setter maximizes the window for true and restores it for false.
         /// </summary>
         public bool IsMaxState
         {
@@ -126,9 +126,9 @@ namespace TalvaFen
                 _isMax = value;
                 if (_windowBase != null)
                 {
-                    _windowBase.WindowState = _windowBase.WindowState == System.Windows.WindowState.Normal ? System.Windows.WindowState.Maximized : System.Windows.WindowState.Normal;
+                    _windowBase.WindowState = value ? System.Windows.WindowState.Maximized : System.Windows.WindowState.Normal;
                 }
-                this.NotifyChange("IsMax");
+                this.NotifyChange("IsMaxState");
             }
         }
 
@@ -205,7 +205,7 @@ namespace TalvaFen
             var filter = NpLanguage.GetText("Text_MainWindow_FileFormart");
             var fileDlg = new System.Windows.Forms.OpenFileDialog();
             fileDlg.Multiselect = true;
-            fileDlg.Filter = string.Format(filter + "|*.jpg;*.bmp;*.tiff;*.png|", Properties.Resources.Filter_ImageFiles, Properties.Resources.Filter_JPGFiles, Properties.Resources.Filter_BMPFiles, Properties.Resources.Filter_PNGFiles);
+            fileDlg.Filter = string.Format(filter + "|*.jpg;*.bmp;*.tiff;*.png", Properties.Resources.Filter_ImageFiles, Properties.Resources.Filter_JPGFiles, Properties.Resources.Filter_BMPFiles, Properties.Resources.Filter_PNGFiles);
 
             var openDialog = fileDlg;
             var defaultDir = CustomConfig.CustomModle[TalvaFen.Properties.Resources.Folder_SelectFiles, true];
@@ -241,7 +241,8 @@ namespace TalvaFen
                 {
                     PictureIndex = _imagesViewer.Sources.Count
                 };
-                if (_ucMarkType != null)
+                // The list shows the first picture added, so the panel takes its sample.
+                if (_ucMarkType != null && itemSources.Count == 0)
                     _ucMarkType.SampleInfo = pic.SampleInfoOperator;
                 info.PictureInfoProp = pic;
                 itemSources.Add(info);
@@ -322,7 +323,7 @@ namespace TalvaFen
 
             var openDialog = new System.Windows.Forms.SaveFileDialog
             {
-                Filter = "Jpg files(*.jpg)|*.jpg|Png files(*.png)|*.png|Bmp files(*.bmp)|*.bmp|",
+                Filter = "Jpg files(*.jpg)|*.jpg|Png files(*.png)|*.png|Bmp files(*.bmp)|*.bmp",
                 Title = title,
                 OverwritePrompt = false,
                 InitialDirectory = defaultPath

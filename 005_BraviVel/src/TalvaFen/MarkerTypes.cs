@@ -2,7 +2,10 @@ using TalvaFen.Model;
 
 namespace TalvaFen
 {
+#if OTHER_VERSION
+    // Declared again in DelegateClass.cs, beside its user; one copy is built.
     public delegate void FigureInfoEventHandler(FigureInfo figureInfo);
+#endif
 
     public delegate void LoadCurrentImageEventHandler(PictureInfo pictureInfo);
 

@@ -1,4 +1,3 @@
-using Soft.VideoBase;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

@@ -258,7 +258,7 @@ namespace BraviVel.Model.Common
         /// 调整窗口的高度,避开任务栏
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void SetWindowNoCoverToolbar(Window wnd)
+        public static void SetWindowNoCoverToolbar(this Window wnd)
         {
             //根据窗口Left Top位置获取所在屏幕的工作区
             System.Drawing.Point leftTop = new System.Drawing.Point((int)wnd.Left, (int)wnd.Top);
