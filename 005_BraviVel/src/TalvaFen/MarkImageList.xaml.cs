@@ -39,6 +39,9 @@ namespace TalvaFen
         public MarkImageList()
         {
             InitializeComponent();
+            // Created here, so pictures handed in before the list is shown (the start's marks.txt) are kept.
+            this._listImages = new ObservableCollection<VideoCaptureData>();
+            this.listImage.ItemsSource = this._listImages;
         }
         #endregion
 
@@ -92,8 +95,6 @@ namespace TalvaFen
         /// <param name="vcDataList"></param>
         public void AddImage(List<VideoCaptureData> vcDataList)
         {
-            // Nothing is added before Loaded has created the collection, so calls made earlier are
-            // dropped without notice.
             if (this._listImages == null || vcDataList == null || vcDataList.Count == 0)
             {
                 return;
@@ -143,10 +144,9 @@ namespace TalvaFen
                     continue;
                 }
 
-                // An item matches on either the same path or the same index, and only the first
-                // match is removed.
-                if (vcData.PictureInfoProp.PicturePath.Equals(pictureInfo.PicturePath) ||
-                    vcData.PictureInfoProp.PictureIndex == pictureInfo.PictureIndex)
+                // The item of the clicked picture is removed: pictures opened together share their
+                // index (the list's count), and one file may be opened twice.
+                if (vcData.PictureInfoProp == pictureInfo)
                 {
                     this._listImages.Remove(vcData);
                     this.SetControlMaxWidth();
@@ -191,10 +191,6 @@ namespace TalvaFen
         /// <param name="e"></param>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // The collection is created here rather than in the constructor. Until Loaded runs,
-            // AddImage does nothing and GetVideoCaptureData returns null.
-            this._listImages = new ObservableCollection<VideoCaptureData>();
-            this.listImage.ItemsSource = this._listImages;
         }
 
         /// <summary>
