@@ -22,7 +22,7 @@ namespace NPVideoTranscode
 	/// </summary>
 	public class AddConvertTaskOperator:ViewModelBase
 	{
-		public string ResolutionStr = "Resolution";
+		public string ResolutionStr = "1920*1080;1280*720;704*576;352*288";
 		private string[] _setResolution;
 		private ConfigOperator _configOper;
 		private TransCoderManger _transCoderMgr;
@@ -34,7 +34,7 @@ namespace NPVideoTranscode
 		/// </summary>
 		private int _selectIndexResolution;
 		/// <summary>
-		/// 角度选择：0 默认 ，1 90，2 270 ， 3 180
+		/// 角度选择：0 默认 ，1 180，2 90 ， 3 270
 		/// </summary>
 		private int _selectAngleIndex;
 		/// <summary>
@@ -367,13 +367,13 @@ namespace NPVideoTranscode
 			switch (this._selectAngleIndex)
 			{
 				case 1:
-					angle = 90;
+					angle = 180;
 					break;
 				case 2:
-					angle = 270;
+					angle = 90;
 					break;
 				case 3:
-					angle = 180;
+					angle = 270;
 					break;
 				default:
 					break;
@@ -482,7 +482,7 @@ namespace NPVideoTranscode
 						};
 					// A file enters the list even when unsupported, only with IsSupport left
 					// unset; image files never count as supported.
-					if (FileDecodeSDK.FDC_GetVideoType(filePath) != VideoType.Unknown && !PicUtil.IsPicture(filePath))
+					if (FileDecodeSDK.FDC_GetVideoType(filePath) != VideoTypeSDK.VT_UNKNOWN && !PicUtil.IsPicture(filePath))
 					{
 						fileTask.IsSupport = true;
 					}

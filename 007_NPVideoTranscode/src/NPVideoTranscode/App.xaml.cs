@@ -89,7 +89,7 @@ namespace NPVideoTranscode
             for (int i = 0; i < Application.Current.Resources.MergedDictionaries.Count; ++i)
             {
                 Uri uri = Application.Current.Resources.MergedDictionaries[i].Source;
-                if (uri != null && uri.ToString().Contains("NPVideoTranscode;"))
+                if (uri != null && uri.ToString().Contains("xdtrancoder;"))
                 {
                     index = i;
                 }

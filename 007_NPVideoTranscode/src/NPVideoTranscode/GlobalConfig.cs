@@ -20,6 +20,11 @@ namespace NPVideoTranscode
             NomalConfig = new ConfigManager(_configPath);
         }
 
+        /// <summary>
+        /// Key of the output sizes offered for conversion in config.xml: a ';'-separated list of "width*height".
+        /// </summary>
+        public static readonly string NPXmlName = "Resolution";
+
         public static ConfigManager NomalConfig
         {
             get;

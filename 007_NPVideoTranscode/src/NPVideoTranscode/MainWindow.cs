@@ -389,9 +389,12 @@ public partial class MainWindow
    obj = e.Data.GetData(typeof(String[]));
   }
 
-  // paths is null when the data holds neither format.
+  // paths is null when the data holds neither format: nothing is added then.
   var paths = obj as String[];
-  _addTaskOper.AddTaskFileCount(paths);
+  if (paths != null)
+  {
+   _addTaskOper.AddTaskFileCount(paths);
+  }
  }
 
  private void Window_PreviewKeyDown(object sender, KeyEventArgs e)

@@ -26,7 +26,7 @@ namespace NPVideoTranscode
             set
             {
                 _outDir = value;
-                NotifyChange("outputdir");
+                NotifyChange("OutDir");
             }
         }
 
@@ -46,9 +46,10 @@ namespace NPVideoTranscode
             // Both branches of this test read "outputdir"; the first also supplies the Documents
             // folder as the default value for an absent key.
             OutDir = _outDir == string.Empty ? GlobalConfig.NomalConfig["outputdir", Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\"] : GlobalConfig.NomalConfig["outputdir"]; //默认输出路径
-            // The stored index is read only when "ThreadCount" is empty; otherwise the bare
-            // "thredcountindex" value is parsed, and int.Parse throws if it is not a number.
-            SelectThreadIndex = int.Parse(GlobalConfig.NomalConfig["ThreadCount"] == string.Empty ? GlobalConfig.NomalConfig["thredcountindex", "1;2;4"] : GlobalConfig.NomalConfig["thredcountindex"]);
+            // The stored index is read with its default (1) only when "ThreadCount" is empty;
+            // otherwise the bare "thredcountindex" value is parsed, and int.Parse throws if it is
+            // not a number.
+            SelectThreadIndex = int.Parse(GlobalConfig.NomalConfig["ThreadCount"] == string.Empty ? GlobalConfig.NomalConfig["thredcountindex", "1"] : GlobalConfig.NomalConfig["thredcountindex"]);
             bool.TryParse(GlobalConfig.NomalConfig["iswizard", bool.TrueString],out _isWizard);
             string pathd = "";
 
@@ -71,9 +72,8 @@ namespace NPVideoTranscode
             }
             FreeSpace = CheckFreeSpace(OutDir);
 
-            // When no list is stored, the default is the key name itself, so Split yields one
-            // entry that will not parse as a count.
-            string str = GlobalConfig.NomalConfig["setThreadcount", ThreadCountKey];
+            // When no list is stored, the default list of counts 1;2;4 is stored.
+            string str = GlobalConfig.NomalConfig["setThreadcount", "1;2;4"];
             _setThreadcount = str.Split(';');
 
             DstThradList = new string[_setThreadcount.Length];
@@ -221,7 +221,7 @@ namespace NPVideoTranscode
         public bool IsWizard
         {
             get { return _isWizard; }
-            set { _isWizard = value; NotifyChange("iswizard"); }
+            set { _isWizard = value; NotifyChange("IsWizard"); }
         }
 
 
@@ -233,7 +233,7 @@ namespace NPVideoTranscode
             set
             {
                 _selectThreadIndex = value;
-                NotifyChange("thredcountindex");
+                NotifyChange("SelectThreadIndex");
             }
         }
 

@@ -26,9 +26,9 @@ namespace TransCodeBase
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                // ToLower makes the check case-insensitive, so "zh-CN" matches; it throws if the
-                // current code is null.
-                return LanguageManager.CurrentLanguageCode.ToLower() == "zh-cn";
+                // Soft.Language's codes are "zh", "en" and "ti"; ToLower makes the check
+                // case-insensitive. It throws if the current code is null.
+                return LanguageManager.CurrentLanguageCode.ToLower() == "zh";
             }
         }
     }
@@ -299,6 +299,10 @@ namespace TransCodeBase
                 case TranscoderType.FFmpeg:
                 case TranscoderType.MPEG2:
                 case TranscoderType.Copy:
+                case TranscoderType.Efficeo4MP4:
+                case TranscoderType.NPMp4Ver:
+                case TranscoderType.KylinFlv:
+                case TranscoderType.SoftMp4:
                     result = new TransCoderAvi
                     {
                         SrcUrl = paramType.SrcUrl,

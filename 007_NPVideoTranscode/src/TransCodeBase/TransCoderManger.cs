@@ -160,11 +160,11 @@ namespace TransCodeBase
             {
                 return;
             }
-            int TaskRunCount = 0;
+            int TaskRunCount = GetCoderRunCount();
             for (int i = 0; i < AddCoderTasks.Count; i++)
             {
-                // Walks in list order, so earlier waiting jobs start first; counting stops once
-                // ExecuteMax running jobs are seen.
+                // Walks in list order, so earlier waiting jobs start first; starting stops once
+                // ExecuteMax jobs run.
                 if (TaskRunCount >= _executeMax)
                 {
                     break;
@@ -172,12 +172,12 @@ namespace TransCodeBase
                 if (AddCoderTasks[i].CoderState == TransCoderState.Wait)
                 {
                     AddCoderTasks[i].Start();
-                }
-                // A Start that failed leaves the job in Error, so it takes no slot and the next
-                // waiting job can start on this pass.
-                if (AddCoderTasks[i].CoderState == TransCoderState.Start)
-                {
-                    TaskRunCount++;
+                    // A Start that failed leaves the job in Error, so it takes no slot and the
+                    // next waiting job can start on this pass.
+                    if (AddCoderTasks[i].CoderState == TransCoderState.Start)
+                    {
+                        TaskRunCount++;
+                    }
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace Soft.Core
 {
@@ -14,5 +15,17 @@ namespace Soft.Core
         {
             Buffer.MemoryCopy((void*)source, (void*)destination, length, length);
         }
+
+        /// <summary>
+        /// Adds the string to the global atom table (kernel32 GlobalAddAtom), where other programs find that this one
+        /// runs; the atom, or zero on failure.
+        /// </summary>
+        public static IntPtr AddAtom(string key)
+        {
+            return (IntPtr)GlobalAddAtom(key);
+        }
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
+        private static extern ushort GlobalAddAtom(string lpString);
     }
 }

@@ -1,0 +1,4 @@
+namespace TransCodeBase.Settings
+{
+    // The main window names this namespace; no class of it is used.
+}
