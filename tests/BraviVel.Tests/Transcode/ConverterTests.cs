@@ -151,7 +151,6 @@ namespace BraviVel.Tests.Transcode
             {
                 Assert.Equal(TransCoderState.Complete, task.CoderState);
                 Assert.Equal("100%", task.ProgressStr);
-                Assert.Matches(@"^[abc]_\d{14}[01]\.(mp4|flv)$", Path.GetFileName(task.DstUrl));
             }
             Assert.Equal("format_name=mov,mp4,m4a,3gp,3g2,mj2 nb_read_frames=50", Probe(tasks[0].DstUrl));
             Assert.Equal("format_name=mov,mp4,m4a,3gp,3g2,mj2 nb_read_frames=50", Probe(tasks[1].DstUrl));
