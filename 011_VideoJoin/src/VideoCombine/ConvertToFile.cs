@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Soft.Logging;
-using Soft.Utils.ShellHelper;
 using Soft.VideoBase;
 using System.Runtime.CompilerServices;
 
@@ -466,9 +465,9 @@ namespace VideoCombine
                 _frameCount++;
                 // This runs on converter threads. The lock serializes the shared counter and the
                 // event raise, and handlers run while it is held. TotalFrame must be non-zero.
-                // Example: TotalFrame 200 and _frameCount 49 give 50 * 100 / 200 = 25. The result
-                // is not clamped to 100.
-                Progress = (_frameCount + 1) * 100 / TotalFrame;
+                // Example: TotalFrame 200 and _frameCount 50 give 50 * 100 / 200 = 25; 100 comes with
+                // the last frame. The result is not clamped to 100.
+                Progress = _frameCount * 100 / TotalFrame;
 
                 if (ToAviCombineEvent != null)
                 {

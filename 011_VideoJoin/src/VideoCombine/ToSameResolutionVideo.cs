@@ -258,7 +258,7 @@ namespace VideoCombine
 
                 if (bitmapData.PixelFormat == System.Drawing.Imaging.PixelFormat.Format24bppRgb)
                 {
-                    YuvUtil_V2.Rgb24ToYv12(bitmapData.Scan0, buffer, bmp.Width, bmp.Height);
+                    YuvUtil.Rgb24ToYv12(bitmapData.Scan0, buffer, bmp.Width, bmp.Height);
                 }
                 bmp.UnlockBits(bitmapData);
             }
@@ -427,10 +427,6 @@ namespace VideoCombine
                     // YV12 uses 1.5 bytes per pixel, so the frame-pool buffer is sized for the
                     // output resolution, not for the clip.
                     _bufferLength = _widthMax * _heightMax * 3 / 2;
-                    if (ToAviCombinPosEvent != null)
-                    {
-                        ToAviCombinPosEvent.Invoke();
-                    }
                     var fTmp = EncoderFrame(fda);
                     // The pool and ConvertYv12 expect YV12 planes, so other chroma types are
                     // converted before use.
@@ -480,6 +476,12 @@ namespace VideoCombine
                     }
                     fd.Dispose();
                     _counter++;
+                    // Progress is told once the frame is in the pool: at 100 the join stops the pools and
+                    // closes the files, so the last frame is written too.
+                    if (ToAviCombinPosEvent != null)
+                    {
+                        ToAviCombinPosEvent.Invoke();
+                    }
                 }
                 else
                 {

@@ -164,6 +164,30 @@ namespace VideoCombine
             return result;
         }
 
+        /// <summary>
+        /// 构建合成视频的头文件（40字节），GetVELVIRELJoinHead 读取的格式。
+        /// </summary>
+        /// <param name="videoTime">合成后的视频总时长（秒）。</param>
+        /// <param name="width">画面宽度。</param>
+        /// <param name="height">画面高度。</param>
+        /// <returns>文件头数据。</returns>
+        public static unsafe byte[] BuildVELVIRELJoinHead(uint videoTime, int width, int height)
+        {
+            var head = new byte[sizeof(VELVIRELJOINHEAD)];
+            fixed (byte* p = head)
+            {
+                var joinHead = (VELVIRELJOINHEAD*)p;
+                joinHead->tag = 1145656918u;
+                joinHead->joinVersion = (uint)BuildJoinVersion();
+                joinHead->joinTime = (uint)(DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds;
+                joinHead->videoTime = videoTime;
+                joinHead->width = (UInt16)width;
+                joinHead->height = (UInt16)height;
+                joinHead->HeadLenght = (uint)head.Length;
+            }
+            return head;
+        }
+
         public VELVIRELJoin()
         {
         }

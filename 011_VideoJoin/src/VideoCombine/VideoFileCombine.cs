@@ -283,7 +283,7 @@ namespace VideoCombine
         /// <returns>合并类型</returns>
         private JoinTypeEnum CheckVideoJoinType(List<VideoFile> vf)
         {
-            for (var i = 1; i < vf.Count - 1; i++)
+            for (var i = 1; i < vf.Count; i++)
             {
                 if (vf[i].Resolution != vf[i - 1].Resolution)
                     return JoinTypeEnum.TransCode;
@@ -322,8 +322,9 @@ namespace VideoCombine
                 }
                 else
                 {
-                    // If the frame check fails and every file contains MKHJ, start stays null and
-                    // the new Thread constructor throws ArgumentNullException.
+                    // If the frame check fails and every file contains MKHJ, the files are joined
+                    // as they are, behind the join header.
+                    start = CombinFiles;
                     foreach (var VARIABLE in syVideo.FileName)
                     {
                         if (!GetVideoHeader(VARIABLE).Contains("MKHJ"))

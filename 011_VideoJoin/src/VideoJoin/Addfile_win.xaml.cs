@@ -127,10 +127,10 @@ namespace VideoJoin
                     vf.DecodeType = eType.ToString();
                     vf.JoinData.VideoPath = liststrings[i];
                     // Name built from the time to the second plus the file name, e.g.
-                    // 2024-5-3-9-7-2-clip-imageback.jpg.jpg; two same-named files in one second
+                    // 2024-5-3-9-7-2-clip-imageback.jpg; two same-named files in one second
                     // share a cover.
                     string picName = string.Format("{0}-{1}-{2}-{3}-{4}-{5}-{6}-{7}.jpg", DateTime.Now.Year,
-                        DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, Path.GetFileNameWithoutExtension(finfo.Name), "imageback.jpg");
+                        DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, Path.GetFileNameWithoutExtension(finfo.Name), "imageback");
                     //保存视频第一帧封面图片
                     if (!GetVideoFirstBitmap(finfo.FullName, VideoImagebackPath, picName))
                     {

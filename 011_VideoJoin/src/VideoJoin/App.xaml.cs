@@ -89,7 +89,7 @@ namespace VideoJoin
 
         /// <summary>
         /// Swaps the language dictionary. The last merged dictionary whose Source contains
-        /// "ResourceDic" is removed, then the current one is added. If no dictionary matches, the
+        /// "UI;" (the UI library's \UI;component\LanguageData\UILang<CODE>.xaml) is removed, then the current one is added. If no dictionary matches, the
         /// new one is added on top of the others.
         /// </summary>
         private void App_LanguageChanged(object sender, EventArgs e)
@@ -98,7 +98,7 @@ namespace VideoJoin
             for (int i = 0; i < Application.Current.Resources.MergedDictionaries.Count; i++)
             {
                 Uri temp = Application.Current.Resources.MergedDictionaries[i].Source;
-                if (temp != null && temp.ToString().Contains("ResourceDic"))
+                if (temp != null && temp.ToString().Contains("UI;"))
                 {
                     index = i;
                 }

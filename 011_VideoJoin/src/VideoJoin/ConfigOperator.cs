@@ -1,7 +1,5 @@
-using BraviVel.Common.Viewmodel;
 using BraviVel.Model.Common;
 using Soft.Controls.Wpf;
-using Soft.Core.Language;
 using System;
 using System.IO;
 using System.Windows;

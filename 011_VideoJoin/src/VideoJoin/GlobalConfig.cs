@@ -23,5 +23,15 @@ namespace VideoJoin
         protected GlobalConfig()
         {
         }
+
+        /// <summary>
+        /// 设置项的键：也是 ConfigOperator 中对应属性的名称（改动时以它通知绑定）
+        /// </summary>
+        public static class Param
+        {
+            public const string VideoSavePath = "VideoPath";
+            public const string IsWizard = "IsWizard";
+            public const string IsResolution = "IsResolution";
+        }
     }
 }

@@ -10,7 +10,6 @@ using Soft.Language;
 using Soft.Controls.Wpf;
 using System.Collections.ObjectModel;
 using Microsoft.Win32;
-using Soft.Exceptions;
 using Soft.Core;
 using log4net;
 
@@ -194,7 +193,7 @@ namespace VideoJoin
         /// </summary>
         void ExAddVideoCmd()
         {
-            var dialog = new OpenFileDialog { Multiselect = true, Filter = "*All Videos |*.3gp;*.3g2;*.flv;*.mpeg;*.avi;*mpg;*.mp4;*.mkv;*ts;*m2t;*rmvb,*.mov;*vob;*.264|支持格式 *.ts;*m2t|其他格式 *.mov;*vob;*.264" };
+            var dialog = new OpenFileDialog { Multiselect = true, Filter = "*All Videos |*.3gp;*.3g2;*.flv;*.mpeg;*.avi;*.mpg;*.mp4;*.mkv;*.ts;*.m2t;*.rmvb;*.mov;*.vob;*.264|支持格式 *.ts;*.m2t|其他格式 *.mov;*.vob;*.264" };
             string filePath = BraviVel.Model.Common.CustomConfig.CustomModle["CaptureWindow", true] ;
             if (string.IsNullOrEmpty(filePath)) filePath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             // An empty InitialDirectory lets the dialog pick its own starting folder.

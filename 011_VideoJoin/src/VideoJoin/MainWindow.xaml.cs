@@ -14,7 +14,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 using BraviVel.Model.Common;
-using BraviVel.VideoCoreBase;
 using Soft.Controls.Wpf;
 using Soft.Language;
 using Soft.Logging;
@@ -32,7 +31,7 @@ namespace VideoJoin
     /// <summary>
     /// MainWindow.xaml 的交互逻辑
     /// </summary>
-    public partial class MainWindow : Window, IComponentConnector, IStyleConnector
+    public partial class MainWindow : Window
     {
         public static String NumStr = "";
         #region   == 变量 ==
@@ -191,9 +190,9 @@ namespace VideoJoin
 
         private void AddVideosToJoin(string[] files)
         {
-            // AddFileToListView returning false means no file was new; then the selection is
-            // rebuilt to exactly the handed-over files and export starts straight away.
-            if (!_mainOper.AddFileToListView(files))//无新增则勾选
+            // AddFileToListView returning true means the files were already listed (no new file);
+            // then the selection is rebuilt to exactly the handed-over files and export starts straight away.
+            if (_mainOper.AddFileToListView(files))//无新增则勾选
             {
                 // Clearing select-all first unticks every item and removes its join data, so only
                 // the files passed in end up in the join list.

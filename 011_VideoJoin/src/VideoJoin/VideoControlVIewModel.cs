@@ -12,6 +12,7 @@ using Soft.Core;
 using Soft.Utils;
 using Soft.VideoBase;
 using BraviVel.Model.Common;
+using Soft.Video.Windows;
 namespace VideoJoin
 {
     /// <summary>
@@ -272,13 +273,13 @@ namespace VideoJoin
                         Win32API.CopyMemory(bitmapData.Scan0, e.Data.Buffer, (uint)e.Data.Size);
                         break;
                     case ChromaType.RGB32:
-                        YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
+                        YuvUtil.Rgb32ToRgb24(e.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
                         break;
                     case ChromaType.YV12:
-                        YuvUtil_V2.Yv12ToRgb24Downward(e.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
+                        YuvUtil.Yv12ToRgb24Downward(e.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
                         break;
                     case ChromaType.Y422:
-                        YuvUtil_V2.Yv12UVToRgb24Downward(e.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
+                        YuvUtil.Yv12UVToRgb24Downward(e.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
                         break;
                     case ChromaType.NV12:
                         YuvUtil_V2.Nv12ToRgb24Downward(e.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
@@ -493,8 +494,8 @@ namespace VideoJoin
             _nextCmd = new DelegateCommand(p => { this.NextFrame(); });
             _slowCmd = new DelegateCommand(p => { this.Slow(); });
             _speedCmd = new DelegateCommand(p => { this.Speed(); });
-            _mouseDownCmd = new Soft.Controls.Wpf.AttachedCommandBehavior.DelegateCommand(Slider_MouseDown);
-            _mouseUpCmd = new Soft.Controls.Wpf.AttachedCommandBehavior.DelegateCommand(Slider_MouseUp);
+            _mouseDownCmd = new DelegateCommand(Slider_MouseDown);
+            _mouseUpCmd = new DelegateCommand(Slider_MouseUp);
         }
         /// <summary>
         /// 播放文件

@@ -27,6 +27,9 @@ namespace Soft.VideoBase
         /// <summary>是否检查视频渲染</summary>
         public static bool IsVidoRenderInspect { get; set; }
 
+        /// <summary>播放器设置 VIDEO_DISPLAY 注册表项下，索引超时的值名</summary>
+        public const string ISREFTIMEOUT_KEY_NAME = "ISREFTIMEOUT";
+
         /// <summary>索引文件所在的文件夹</summary>
         public static string RefFilePath { get; set; }
 

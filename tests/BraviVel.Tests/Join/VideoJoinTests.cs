@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using BraviVel.Model.Common;
+using Soft.SDK;
+using Soft.Utils;
+using Soft.VideoBase;
+using VideoCombine;
+using Xunit;
+
+namespace BraviVel.Tests.Join
+{
+    /// <summary>
+    /// The joiner (011): VideoFileCombine as VideoJoin's export command drives it (re-encode to the largest size through the
+    /// FFmpegEncoder stand-in, then join with the ffmpeg_C stand-in), the import's detail and cover capture, and the settings.
+    /// </summary>
+    public class VideoJoinTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "bvjoin-" + Guid.NewGuid().ToString("N"));
+
+        public VideoJoinTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+
+        private string Clip(string name, string size, double seconds)
+        {
+            string file = Path.Combine(folder, name);
+            Run("ffmpeg", string.Format(CultureInfo.InvariantCulture,
+                "-v error -f lavfi -i testsrc=size={0}:rate=25:duration={1} -c:v mpeg4 -q:v 3 \"{2}\"", size, seconds, file));
+            return file;
+        }
+
+        private static string Run(string program, string arguments)
+        {
+            var start = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var process = Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, program + " " + arguments);
+                return output;
+            }
+        }
+
+        /// <summary>ffprobe's width, height, decoded frame count and length (s) of the first video stream.</summary>
+        private static double[] Probe(string file)
+        {
+            string[] stream = Run("ffprobe", "-v quiet -count_frames -select_streams v:0 -show_entries stream=width,height,nb_read_frames -of csv=p=0 \"" + file + "\"")
+                .Trim().Split(',');
+            string length = Run("ffprobe", "-v quiet -show_entries format=duration -of csv=p=0 \"" + file + "\"").Trim();
+            return stream.Concat(new[] { length }).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        /// <summary>
+        /// Joins as MainOperator.FunExportJoinFileCmd does, in JoinHost (a program of its own: VideoCombine runs ffmpeg_C from
+        /// beside the running program); its progress values.
+        /// </summary>
+        private static List<int> Join(List<string> clips, string output)
+        {
+            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JoinHost.exe");
+            string lines = Run("mono", "\"" + host + "\" \"" + output + "\" " + string.Join(" ", clips.Select(c => "\"" + c + "\"")));
+            return lines.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+        }
+
+        [Fact]
+        public void JoinsThreeClipsAtTheLargestSize()
+        {
+            var clips = new List<string> { Clip("a.avi", "160x120", 2), Clip("b.mp4", "160x120", 3), Clip("c.avi", "320x240", 1.6) };
+            string output = Path.Combine(folder, "a_2024_1_2_3_4_5.mp4");
+
+            List<int> progress = Join(clips, output);
+
+            double[] joined = Probe(output);
+            Assert.Equal(new double[] { 320, 240 }, joined.Take(2));
+            Assert.InRange(joined[2], 6.6 * 25 - 3, 6.6 * 25);
+            Assert.InRange(joined[3], 6.6 - 0.15, 6.6 + 0.05);
+            Assert.True(progress.Count > 2 && progress.Last() >= 100);
+            // The temporary re-encodes and their joins are gone; the clips stay.
+            Assert.Equal(clips.Concat(new[] { output }).OrderBy(f => f), Directory.GetFiles(folder).OrderBy(f => f));
+        }
+
+        [Fact]
+        public void AClipThatDoesNotExistIsLeftOut()
+        {
+            var clips = new List<string> { Clip("a.avi", "160x120", 2), Path.Combine(folder, "gone.avi"), Clip("c.avi", "320x240", 1.6) };
+            string output = Path.Combine(folder, "a_joined.mp4");
+
+            Join(clips, output);
+
+            double[] joined = Probe(output);
+            Assert.Equal(new double[] { 320, 240 }, joined.Take(2));
+            Assert.InRange(joined[3], 3.6 - 0.15, 3.6 + 0.05);
+        }
+
+        [Fact]
+        public void HikFilesWhoseFramesDoNotCheckOutAreJoinedBehindTheJoinHeader()
+        {
+            // Files marked MKHJ that hold no frame header: the frame check fails and the files are copied one after the other.
+            var files = new List<VideoCombine.VideoFile>();
+            for (int i = 0; i < 2; i++)
+            {
+                var data = new byte[3000 + i];
+                System.Text.Encoding.ASCII.GetBytes("MKHJ").CopyTo(data, 0);
+                string file = Path.Combine(folder, "hik" + i + ".mp4");
+                File.WriteAllBytes(file, data);
+                files.Add(new VideoCombine.VideoFile { FullName = file, Resolution = "704*576", TimeLength = 10, FrameRate = 25, VType = "mp4" });
+            }
+            string output = Path.Combine(folder, "hik.mp4");
+            var done = new ManualResetEventSlim();
+            var combine = new VideoFileCombine();
+            combine.AddCombinePosEvent(pos => { if (pos >= 100) done.Set(); });
+
+            combine.StartConmbine(files, output, JoinTypeEnum.HikVideo);
+
+            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            byte[] joined = File.ReadAllBytes(output);
+            Assert.Equal(40 + 3000 + 3001, joined.Length);
+            Assert.Equal("VVID", System.Text.Encoding.ASCII.GetString(joined, 0, 4));
+            Assert.Equal(20, BitConverter.ToInt32(joined, 12));
+            Assert.Equal(704, BitConverter.ToUInt16(joined, 16));
+            Assert.Equal("MKHJ", System.Text.Encoding.ASCII.GetString(joined, 40, 4));
+        }
+
+        [Fact]
+        public void ImportGivesLengthSizeAndCover()
+        {
+            // What GetVideoInfoWindow.ImportFiles does for each file, and its cover folder beside the program.
+            string clip = Clip("clip.mp4", "320x240", 3);
+            string covers = Path.Combine(folder, "VideoCover", "VideoImageBack");
+            Directory.CreateDirectory(covers);
+
+            Assert.False(PicUtil.IsPicture(clip));
+            VideoTypeSDK type = FileDecodeSDK.FDC_GetVideoType(clip);
+            FileDetailCaptured detail = new FileDetailCapture().GetFileDetailBlock(clip, false);
+            Assert.NotEqual(VideoTypeSDK.VT_UNKNOWN, type);
+            var file = new VideoJoin.VideoFile
+            {
+                FileName = Path.GetFileName(clip),
+                VideoSize = ConfigCom.FileCountSize(new FileInfo(clip).Length),
+                Resolution = detail.ImageSize.Width + "×" + detail.ImageSize.Height,
+                TimeLength = StringUtil.SecondsChangeTohhmmss(detail.TotalSecond)
+            };
+            string cover = Path.Combine(covers, "2024-1-2-3-4-5-clip-imageback.jpg");
+            using (System.Drawing.Bitmap first = new FirstFrameCapturer().GetFirstFrame(clip))
+                first.Save(cover);
+
+            Assert.Equal("320×240", file.Resolution);
+            Assert.Equal("0:0:3", file.TimeLength);
+            using (var picture = new System.Drawing.Bitmap(cover))
+                Assert.True(picture.Width > 0 && picture.Height > 0);
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndReadBack()
+        {
+            // ConfigOperator.ExSaveCmd's writes (the command itself names the WPF Wizard, which Mono cannot load), then
+            // the settings file and a new settings panel read them back.
+            var config = new VideoJoin.ConfigOperator();
+            string path = Path.Combine(folder, "out");
+            config.VideoPath = path;
+            config.IsResolution = false;
+            VideoJoin.GlobalConfig.NomalConfig[VideoJoin.GlobalConfig.Param.VideoSavePath, false] = config.VideoPath;
+            VideoJoin.GlobalConfig.NomalConfig[VideoJoin.GlobalConfig.Param.IsResolution, false] = config.IsResolution.ToString();
+
+            var file = new ConfigManager(VideoJoin.GlobalConfig.NomalConfig.Filename);
+            Assert.Equal(path, file[VideoJoin.GlobalConfig.Param.VideoSavePath]);
+            Assert.Equal("False", file[VideoJoin.GlobalConfig.Param.IsResolution]);
+            var again = new VideoJoin.ConfigOperator();
+            Assert.Equal(path, again.VideoPath);
+            Assert.False(again.IsResolution);
+            Assert.True(again.IsWizard);
+            VideoJoin.GlobalConfig.NomalConfig[VideoJoin.GlobalConfig.Param.IsResolution, false] = bool.TrueString;
+        }
+    }
+}

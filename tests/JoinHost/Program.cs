@@ -1,0 +1,29 @@
+using System;
+using System.Linq;
+using System.Threading;
+using VideoCombine;
+
+namespace JoinHost
+{
+    /// <summary>
+    /// `mono JoinHost.exe &lt;output&gt; &lt;clip&gt;...`: joins the clips as VideoJoin's export command does (IsResulotion on, join
+    /// type Tolerate, temporary files deleted) and prints each progress value on a line; exit code 0 once progress reached 100.
+    /// </summary>
+    internal static class Program
+    {
+        private static void Main(string[] args)
+        {
+            var done = new ManualResetEvent(false);
+            var combine = new VideoFileCombine();
+            VideoFileCombine.IsResulotion = true;
+            combine.AddCombinePosEvent(pos =>
+            {
+                Console.WriteLine(pos);
+                if (pos >= 100)
+                    done.Set();
+            });
+            combine.StartConmbine(args.Skip(1).ToList(), args[0], JoinTypeEnum.Tolerate, true);
+            Environment.Exit(done.WaitOne(TimeSpan.FromSeconds(120)) ? 0 : 1);
+        }
+    }
+}
