@@ -82,8 +82,9 @@ namespace BraviVel.Tests.Join
 
             double[] joined = Probe(output);
             Assert.Equal(new double[] { 320, 240 }, joined.Take(2));
-            Assert.InRange(joined[2], 6.6 * 25 - 3, 6.6 * 25);
-            Assert.InRange(joined[3], 6.6 - 0.15, 6.6 + 0.05);
+            // Every frame of the three clips (50 + 75 + 40), 6.6 s.
+            Assert.Equal(165, joined[2]);
+            Assert.InRange(joined[3], 6.58, 6.62);
             Assert.True(progress.Count > 2 && progress.Last() >= 100);
             // The temporary re-encodes and their joins are gone; the clips stay.
             Assert.Equal(clips.Concat(new[] { output }).OrderBy(f => f), Directory.GetFiles(folder).OrderBy(f => f));
@@ -99,7 +100,7 @@ namespace BraviVel.Tests.Join
 
             double[] joined = Probe(output);
             Assert.Equal(new double[] { 320, 240 }, joined.Take(2));
-            Assert.InRange(joined[3], 3.6 - 0.15, 3.6 + 0.05);
+            Assert.Equal(90, joined[2]);
         }
 
         [Fact]
