@@ -17,15 +17,9 @@ namespace Soft.Core
         }
 
         /// <summary>
-        /// Adds the string to the global atom table (kernel32 GlobalAddAtom), where other programs find that this one
-        /// runs; the atom, or zero on failure.
+        /// Adds key to the global atom table (kernel32 GlobalAddAtom), where other programs can find it; 0 on failure.
         /// </summary>
-        public static IntPtr AddAtom(string key)
-        {
-            return (IntPtr)GlobalAddAtom(key);
-        }
-
-        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
-        private static extern ushort GlobalAddAtom(string lpString);
+        [DllImport("kernel32.dll", EntryPoint = "GlobalAddAtom", CharSet = CharSet.Unicode)]
+        public static extern IntPtr AddAtom(string key);
     }
 }
