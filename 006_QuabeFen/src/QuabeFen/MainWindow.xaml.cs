@@ -10,6 +10,7 @@ using System.Windows.Input;
 using System.Windows.Shapes;
 using QuabeFen.Views;
 using VideoEditCommon;
+using BraviVel.Model.Common;
 
 namespace QuabeFen
 {

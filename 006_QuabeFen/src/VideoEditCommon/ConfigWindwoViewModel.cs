@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using Soft.Core.AppConfig;
 using System.Windows.Forms;
 using System.IO;
 using System.Windows;

@@ -2,7 +2,6 @@ using Soft.VideoBase;
 using Soft.Logging;
 using System;
 using System.Windows.Input;
-using AttachedCommandBehavior;
 // ReSharper disable once CheckNamespace
 namespace VideoEditCommon
 {
@@ -40,7 +39,7 @@ namespace VideoEditCommon
             _videoControl = videoControl;
             _renderParams = videoControl.ImageFilter;
             _initPargramCmd = new DelegateCommand(InitPargram);
-            _rotateAngleCmd = new AttachedCommandBehavior.DelegateCommand(RotateAngleVideo);
+            _rotateAngleCmd = new DelegateCommand(RotateAngleVideo);
         }
 
         public ICommand InitPargramCmd { get { return _initPargramCmd; } }
@@ -147,7 +146,7 @@ namespace VideoEditCommon
             {
                 // Both the filter set and the matching flag are updated, so the renderer and the
                 // getter agree.
-                _renderParams.SetFilter(RenderFilters.Enhance, value);
+                _renderParams.SetFilter(RenderFilters.EnableEnhance, value);
                 _renderParams.IsUseEnhance = value;
                 NotifyChange("IsUseEnhance");
                 RefreshImage();
@@ -248,7 +247,7 @@ namespace VideoEditCommon
             }
             set
             {
-                _renderParams.SetFilter(RenderFilters.FogDegree, value);
+                _renderParams.SetFilter(RenderFilters.IgnoreFog, value);
                 _renderParams.IsUseFogDegree = value;
                 NotifyChange("IsUseFogDegree");
                 RefreshImage();
@@ -277,7 +276,7 @@ namespace VideoEditCommon
             }
             set
             {
-                _renderParams.SetFilter(RenderFilters.Blur, value);
+                _renderParams.SetFilter(RenderFilters.SupportsBlur, value);
                 _renderParams.IsUseBlur = value;
                 NotifyChange("IsUseBlur");
                 RefreshImage();
@@ -310,7 +309,7 @@ namespace VideoEditCommon
             }
             set
             {
-                _renderParams.SetFilter(RenderFilters.ColorBalance, value);
+                _renderParams.SetFilter(RenderFilters.EnableColorBalance, value);
                 _renderParams.IsUseColorBalance = value;
                 NotifyChange("IsUseColorBalance");
                 RefreshImage();
@@ -371,7 +370,7 @@ namespace VideoEditCommon
             }
             set
             {
-                _renderParams.SetFilter(RenderFilters.BlockDegree, value);
+                _renderParams.SetFilter(RenderFilters.IgnoreBlock, value);
                 _renderParams.IsUseBlockDegree = value;
                 NotifyChange("IsUseBlockDegree");
                 RefreshImage();
@@ -401,7 +400,7 @@ namespace VideoEditCommon
             {
                 // The correction switch controls the ImageRotation filter, which covers both the
                 // lens values and the rotation angle.
-                _renderParams.SetFilter(RenderFilters.ImageRotation, value);
+                _renderParams.SetFilter(RenderFilters.EnableUndistor, value);
                 _renderParams.IsUseCorrect = value;
                 NotifyChange("IsUseCorrect");
                 RefreshImage();
@@ -509,7 +508,7 @@ namespace VideoEditCommon
         double RotateAngle
         {
             get { return _rotateAngle; }
-            set { _rotateAngle = value; _renderParams.RotateAngle = _rotateAngle; RefreshImage(); }
+            set { _rotateAngle = value; _renderParams.RotateAngle = (int)_rotateAngle; RefreshImage(); }
         }
 
         public bool IsUseClearFuzzy
@@ -520,7 +519,7 @@ namespace VideoEditCommon
             }
             set
             {
-                _renderParams.SetFilter(RenderFilters.ClearFuzzy, value);
+                _renderParams.SetFilter(RenderFilters.IgnoreFuzzy, value);
                 _renderParams.IsUseClearFuzzy = value;
                 NotifyChange("IsUseClearFuzzy");
                 RefreshImage();
@@ -535,7 +534,7 @@ namespace VideoEditCommon
             }
             set
             {
-                _renderParams.SetFilter(RenderFilters.NoiseDegree, value);
+                _renderParams.SetFilter(RenderFilters.IgnoreNoise, value);
                 _renderParams.IsUseNoiseDegree = value;
                 // Pushes the current noise level back to the render parameters when the filter is
                 // toggled.
@@ -572,7 +571,7 @@ namespace VideoEditCommon
             }
             set
             {
-                _renderParams.SetFilter(RenderFilters.Sharp, value);
+                _renderParams.SetFilter(RenderFilters.EnableSharp, value);
                 _renderParams.IsUseSharp = value;
                 NotifyChange("IsUseSharp");
                 RefreshImage();

@@ -930,7 +930,7 @@ namespace VideoEditCommon
                 Speed();
             });
 
-            _mouseUpCmd = new AttachedCommandBehavior.DelegateCommand(Slider_MouseUp);
+            _mouseUpCmd = new DelegateCommand(Slider_MouseUp);
 
             #region 分段播放添加命令------>开始
             

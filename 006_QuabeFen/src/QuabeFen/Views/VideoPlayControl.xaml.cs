@@ -25,5 +25,15 @@ namespace QuabeFen.Views
 			if(vcvm!=null)
 				vcvm.Slider = this.progressSlider;
 		}
+
+		/// <summary>
+		/// Releasing the slider seeks: the view model's MouseUpCmd takes the frame the slider was left at.
+		/// </summary>
+		void ProgressSlider_OnPreviewMouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+		{
+			VideoControlViewModel vcvm = DataContext as VideoControlViewModel;
+			if(vcvm!=null)
+				vcvm.MouseUpCmd.Execute((int)progressSlider.Value);
+		}
 	}
 }

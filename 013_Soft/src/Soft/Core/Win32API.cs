@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace Soft.Core
 {
@@ -14,5 +15,11 @@ namespace Soft.Core
         {
             Buffer.MemoryCopy((void*)source, (void*)destination, length, length);
         }
+
+        /// <summary>
+        /// Adds key to the global atom table (kernel32 GlobalAddAtom), where other programs can find it; 0 on failure.
+        /// </summary>
+        [DllImport("kernel32.dll", EntryPoint = "GlobalAddAtom", CharSet = CharSet.Unicode)]
+        public static extern IntPtr AddAtom(string key);
     }
 }

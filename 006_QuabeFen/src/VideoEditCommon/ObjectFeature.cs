@@ -1,4 +1,4 @@
-namespace QuabeFen
+namespace VideoEditCommon
 {
     /// <summary>
     /// Per-frame increments for an object's position, size and start and end points, all stored as
