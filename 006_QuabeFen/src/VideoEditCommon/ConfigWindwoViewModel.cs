@@ -126,9 +126,9 @@ namespace VideoEditCommon
         {
             if (_origanlfolder != _videofolder)
             {
-                // The folder is written through the Local.Config indexer, while the other settings
-                // go through Local properties.
-                Local.Config["Videofolder"] = _videofolder;
+                // The folder is written through the Local.Config indexer, under the name
+                // Local.Videofolder reads, while the other settings go through Local properties.
+                Local.Config["VideoFolder"] = _videofolder;
             }
 
             Local.ShowTip = _isShowWizard;

@@ -25,8 +25,12 @@ namespace VideoEditCommon
         private readonly Bitmap _bitmap;
         // 显示的字符文本
         private readonly string _dataString;
-         // 要显示的字符的颜色
-        public static Color DrawStringColor = Color.FromArgb(16, 16, 16);
+         // 要显示的字符的颜色 (kept by Local, where the export's encoder reads it)
+        public static Color DrawStringColor
+        {
+            get { return Local.DrawStringColor; }
+            set { Local.DrawStringColor = value; }
+        }
          // 当前窗口对象
         private readonly IWindow _windoCtrl;
         // 预览页面中显示视频流的控件

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using Soft.Drawings;
 using Soft.Core;
 namespace VideoEditCommon
@@ -7,6 +8,12 @@ namespace VideoEditCommon
     {
         private static readonly KeyValueConfig Manager;
         private static float _osdfontsize;
+
+        /// <summary>
+        /// The date stamp's colour, chosen in the date-stamp preview (DateTimePreviewViewModel.DrawStringColor) and burned in by
+        /// the export. Held in memory only.
+        /// </summary>
+        public static Color DrawStringColor = Color.FromArgb(16, 16, 16);
         /// <summary>
         /// Reading keys with a default at startup seeds the missing ones, assuming the indexer
         /// stores its fallback. The local values are not used afterwards. Reading the file path

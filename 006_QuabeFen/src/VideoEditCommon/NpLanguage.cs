@@ -7,9 +7,20 @@ namespace VideoEditCommon
     /// </summary>
     public class NpLanguage
     {
+        /// <summary>
+        /// The text of key, null when there is none. The language library is WPF (resource dictionaries): where WPF
+        /// cannot load (Mono: its types fail to load) there is no text either, as for a missing key, so the export's time stamp still runs there.
+        /// </summary>
         public static string GetText(string key)
         {
-           return LanguageManager.GetInstance("common").GetLanguageText(key);
+            try
+            {
+                return LanguageManager.GetInstance("common").GetLanguageText(key);
+            }
+            catch (Exception ex) when (ex is TypeLoadException || ex is BadImageFormatException)
+            {
+                return null;
+            }
         }
         public static LanguageManager GetInstance()
         {

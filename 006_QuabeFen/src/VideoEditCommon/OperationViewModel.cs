@@ -431,9 +431,9 @@ namespace VideoEditCommon
             {
                 rate = 25;
             }
-            // Rounds up to whole seconds: at 25 fps, frame 50 gives 2 s and frame 51 gives 3 s.
-            // The rate is cast to int first, so 29.97 fps counts as 29.
-            int s = curFrame % (int)rate == 0 ? curFrame / (int)rate : curFrame / (int)rate + 1;
+            // Whole seconds elapsed at the real rate, as the export's time stamp counts them: at 25
+            // fps, frames 50 to 74 give 2 s.
+            int s = (int)(curFrame / rate);
             DateTime dt = DateTimer;
             dt = dt.AddSeconds(s);
             return dt;
@@ -585,10 +585,10 @@ namespace VideoEditCommon
             List<FrameMark> fm = _frameMarkCollection.FPiece[0].FMarks;
             if (fm.Count > 0)
             {
-                // The end is the last mark plus the preview margin, capped at FrameRate times
-                // FrameCount. Example: 25 fps, 2 preview seconds and a last mark at frame 400 give
-                // min(450, cap).
-                return Math.Min(fm[fm.Count - 1].FrameNumber + (int)(_videoControl.FrameRate * Local.PreviewSeconds), (int)(_videoControl.FrameRate * _videoControl.FrameCount));
+                // The end is the last mark plus the preview margin, capped at the last frame.
+                // Example: 25 fps, 2 preview seconds and a last mark at frame 400 of 420 frames give
+                // min(450, 419).
+                return Math.Min(fm[fm.Count - 1].FrameNumber + (int)(_videoControl.FrameRate * Local.PreviewSeconds), _videoControl.FrameCount - 1);
             }
             return 0;
         }
@@ -598,9 +598,9 @@ namespace VideoEditCommon
         /// </summary>
         private string GetTargetUrl(string sourceUrl)
         {
-            string rootpath = Local.Config["WriteFolder"];
+            string rootpath = Local.Videofolder;
             string file = Path.GetFileNameWithoutExtension(sourceUrl);
-            // The FILETIME suffix makes each call produce a new name under WriteFolder.
+            // The FILETIME suffix makes each call produce a new name in the output folder.
             return string.Format("{0}\\{1}_{2}.mp4", rootpath, file, DateTime.Now.ToFileTime().ToString());
         }
 
@@ -609,14 +609,13 @@ namespace VideoEditCommon
         /// </summary>
         private string GetEditVideoName(string sourceUrl)
         {
-            // The index is taken before the null check, so a null sourceUrl throws here rather
-            // than returning "". The path must contain a backslash.
-            int lastindex = sourceUrl.LastIndexOf('\\');
             if (string.IsNullOrEmpty(sourceUrl))
             {
                 return "";
             }
-            string tmpVideoName = string.Format("{0}\\{1}", sourceUrl.Substring(0, lastindex), Path.GetFileNameWithoutExtension(sourceUrl.Substring(lastindex + 1)));
+            // The source's folder and name without extension; a bare file name stays in the
+            // current folder.
+            string tmpVideoName = Path.Combine(Path.GetDirectoryName(sourceUrl), Path.GetFileNameWithoutExtension(sourceUrl));
             int i = 0;
             string tmpName = "";
             do
@@ -629,9 +628,8 @@ namespace VideoEditCommon
             } while (System.IO.File.Exists(tmpName));
             tmpVideoName = tmpName;
             _editVideoName = tmpName;
-            int lastindex2 = _editVideoName.LastIndexOf('\\');
             // The save name shares the edit video's base name, with .aha in place of .mp4.
-            MainWindowViewModel.SaveVideoName = string.Format("{0}.aha", Path.GetFileNameWithoutExtension(_editVideoName.Substring(lastindex2 + 1)));
+            MainWindowViewModel.SaveVideoName = string.Format("{0}.aha", Path.GetFileNameWithoutExtension(_editVideoName));
             return tmpVideoName;
         }
 

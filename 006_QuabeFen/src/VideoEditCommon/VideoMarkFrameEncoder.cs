@@ -56,7 +56,7 @@ namespace VideoEditCommon
         public VideoMarkFrameEncoder(DateTime date)
         {
             _dateStart = date;
-            _brush = new SolidBrush(DateTimePreviewViewModel.DrawStringColor);
+            _brush = new SolidBrush(Local.DrawStringColor);
         }
 
         public int ControlHeight
@@ -217,9 +217,14 @@ namespace VideoEditCommon
             var fontName = NpLanguage.GetText("Common_Style_Common_FontName");
             if (string.IsNullOrEmpty(fontName)) fontName = @"微软雅黑";
 
-            font = new Font(fontName, 12);
             // The font size steps up with the video height. Heights of 300 or less keep the
-            // 12-point default.
+            // 12-point default. One font is made per call.
+            if (height <= 300)
+            {
+                font = new Font(fontName, 12);
+                return;
+            }
+
             if (height > 300 && height <= 500)
             {
                 font = new Font(fontName, 15);
@@ -271,7 +276,10 @@ namespace VideoEditCommon
             var g = Graphics.FromImage(frame);
             g.SmoothingMode = SmoothingMode.AntiAlias;
 
+            // The font is made again for each frame; the last frame's one is released.
+            var lastFont = _font;
             CalcFontSize(ref _font, _videoHeight);
+            if (lastFont != null) lastFont.Dispose();
 
             // Keeps the stamp inside the frame when the configured offset passes the bottom. The
             // adjusted value is stored back, so it stays for all later frames.
@@ -297,9 +305,12 @@ namespace VideoEditCommon
         private SizeF MeasureTextSize(string text, double fontSize)
         {
             var fontName = @"微软雅黑";
-            var bmp = new Bitmap(1, 1);
-            return Graphics.FromImage(bmp).MeasureString(text,
-                new Font(fontName, (float)fontSize, FontStyle.Regular));
+            using (var bmp = new Bitmap(1, 1))
+            using (var g = Graphics.FromImage(bmp))
+            using (var font = new Font(fontName, (float)fontSize, FontStyle.Regular))
+            {
+                return g.MeasureString(text, font);
+            }
         }
 
         /// <summary>
@@ -309,13 +320,12 @@ namespace VideoEditCommon
         /// <returns></returns>
         private string GetTimeString(int frameNum)
         {
-            // A missing or invalid rate falls back to 25 so the modulo and division never divide
-            // by zero. A rate between 0 and 1 still truncates to 0 in the int casts.
+            // A missing or invalid rate falls back to 25 so the division never divides by zero.
             if (_frate <= 0) _frate = 25;
 
-            // Partial seconds round up. Example: at 25 fps frame 0 gives 0 s, frames 1 to 25 give
-            // 1 s, and frame 26 gives 2 s. The rate is truncated to int, so 29.97 counts as 29.
-            var seconds = frameNum % (int)_frate == 0 ? frameNum / (int)_frate : frameNum / (int)_frate + 1;
+            // Whole seconds elapsed at the real rate: at 25 fps frames 0 to 24 give 0 s and frame 25
+            // gives 1 s; at 29.97 fps frame 1798 gives 59 s.
+            var seconds = (int)(frameNum / _frate);
 
             var date = _dateStart;
             date = date.AddSeconds(seconds);
