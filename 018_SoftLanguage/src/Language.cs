@@ -37,6 +37,14 @@ namespace Soft.Language
         public event EventHandler LanguageChanged;
 
         /// <summary>
+        /// The code of the user's language setting (the one LanguageManager.CurrentLanguageCode gives).
+        /// </summary>
+        public static string CurrentLanguageCode
+        {
+            get { return UserSetting.LanguageCode; }
+        }
+
+        /// <summary>
         /// The text of the key in the current language, else in Chinese, else null.
         /// </summary>
         public static string GetText(string key)

@@ -7,12 +7,12 @@ namespace Soft.Video.Windows
     {
         public static string GetText(string key)
         {
-            return LanguageManager.GetInstance("Soft.Video.Windows").GetLanguageText(key);
+            return Language.Language.GetText(key);
         }
 
-        public static LanguageManager GetInstance()
+        public static Language.Language GetInstance()
         {
-            return LanguageManager.GetInstance("Soft.Video.Windows");
+            return Language.Language.GetInstance();
         }
 
         /// <summary>
@@ -22,7 +22,7 @@ namespace Soft.Video.Windows
         {
             get
             {
-                string l = LanguageManager.CurrentLanguageCode;
+                string l = Language.Language.CurrentLanguageCode;
                 return l.ToLower() == "zh";
             }
         }

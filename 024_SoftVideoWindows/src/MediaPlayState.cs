@@ -21,6 +21,11 @@ namespace Soft.Video.Windows
         VideoPaused = 2,
 
         /// <summary>
+        /// 继续播放（正放）
+        /// </summary>
+        VideoPlaying = 3,
+
+        /// <summary>
         /// 正文（倒放）
         /// </summary>
         VideoReverseStarted = 5,
@@ -78,6 +83,11 @@ namespace Soft.Video.Windows
         /// <summary>
         /// 进入全屏状态
         /// </summary>
-        FullScreen = 22
+        FullScreen = 22,
+
+        // The player list's names of the reverse states.
+        VideoRWPlaying = VideoReverseStarted,
+
+        VideoRWPaused = VideoReversePause
     }
 }

@@ -64,7 +64,7 @@ namespace Soft.Video.Windows
                 {
                     // Play resumes any player not Stopped, so stopped windows stay stopped. The
                     // other commands reach only players that are playing.
-                    if (player.Status != Soft.VideoBase.PlayerStatus.Stopped)
+                    if (player.Status != VideoStatus.Stop)
                         player.Play();
                 }
             }

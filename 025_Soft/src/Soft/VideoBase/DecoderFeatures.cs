@@ -20,7 +20,10 @@ namespace Soft.VideoBase
         /// 具有精确定位功能
         /// </summary>
         SupportsExactSeek = 0x0004,
-        
+
+        // The player window's name for backward play: VideoPlayer plays backwards by seeking.
+        BackwardsDecode = CanSeek,
+
         /// <summary>
         /// 支持以上所有功能
         /// </summary>

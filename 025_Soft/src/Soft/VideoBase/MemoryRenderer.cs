@@ -19,6 +19,7 @@ namespace Soft.VideoBase
         private Bitmap _original;
         private Bitmap _bitmap;
         private double _aspectRatio;
+        private FrameRenderer _frameRenderer;
 
         public event EventHandler<FrameFeedbackEventArgs> FrameRendering;
 
@@ -42,6 +43,18 @@ namespace Soft.VideoBase
 
         /// <summary>是否由渲染器自己画到播放窗口</summary>
         public bool AutoRenderEnabled { get; set; }
+
+        /// <summary>每帧显示前调用的绘制器（如聚焦区播放），null 时不调用</summary>
+        public FrameRenderer FrameRenderer
+        {
+            get { return _frameRenderer; }
+            set
+            {
+                if (value != null)
+                    value.VideoPlayer = _player;
+                _frameRenderer = value;
+            }
+        }
 
         public RenderParams RenderParams
         {
@@ -98,6 +111,12 @@ namespace Soft.VideoBase
                 Bitmap bitmap = ApplayToImage(original, _renderParams);
                 if (!ReferenceEquals(bitmap, original))
                     original.Dispose();
+                FrameRenderer frameRenderer = _frameRenderer;
+                if (frameRenderer != null)
+                {
+                    using (FrameRenderContext context = new FrameRenderContext(frame, bitmap))
+                        frameRenderer.PreRenderFrame(context);
+                }
                 lock (_sync)
                 {
                     if (_bitmap != null)
@@ -191,7 +210,7 @@ namespace Soft.VideoBase
                 result = Filter(result, b => ImageProcessing.ImageFilters.BalanceColors(b, b.PixelFormat, renderParams.ColorBalance));
             if (renderParams.IsUseInverseColor)
                 result = Filter(result, b => ImageProcessing.ImageFilters.InvertColors(b));
-            switch (((renderParams.RotateAngle % 360) + 360) % 360)
+            switch ((int)(((renderParams.RotateAngle % 360) + 360) % 360))
             {
                 case 90:
                     result = Filter(result, b => Rotated(b, RotateFlipType.Rotate90FlipNone));

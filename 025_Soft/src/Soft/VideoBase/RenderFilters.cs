@@ -55,6 +55,21 @@ namespace Soft.VideoBase
         /// <summary>
         /// 是否启用高级图像锐化
         /// </summary>
-        EnableAdvanceSharp = 0x0800
+        EnableAdvanceSharp = 0x0800,
+        /// <summary>
+        /// 旋转（角度在 RenderParams.RotateAngle）
+        /// </summary>
+        rotate = 0x1000,
+
+        // The player window's names of the same filters (another version of this enum).
+        Enhance = EnableEnhance,
+        ClearFuzzy = IgnoreFuzzy,
+        Gaussian = SupportsBlur,
+        ClearBlock = IgnoreBlock,
+        ColorBalance = EnableColorBalance,
+        CUDA_FILTER_CLEAR_NOISE = IgnoreNoise,
+        Correct = EnableUndistor,
+        SHARPEN = EnableSharp,
+        ADVANCE_SHARPEN = EnableAdvanceSharp
     }
 }

@@ -83,6 +83,6 @@ namespace Soft.VideoBase
         public double RatioX { get; set; }
         public double RatioY { get; set; }
         /// <summary>旋转角度（顺时针，90 的倍数）</summary>
-        public int RotateAngle { get; set; }
+        public double RotateAngle { get; set; }
     }
 }

@@ -21,12 +21,8 @@ namespace Soft.VideoBase
     /// 流媒体解码库
     /// </summary>
     [SupportSdkRule(typeof (StreamingMediaDecoder.RtspUrlSupportRule))]
-    public class StreamingMediaDecoder : VideoDecoderBase
+    public partial class StreamingMediaDecoder : VideoDecoderBase
     {
-        /// <summary>媒体地址正则模式</summary>
-        public static readonly string NetAddrPatternX = "rtsp://\\d{1,3}.\\d{1,3}.\\d{1,3}.\\d{1,3}/";
-        /// <summary>媒体地址正则模式</summary>
-        public static readonly string NetAddrPatternY = "rtsp://\\d{1,3}.\\d{1,3}.\\d{1,3}.\\d{1,3}:\\d+/";
         /// <summary> rtsp客户端</summary>
         private RtspClient _rtspClient;
         /// <summary>包队列</summary>

@@ -8,19 +8,22 @@ namespace Soft.VideoBase
         Unknown,
         Init,
         Open,
-        Opened,
         Ready,
-        Started,
         Playing,
         Pause,
-        Paused,
         SingleFrame,
         ReverseReady,
         Stop,
-        Stoped,
         DecodeStoped,
-        Complete,
         Success,
-        WebMediaDisPause
+        WebMediaDisPause,
+
+        // Other versions' names of the same states (the player windows and the mark editor read them):
+        // opened is Ready, started or resumed is Playing, a stop or the end is Stop.
+        Opened = Ready,
+        Started = Playing,
+        Paused = Pause,
+        Stoped = Stop,
+        Complete = Stop
     }
 }
