@@ -558,7 +558,7 @@ namespace Soft.Video.Windows
 
         /// <summary>
         /// Sets the player's rate and speed factor for one speed step. Slow steps divide the
-        /// selected player's actual rate and keep the factor at 1. Fast steps raise the rate, the
+        /// player's own actual rate and keep the factor at 1. Fast steps raise the rate, the
         /// factor or both.
         /// </summary>
         protected internal void SetPlayerSpeed(IVideoPlayer player, SpeedType type, bool isConcentrate = false)
@@ -568,16 +568,16 @@ namespace Soft.Video.Windows
                 case SpeedType.XS16:
                     // A quotient below 1 is raised to 1. With an actual rate of 8, XS16 gives 0.5,
                     // so the rate becomes 1.
-                    player.PlaybackRate = Provider.ActualRate / 16 >= 1 ? Provider.ActualRate / 16 : 1; player.PlaybackSpeed = 1;
+                    player.PlaybackRate = player.ActualRate / 16 >= 1 ? player.ActualRate / 16 : 1; player.PlaybackSpeed = 1;
                     break;
                 case SpeedType.XS8:
-                    player.PlaybackRate = Provider.ActualRate / 8 >= 1 ? Provider.ActualRate / 8 : 1; player.PlaybackSpeed = 1;
+                    player.PlaybackRate = player.ActualRate / 8 >= 1 ? player.ActualRate / 8 : 1; player.PlaybackSpeed = 1;
                     break;
                 case SpeedType.XS4:
-                    player.PlaybackRate = Provider.ActualRate / 4 >= 1 ? Provider.ActualRate / 4 : 1; player.PlaybackSpeed = 1;
+                    player.PlaybackRate = player.ActualRate / 4 >= 1 ? player.ActualRate / 4 : 1; player.PlaybackSpeed = 1;
                     break;
                 case SpeedType.XS2:
-                    player.PlaybackRate = Provider.ActualRate / 2 >= 1 ? Provider.ActualRate / 2 : 1; player.PlaybackSpeed = 1;
+                    player.PlaybackRate = player.ActualRate / 2 >= 1 ? player.ActualRate / 2 : 1; player.PlaybackSpeed = 1;
                     break;
                 case SpeedType.X:
                     player.PlaybackRate = player.ActualRate; player.PlaybackSpeed = 1;
@@ -588,41 +588,41 @@ namespace Soft.Video.Windows
                 case SpeedType.XF2:
                     if (isConcentrate)
                     {
-                        player.PlaybackRate = Provider.ActualRate; player.PlaybackSpeed = 2;
+                        player.PlaybackRate = player.ActualRate; player.PlaybackSpeed = 2;
                     }
                     else
                     {
-                        player.PlaybackRate = Provider.ActualRate * 2;  player.PlaybackSpeed =1;
+                        player.PlaybackRate = player.ActualRate * 2;  player.PlaybackSpeed =1;
                     }
                     break;
                 case SpeedType.XF4:
                     if (isConcentrate)
                     {
-                        player.PlaybackRate = Provider.ActualRate * 1; player.PlaybackSpeed = 4;
+                        player.PlaybackRate = player.ActualRate * 1; player.PlaybackSpeed = 4;
                     }
                     else
                     {
-                        player.PlaybackRate = Provider.ActualRate * 2; player.PlaybackSpeed = 2;
+                        player.PlaybackRate = player.ActualRate * 2; player.PlaybackSpeed = 2;
                     }
                     break;
                 // From XF8 on, isConcentrate is ignored. At an actual rate of 25, XF8 sets rate 50
                 // with factor 4, and XF16 sets rate 50 with factor 8.
                 case SpeedType.XF8:
-                    player.PlaybackRate = Provider.ActualRate * 2; player.PlaybackSpeed = 4;
+                    player.PlaybackRate = player.ActualRate * 2; player.PlaybackSpeed = 4;
                     break;
                 case SpeedType.XF16:
-                    player.PlaybackRate = Provider.ActualRate * 2; player.PlaybackSpeed = 8;
+                    player.PlaybackRate = player.ActualRate * 2; player.PlaybackSpeed = 8;
                     break;
                 case SpeedType.XF32:
-                    player.PlaybackRate = Provider.ActualRate; player.PlaybackSpeed = 32;
+                    player.PlaybackRate = player.ActualRate; player.PlaybackSpeed = 32;
                     break;
                 case SpeedType.XF64:
-                    player.PlaybackRate = Provider.ActualRate; player.PlaybackSpeed = 64;
+                    player.PlaybackRate = player.ActualRate; player.PlaybackSpeed = 64;
                     break;
             }
-            // Audio stays on only when the selected player runs at exactly normal speed: factor 1
-            // and rate equal to its actual rate. Every slow or fast step mutes it.
-            if (Provider.PlaybackSpeed == 1 && Math.Abs(Provider.PlaybackRate - Provider.ActualRate) <= 0){
+            // Audio stays on only when the player runs at exactly normal speed: factor 1 and rate
+            // equal to its actual rate. Every slow or fast step mutes it.
+            if (Provider.PlaybackSpeed == 1 && Math.Abs(Provider.PlaybackRate - player.ActualRate) <= 0){
                 Provider.AudioEnabled = true;
             }else{
                 Provider.AudioEnabled = false;

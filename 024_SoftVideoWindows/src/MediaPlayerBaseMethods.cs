@@ -50,11 +50,14 @@ namespace Soft.Video.Windows
                 {
                     // Default segment when loop mode is switched on during playback: from the
                     // current frame to 50 frames before the end. For example, 1000 frames at
-                    // position 980 gives max 950, so min falls back to 948.
+                    // position 980 gives max 950, so min falls back to 948. A clip of 50 frames
+                    // or fewer ends the segment at its last frame, and min stays at 0 or above.
                     int max = player.FrameCount - 50;
+                    if (max <= 0)
+                        max = player.FrameCount - 1;
                     int min = player.Position;
                     if (!(min < max))
-                        min = max - 2;
+                        min = Math.Max(0, max - 2);
                     MediaAbLoopPosition pos = new MediaAbLoopPosition(min, max);
                     SetMediaAbLoopPosition(index, pos);
                 }
@@ -75,8 +78,9 @@ namespace Soft.Video.Windows
 
             if (old != value)
             {
-                // A segment ending past the last frame is ignored, and no event is raised.
-                if (value.EndPosition <= player.FrameCount)
+                // A segment ending past the last frame (FrameCount - 1) is ignored, and no event is
+                // raised.
+                if (value.EndPosition < player.FrameCount)
                 {
                     int pos = player.Position;
                     // The player jumps to the start only when it lies outside the new segment;
