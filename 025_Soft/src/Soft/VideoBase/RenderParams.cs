@@ -13,6 +13,9 @@ namespace Soft.VideoBase
         public RenderParams()
         {
             Blur = 3;
+            // The enhancement dialog's defaults (its sliders start at contrast 1 and colour balance 100).
+            Contrast = 10;
+            ColorBalance = 140;
             SharpSize = 3;
             SharpSigma = 1.0;
             RatioX = 0.5;

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Drawing;
+using Soft.Video.Windows;
+using Xunit;
+
+namespace BraviVel.Tests.VideoWindows
+{
+    /// <summary>
+    /// Condensed playback: OVMediaPlayer with a ConcentrateAreaRenderer over the whole picture plays fast while the
+    /// region is still and slow while something moves in it (two-frame difference on every eighth frame).
+    /// </summary>
+    public class ConcentrateAreaTests
+    {
+        private static float[] SpeedAfterPlaying(string source)
+        {
+            using (var host = new PlayerHost<OVMediaPlayer>(() => new OVMediaPlayer()))
+            {
+                string clip = host.Clip("area.mpg", source, 60);
+                host.Do(p => p.PlayControls.PlayMedia(clip));
+                host.WaitFor(p => p.Provider.IsPlaying && p.Provider.Position > 0, "playback");
+                host.Do(p =>
+                {
+                    var renderer = new MediaRenderer.ConcentrateAreaRenderer(p) { Enabled = true };
+                    renderer.RegionPoints = new List<PointF> { new PointF(0, 0), new PointF(1, 0), new PointF(1, 1), new PointF(0, 1) };
+                    p.Provider.Renderer.FrameRenderer = renderer;
+                    renderer.InitConcentratePlaySpeed();
+                });
+                System.Threading.Thread.Sleep(3000);
+                return host.Do(p => new[] { p.Provider.PlaybackRate / p.Provider.ActualRate, p.Provider.PlaybackSpeed });
+            }
+        }
+
+        [Fact]
+        public void StillRegionPlaysFastAndMovingRegionSlow()
+        {
+            // Still: the static speed XF8, twice the rate at four frames a step.
+            Assert.Equal(new[] { 2f, 4f }, SpeedAfterPlaying("color=c=gray:size=320x240:rate=25"));
+            // Moving: the dynamic speed XS16, a sixteenth of the rate.
+            Assert.Equal(new[] { 1f / 16, 1f }, SpeedAfterPlaying("testsrc=size=320x240:rate=25"));
+        }
+    }
+}
