@@ -21,5 +21,20 @@ namespace Soft.Core
         /// </summary>
         [DllImport("kernel32.dll", EntryPoint = "GlobalAddAtom", CharSet = CharSet.Unicode)]
         public static extern IntPtr AddAtom(string key);
+
+        [DllImport("user32.dll")]
+        public static extern bool ReleaseCapture();
+
+        [DllImport("user32.dll")]
+        public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+
+        /// <summary>
+        /// Starts moving the window as if its caption were dragged (WM_SYSCOMMAND, SC_MOVE | HTCAPTION); a borderless
+        /// form calls it on mouse-down after ReleaseCapture.
+        /// </summary>
+        public static int SendMessage(IntPtr hWnd)
+        {
+            return SendMessage(hWnd, 0x0112, 0xF012, 0);
+        }
     }
 }

@@ -13,6 +13,9 @@ namespace Soft.VideoBase
         public RenderParams()
         {
             Blur = 3;
+            // The enhancement dialog's defaults (its sliders start at contrast 1 and colour balance 100).
+            Contrast = 10;
+            ColorBalance = 140;
             SharpSize = 3;
             SharpSigma = 1.0;
             RatioX = 0.5;
@@ -83,6 +86,6 @@ namespace Soft.VideoBase
         public double RatioX { get; set; }
         public double RatioY { get; set; }
         /// <summary>旋转角度（顺时针，90 的倍数）</summary>
-        public int RotateAngle { get; set; }
+        public double RotateAngle { get; set; }
     }
 }
