@@ -42,7 +42,7 @@ namespace ScreenCaptureLib
             mySrc.PlayingFinished += new PlayingFinishedEventHandler(ReceiveFinishPlaying);
             mySrc.VideoSourceError += new VideoSourceErrorEventHandler(ReceiveRError);
             // The buffer holds up to buffersize frames, with a default of 5.
-            myEngine = new FrameBufferEngine<Bitmap>(buffersize);
+            myEngine = new FrameBuffering.FrameBuffer<Bitmap>(buffersize);
             myEngine.Consumed += new EventHandler<ConsumerEventArgs<Bitmap>>(ConsumerConsumed);
             myEngine.Stoped += new EventHandler(EngineStop);
             // The event starts signaled, so frames pass until the first Pause.
@@ -304,6 +304,25 @@ namespace ScreenCaptureLib
             Thread.Sleep(10);
             mySrc.Stop();
             // The engine's Stoped handler (EngineStop) closes and then disposes the writer.
+            myEngine.Stop();
+            myState = CaptureState.Stop;
+        }
+        /// <summary>
+        /// The first half of Stop: the blocked threads are released and the source is told to stop.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SignalToStop()
+        {
+            pauseEvent.Set();
+            mySrc.SignalToStop();
+        }
+        /// <summary>
+        /// The second half of Stop: waits for the source, then stops the engine, which closes the writer.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WaitForStop()
+        {
+            mySrc.WaitForStop();
             myEngine.Stop();
             myState = CaptureState.Stop;
         }

@@ -1,7 +1,9 @@
 namespace ScreenCaptureLib
 {
+    using AviRecording;
     using HotKeyApi;
     using Soft;
+    using Soft.Language;
     using Soft.Core;
     using Soft.Utils;
     using System;
@@ -20,6 +22,7 @@ namespace ScreenCaptureLib
         private const int HOTKEY_ID_STOP = 10101;
         private const int HOTKEY_ID_PLAUSE = 10102;
         private const int HOTKEY_ID_OPEN = 10103;
+        private const int RecordFrameRate = 15;
         private string[] _ScreenCaptureMessage;
         private ScreenCaptureCut _CaptureCut;
         private ScreenCaptureItemCollection _ItemCollection;
@@ -41,6 +44,15 @@ namespace ScreenCaptureLib
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ScreenCaptureBase() : this(ScreenCaptureSoftCategory.bravivel, false)
+        {
+        }
+
+        /// <summary>
+        /// The recorder as the products set it up: the screen region as the source, an uncompressed AVI file as the writer.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ScreenCaptureBase(ScreenCaptureSoftCategory softName, bool enableHotKey)
+            : this(softName, new AviStreamWriter("DIB ", RecordFrameRate), new ScreenStreamSource(RecordFrameRate), 5, enableHotKey)
         {
         }
 
@@ -81,24 +93,21 @@ namespace ScreenCaptureLib
             Closing += OnClosing;
             SetMessageBoxStyle(softName);
 
-            // This places the window in the bottom-right corner of the primary screen, just above
-            // the taskbar area.
+            // This places the window in the bottom-right corner of the primary screen's working area.
             Location = new Point(
-                Screen.PrimaryScreen.Bounds.Width - Width,
-                Screen.PrimaryScreen.WorkingArea.Height - Height);
+                Screen.PrimaryScreen.WorkingArea.Right - Width,
+                Screen.PrimaryScreen.WorkingArea.Bottom - Height);
 
             Text = "simpleScreenCapture";
 
+            _RecordPath = ScreenCaptureUtils.GetScreenCaptureFolderPath(_SoftCategory);
             RefreshItemMsg();
             try
             {
-                // The record path and the hotkeys are set only when some items were built and
-                // hotkeys are enabled. Otherwise the path stays null until a folder is chosen.
+                // The hotkeys are registered only when some items were built and hotkeys are enabled.
                 if ((_ItemCollection.Count > 0) && EnableHotKey)
                 {
                     // Failures to register the hotkeys are logged and the form still opens.
-                    _RecordPath = ScreenCaptureUtils.GetScreenCaptureFolderPath(_SoftCategory);
-
                     HotKeyNative.RegisterHotKey(Handle, HOTKEY_ID_STOP, HotKeyNative.KeyModifiers.None, Keys.F3);
                     HotKeyNative.RegisterHotKey(Handle, HOTKEY_ID_PLAUSE, HotKeyNative.KeyModifiers.None, Keys.F4);
                     HotKeyNative.RegisterHotKey(Handle, HOTKEY_ID_OPEN, HotKeyNative.KeyModifiers.None, Keys.F7);
@@ -183,7 +192,7 @@ namespace ScreenCaptureLib
                         return;
                     }
                     _IsDisManage = true;
-                    if (_ScreenCapture.State == CaptureState.Running)
+                    if (_ScreenCapture.State == CaptureState.Working)
                     {
                         PauseRecord();
                     }
@@ -586,8 +595,8 @@ namespace ScreenCaptureLib
             _CaptureCut.ShowDialog();
             WindowState = FormWindowState.Normal;
             Location = new Point(
-                Screen.PrimaryScreen.Bounds.Width - Width,
-                Screen.PrimaryScreen.WorkingArea.Height - Height);
+                Screen.PrimaryScreen.WorkingArea.Right - Width,
+                Screen.PrimaryScreen.WorkingArea.Bottom - Height);
 
             // The region is copied only after the modal dialog closes, so a cancelled selection
             // can leave it with zero width.

@@ -45,10 +45,8 @@ namespace ScreenCaptureLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFormLoad(object sender, EventArgs e)
         {
-            // Left edge uses the full screen width but the top uses the working-area height, so
-            // the window sits flush right and just above the taskbar when the taskbar is at the
-            // bottom.
-            base.Location = new Point(Screen.PrimaryScreen.Bounds.Width - base.Width, Screen.PrimaryScreen.WorkingArea.Height - base.Height);
+            // The window sits in the bottom-right corner of the working area, beside the taskbar wherever it is.
+            base.Location = new Point(Screen.PrimaryScreen.WorkingArea.Right - base.Width, Screen.PrimaryScreen.WorkingArea.Bottom - base.Height);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

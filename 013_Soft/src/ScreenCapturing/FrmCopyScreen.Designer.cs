@@ -19,8 +19,8 @@ namespace ScreenCapturing
             );
 
             Location = new System.Drawing.Point(
-                    System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - Width,
-                    System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height - Height
+                    System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Right - Width,
+                    System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Bottom - Height
             );
             Icon = Properties.Resources.VcsIcon;
 

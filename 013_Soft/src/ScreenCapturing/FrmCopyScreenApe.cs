@@ -7,6 +7,7 @@ using System.Threading;
 using Soft.Controls.UC;
 using Soft.Utils;
 using ScreenCaptureLib;
+using Soft.Language;
 
 namespace ScreenCapturing
 {
@@ -140,7 +141,7 @@ namespace ScreenCapturing
             // Docks the form to the bottom-right corner. X comes from the full screen width, but Y
             // comes from the working-area height, so the form sits above the taskbar. Example: a
             // 1920-wide working area 1040 high and a 300×200 form give (1620, 840).
-            this.Location = new System.Drawing.Point(Screen.PrimaryScreen.Bounds.Width - this.Width, Screen.PrimaryScreen.WorkingArea.Height - this.Height);
+            this.Location = new System.Drawing.Point(Screen.PrimaryScreen.WorkingArea.Right - this.Width, Screen.PrimaryScreen.WorkingArea.Bottom - this.Height);
             this.Icon = ScreenCapturing.Properties.Resources.ApeIcon;
             this.EnableShowHint = true;
             // Only sync the checkbox after EnableShowHint is set, so it shows the ShowHint value

@@ -17,6 +17,7 @@ using System.Threading;
 using System.Web;
 using System.Windows.Forms;
 using ScreenCaptureLib;
+using Soft.Language;
 using ScreenCapturing.Properties;
 
 namespace ScreenCapturing
@@ -234,7 +235,7 @@ namespace ScreenCapturing
             ThreadPool.RegisterWaitForSingleObject(ExitSignalHolder.AutoResetObj.waitObj, OnProgramStarted, null, Timeout.Infinite, false);
             // The width comes from the full screen bounds but the height from the working area, so
             // the window sits at the right edge just above the taskbar.
-            Location = new Point(Screen.PrimaryScreen.Bounds.Width - Width, Screen.PrimaryScreen.WorkingArea.Height - Height);
+            Location = new Point(Screen.PrimaryScreen.WorkingArea.Right - Width, Screen.PrimaryScreen.WorkingArea.Bottom - Height);
             Icon = Resources.bravivel;
             EnableShowHint = true;
             // EnableShowHint is set before the checkbox is synced to ShowHint.

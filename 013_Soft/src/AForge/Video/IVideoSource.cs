@@ -1,3 +1,5 @@
+using ScreenCaptureLib;
+
 namespace AForge.Video
 {
     /// <summary>

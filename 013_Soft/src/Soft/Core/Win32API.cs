@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace Soft.Core
 {
@@ -13,6 +14,21 @@ namespace Soft.Core
         public static unsafe void CopyMemory(IntPtr destination, IntPtr source, uint length)
         {
             Buffer.MemoryCopy((void*)source, (void*)destination, length, length);
+        }
+
+        [DllImport("user32.dll")]
+        public static extern bool ReleaseCapture();
+
+        [DllImport("user32.dll")]
+        private static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+
+        /// <summary>
+        /// Starts moving the window as if its caption were dragged (WM_SYSCOMMAND, SC_MOVE + HTCAPTION); call it on a mouse press
+        /// after ReleaseCapture.
+        /// </summary>
+        public static int SendMessage(IntPtr hWnd)
+        {
+            return SendMessage(hWnd, 0x0112, 0xF012, 0);
         }
     }
 }
