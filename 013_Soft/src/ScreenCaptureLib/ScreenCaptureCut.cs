@@ -164,6 +164,9 @@ namespace ScreenCaptureLib
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ScreenCaptureCut_MouseUp(object sender, MouseEventArgs e)
 		{
+			// The panel is hidden first: hiding it repaints the overlay (at once, under Mono), and that paint rebuilds the
+			// rectangle from the two points, which would undo the steps below.
+			this.infoPanel.Visible = false;
 			// Paint keeps startPoint as the corner and lets width or height go negative. Example:
 			// start (300,200) and end (100,50) paint X=300, Y=200, W=-200, H=-150. The steps below
 			// turn that into X=100, Y=50, W=200, H=150. When only one axis runs backwards, only
@@ -190,7 +193,6 @@ namespace ScreenCaptureLib
 				this.isSelectionDone = true;
 			}
 			// A release of any button ends the overlay with OK.
-			this.infoPanel.Visible = false;
 			base.DialogResult = DialogResult.OK;
 			base.Close();
 		}
