@@ -97,6 +97,34 @@ namespace BraviVel.Tests.ScreenCapture
             Assert.NotNull(seen);
         }
 
+        /// <summary>Clicks; a message box that the click opens is answered with its first button. Gives its text, or null.</summary>
+        private static string ClickAnswering(Control form, string button)
+        {
+            string message = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.OfType<MessageBoxEx>().FirstOrDefault(f => f.Visible);
+                    if (box == null) return;
+                    message = Find<Label>(box, "Msg_Text").Text;
+                    AllButtons(box).First().PerformClick();
+                };
+                timer.Start();
+                Click(form, button);
+            }
+            return message;
+        }
+
+        private static IEnumerable<Button> AllButtons(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is Button button) yield return button;
+                foreach (Button inner in AllButtons(child)) yield return inner;
+            }
+        }
+
         private static void Raise(Control control, string method, EventArgs args)
         {
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args.GetType() }, null)
@@ -207,7 +235,7 @@ namespace BraviVel.Tests.ScreenCapture
             ChooseArea(recorder, area.Location, new Point(area.Right, area.Bottom));
 
             var recording = Stopwatch.StartNew();
-            Click(recorder, "sbRecord");
+            Assert.Null(ClickAnswering(recorder, "sbRecord"));
             Assert.True(recorder.IsRunnig);
             Pump(3000);
             Click(recorder, "sbPauseRecord");
@@ -235,6 +263,23 @@ namespace BraviVel.Tests.ScreenCapture
         }
 
         [Fact]
+        public void TheSkinWithoutHotKeysRecordsIntoItsSavedFolderToo()
+        {
+            // FrmCopyScreen (category other, no hot keys); its controls have the designer's names
+            ScreenCaptureUtils.SetScreenCaptureFolderPath(ScreenCaptureSoftCategory.other, _folder);
+            var area = new Rectangle(100, 110, 200, 150);
+            ShowChangingWindow(area);
+            var recorder = new FrmCopyScreen();
+            recorder.Show();
+            _windows.Add(recorder);
+            ClickIntoDialog<ScreenCaptureCut>(recorder, "l7M1sF3bDL", cut => Drag(cut, area.Location, new Point(area.Right, area.Bottom)));
+            Assert.Null(ClickAnswering(recorder, "JNv1prxpcr"));
+            Pump(1000);
+            Click(recorder, "tKo13rhjKN");
+            Assert.Single(Directory.GetFiles(_folder, "*.mp4", SearchOption.AllDirectories));
+        }
+
+        [Fact]
         public void AnAreaThatShowsNothingButBlackIsNotRecorded()
         {
             var recorder = OpenRecorder();
@@ -255,24 +300,9 @@ namespace BraviVel.Tests.ScreenCapture
             ShowChangingWindow(new Rectangle(100, 110, 200, 150));
             ChooseArea(recorder, new Point(100, 110), new Point(300, 260));
 
-            string message = null;
-            ClickIntoDialog<MessageBoxEx>(recorder, "sbRecord", box =>
-            {
-                message = Find<Label>(box, "Msg_Text").Text;
-                AllButtons(box).First().PerformClick();
-            });
-            Assert.Equal(Language.GetText("S_LowStorageSpace"), message);
+            Assert.Equal(Language.GetText("S_LowStorageSpace"), ClickAnswering(recorder, "sbRecord"));
             Assert.False(recorder.IsRunnig);
             Assert.Equal(new[] { file }, Directory.GetFiles(_folder, "*", SearchOption.AllDirectories));
-        }
-
-        private static IEnumerable<Button> AllButtons(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is Button button) yield return button;
-                foreach (Button inner in AllButtons(child)) yield return inner;
-            }
         }
 
         [Fact]
