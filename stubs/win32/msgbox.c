@@ -3,7 +3,7 @@
  * GetClassLong and SetClassLong (the window-class style, for the drop shadow), ReleaseCapture and PostMessage (the drag
  * of the borderless box by its caption, handed to the system's move loop). Window classes, shadows and moving windows
  * belong to the X server and the window manager, which this library cannot reach: the class style reads as 0 and is not
- * set (0 is returned, as Windows does when it fails), nothing is released or posted (FALSE). So the box opens and answers
+ * set (0 is returned, as Windows does when it fails), nothing is posted (FALSE); ReleaseCapture is window.c's. So the box opens and answers
  * with no shadow, and is not moved by its caption. Built into libsoftwin32.so by stubs/win32/win32.targets and mapped by
  * Soft.Utils.dll.config; the DllImports stay.
  */
@@ -15,11 +15,6 @@ int GetClassLong(intptr_t hwnd, int index)
 }
 
 int SetClassLong(intptr_t hwnd, int index, int value)
-{
-    return 0;
-}
-
-int ReleaseCapture(void)
 {
     return 0;
 }
