@@ -302,6 +302,10 @@ namespace Soft.SDK
             catch (InvalidOperationException)
             {
             }
+            // Mono: the process ended between HasExited and Kill (a stop right after a seek's restart).
+            catch (System.ComponentModel.Win32Exception)
+            {
+            }
         }
 
         /// <summary>Replaces the session's ffmpeg process by one that starts at the given frame.</summary>

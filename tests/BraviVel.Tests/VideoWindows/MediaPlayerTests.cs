@@ -136,19 +136,23 @@ namespace BraviVel.Tests.VideoWindows
                 string clip = host.Clip("loop.mpg", "testsrc=size=320x240:rate=25", 40);
                 host.Do(p => p.OpenPlay(clip));
                 host.WaitFor(p => Playing(p.Provider, 50), "playback");
+                // Near the end, where the decoder has reached the last frame before the jump back.
+                host.Do(p => p.Provider.Position = 900);
+                host.WaitFor(p => Playing(p.Provider, 900), "the seek");
                 host.Do(p => p.AbLoop = true);
                 MediaAbLoopPosition byDefault = host.Do(p => p.AbLoopPosition);
                 Assert.Equal(1000 - 50, byDefault.EndPosition);
-                int start = host.Do(p => p.Provider.Position);
-                host.Do(p => p.AbLoopPosition = new MediaAbLoopPosition(start, start + 30));
+                int start = byDefault.StartPosition;
+                // As the play bar sends it when B is dragged on its slider.
+                host.Do(p => p.AbLoopPosition = new MediaAbLoopPosition(start, 975));
                 var seen = new List<int>();
                 for (int i = 0; i < 40; i++)
                 {
                     seen.Add(host.Do(p => p.Provider.IsPlaying ? p.Provider.Position : -1));
                     Thread.Sleep(100);
                 }
-                Assert.True(seen.All(p => p >= start && p <= start + 31), string.Join(",", seen));
-                Assert.Contains(seen, p => p > start + 20);
+                Assert.True(seen.All(p => p >= start && p <= 976), string.Join(",", seen));
+                Assert.Contains(seen, p => p > 955);
                 Assert.True(seen.Zip(seen.Skip(1), (a, b) => b < a).Any(), "never went back: " + string.Join(",", seen));
             }
         }

@@ -496,6 +496,8 @@ namespace Soft.VideoBase
 				{
 					_position = value;
 				}
+				// The decoder goes on from the new position (an A-B jump back after it reached the end).
+				decodeFinished = false;
 
 				pauseEvent.Set();
 
