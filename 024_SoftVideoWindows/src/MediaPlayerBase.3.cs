@@ -267,10 +267,16 @@ namespace Soft.Video.Windows
                     // Drawn straight onto the control rather than in Paint, so the image is not
                     // kept. A repaint of the control can overwrite it until the next frame
                     // arrives.
-                    using (System.Drawing.Graphics graphic2 = window.DisplayControl.CreateGraphics())
+                    // A frame that arrives while the player is closed (MediaPlayer stops its players only once
+                    // its windows are disposed) is dropped, as the base class drops it.
+                    try
                     {
-                        graphic2.DrawImage(bitmap, window.DisplayControl.ClientRectangle);
+                        using (System.Drawing.Graphics graphic2 = window.DisplayControl.CreateGraphics())
+                        {
+                            graphic2.DrawImage(bitmap, window.DisplayControl.ClientRectangle);
+                        }
                     }
+                    catch (ObjectDisposedException) { }
                 }
             }
             #endregion
