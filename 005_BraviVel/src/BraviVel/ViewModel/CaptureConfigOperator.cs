@@ -1,7 +1,5 @@
 using BraviVel.Model.Common;
 using BraviVel.Model.Data;
-using BraviVel.View.BIs;
-using BraviVel.ViewModel.Controllers;
 using Soft.Controls.Wpf;
 using System;
 using System.Collections.Generic;

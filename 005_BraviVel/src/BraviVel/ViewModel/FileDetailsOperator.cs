@@ -4,7 +4,6 @@ using System.Threading;
 using BraviVel.Model.Common;
 using BraviVel.Model;
 using Soft.VideoBase;
-using BraviVel.Model.Play;
 
 namespace BraviVel.ViewModel
 {

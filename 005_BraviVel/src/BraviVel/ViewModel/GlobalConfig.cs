@@ -5,9 +5,7 @@ using BraviVel.Model;
 using BraviVel.Model.Common;
 using System.Windows;
 using System.Windows.Threading;
-using BraviVel.View.VideoList;
 using System.Windows.Shell;
-using Soft.Resource.Language;
 using Soft.Controls.Wpf;
 using BraviVel.Model.Data;
 
@@ -58,6 +56,13 @@ namespace BraviVel.ViewModel
         public static ConfigManager Transcodeini { get; set; }
 
         public static readonly string ResolutionStr = "must";
+
+        /// <summary>
+        /// Keys of the transcode resolution list (in Transcodeini) and of the GIF size (in NomalConfig).
+        /// </summary>
+        public static readonly string ResolutionSet = "ResolutionSet";
+
+        public static readonly string ResolutionConvert = "ResolutionConvert";
         #endregion
         #region [Constructor]
         /// <summary>

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 using System.Windows;
-using Soft.Core.UI.Command;
 using Soft.Controls.Wpf;
 using Newtonsoft.Json;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {
@@ -279,7 +279,7 @@ namespace BraviVel.ViewModel
             set
             {
                 _loginState = value;
-                NotifyChange("VisibilityLoginState");
+                NotifyChange("LoginState");
             }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using BraviVel.Player.ViewModel;
 
 namespace BraviVel.ViewModel
 {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using Soft.Core;
-using Soft.Core.Utils;
 using Soft.Language;
 using Soft.Logging;
 using BraviVel.Model.Common;

@@ -1,13 +1,10 @@
 using BraviVel.Model.Common;
 using BraviVel.Model.Data;
-using BraviVel.View;
 using BraviVel.ViewModel;
-using Soft.Controls;
 using Soft.Controls.Wpf;
 using Soft.Language;
 using Soft.Logging;
 using Soft.Utils;
-using Soft.Utils.Api;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,9 +1,9 @@
-using BraviVel.Configuration.Global;
 using Soft.Logging;
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

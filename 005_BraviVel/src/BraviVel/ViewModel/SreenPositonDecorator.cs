@@ -1,7 +1,7 @@
-using BraviVel.Configuration.Global;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

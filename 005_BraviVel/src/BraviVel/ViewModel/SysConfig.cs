@@ -236,10 +236,9 @@ namespace BraviVel.ViewModel
             set
             {
                 _showThumbnailEnabled = value;
-                // Applied immediately. The notified name differs from the property name, so a
-                // binding on ShowThumbnailEnabled is not refreshed by this call.
+                // Applied immediately.
                 ConfigThumbnail.ShowThumbnailEnable(value);
-                NotifyChange("ShowThumbnailEnable");
+                NotifyChange("ShowThumbnailEnabled");
             }
         }
         /// <summary>

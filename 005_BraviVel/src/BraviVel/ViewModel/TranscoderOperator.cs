@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.ComponentModel;
 using Soft.Controls.Wpf;
 using Soft.VideoBase;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

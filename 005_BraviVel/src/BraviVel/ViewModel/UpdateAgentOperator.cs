@@ -285,14 +285,16 @@ namespace BraviVel.ViewModel
             List<string> urlList = ClientNet.MatchService.UpdateServices();
             Msg = _checkUpdateStr;
             bool keeprun;
-            string url = urlList[0];
+            // The server list may hold fewer than two endpoints; a missing one is an empty address,
+            // which fails like an unreachable one.
+            string url = urlList.Count > 0 ? urlList[0] : "";
             try
             {
                 keeprun = CheckUpdate(url);
             }
             catch (Exception)
             {
-                url = urlList[1];
+                url = urlList.Count > 1 ? urlList[1] : "";
                 try
                 {
                     keeprun = CheckUpdate(url);

@@ -1,44 +1,26 @@
 using Microsoft.VisualBasic;
 using BraviVel.Client.INet;
 using BraviVel.Client.INet.V2;
-using BraviVel.Client.UI.Operator;
 using BraviVel.Model.Data;
-using Soft.Controls.Helper;
-using Soft.Controls.Tools;
 using Soft.Controls.Wpf;
-using Soft.DataContrast.Model;
-using Soft.DataContrast.Operator;
-using Soft.DataContrast.Tools;
-using Soft.DataContrast.WinForm;
-using Soft.Drawings.SkinPeeling.Operator;
-using Soft.Drawings.Video;
-using BraviVel.Client.UI.Dlgs;
 using log4net;
-using Soft.ChartCore.D2;
 using Soft.Logging;
-using Soft.Drawings.Video.Operator;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Media.Media3D;
-using Soft.DataContrast.Interface;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using Soft.Utils;
-using Soft.Debugger;
 using System.Windows.Input;
-using Soft.Drawings;
-using Soft.Drawings.Logic;
-using Soft.Controls.Utils;
 using System.Windows.Controls.Primitives;
 using System.Windows.Resources;
 using Size = System.Windows.Size;
 using ListView = System.Windows.Controls.ListView;
 using MouseEventArgs = System.Windows.Input.MouseEventArgs;
 using Soft.Core;
-using Soft.Language.Controls;
 
 namespace BraviVel.ViewModel
 {

@@ -3,7 +3,6 @@ using BraviVel.Model.Common;
 using Soft.Logging;
 using BraviVel.Model;
 using System.IO.Compression;
-using Soft.SDK.Gif;
 using Soft.VideoBase;
 
 namespace BraviVel.ViewModel

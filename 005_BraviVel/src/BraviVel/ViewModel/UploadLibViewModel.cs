@@ -1,8 +1,5 @@
-using BraviVel.Declare;
 using BraviVel.Model;
 using BraviVel.ViewModel.UploadAllResult;
-using BraviVel.Views;
-using BraviVel.Web.DomainServices;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -12,7 +9,6 @@ using System.Net;
 using System.Text;
 using System.Windows;
 using System.Windows.Input;
-using BraviVel.Web.Models;
 using Soft.Controls.Wpf;
 using System.Threading.Tasks;
 using Soft.Logging;

@@ -7,6 +7,7 @@ using System.Windows.Input;
 using Soft.Controls.Wpf;
 using Soft.Core;
 using Soft.VideoBase;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

@@ -1,3 +1,4 @@
+using BraviVel.Model.Data;
 namespace BraviVel.ViewModel
 {
     using BraviVel.Model.Common;

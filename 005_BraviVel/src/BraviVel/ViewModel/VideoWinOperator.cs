@@ -1,21 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Soft.Controls.Wpf;
-using BraviVel.Client.UI.Data;
-using BraviVel.Client.UI.Record;
-using BraviVel.Client.UI.View;
 using BraviVel.Model.Data;
-using BraviVel.Client.UI.Dlgs;
 using System.Windows;
 using System.Windows.Controls;
-using Soft.Language.Controls;
-using Soft.Debugger;
 using log4net;
-using Soft.DataContrast.Tools;
-using Soft.DataContrast.Model;
-using BraviVel.Client.UI.Operator;
-using Soft.Drawings.Video;
-using Soft.Drawings.Video.Operator;
 using Soft.Core;
 
 namespace BraviVel.ViewModel

@@ -1,9 +1,8 @@
-using BraviVel.Configuration.Global;
-using BraviVel.Vendor;
 using Soft.Logging;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

@@ -1,8 +1,8 @@
 using System.Windows.Interop;
-using Soft.Native;
 using System.Windows;
 using System.Drawing;
 using System;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

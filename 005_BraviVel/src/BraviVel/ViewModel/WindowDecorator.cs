@@ -1,9 +1,8 @@
-using BraviVel.Configuration.Global;
-using BraviVel.ViewModel.Player;
 using Soft.Logging;
 using System.Collections.Generic;
 using System.Windows;
 using System.Runtime.CompilerServices;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

@@ -1,6 +1,6 @@
-using BraviVel.Configuration.Global;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

@@ -1,9 +1,8 @@
-using BraviVel.Configuration.Global;
-using BraviVel.ViewModel.Player;
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel
 {

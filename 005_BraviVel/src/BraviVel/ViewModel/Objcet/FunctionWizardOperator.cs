@@ -3,6 +3,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using BraviVel.Model.Common;
 using Soft.Logging;
+using BraviVel.Model.Data;
 
 namespace BraviVel.ViewModel.Objcet
 {
