@@ -1,0 +1,141 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using BraviVel.Model.Data;
+using BraviVel.Ui;
+using BraviVel.ViewModel;
+using BraviVel.ViewModel.Objcet;
+using Soft.VideoBase;
+
+namespace BraviVel
+{
+    /// <summary>
+    /// The main window: creates MainOperator (which makes the play window, record, config, platform and update
+    /// operators) and the ControlOperator of this window, opens the dialogs their events ask for, and plays the
+    /// files that VideoWinOperator hands on through Soft.VideoBase's player in its WinForms panel.
+    /// </summary>
+    public partial class MainWindow : Window, IWindowBase
+    {
+        private readonly MainOperator _main;
+        private readonly VideoPlayer _player = new VideoPlayer();
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            _main = new MainOperator();
+            _main.ControlOper = new ControlOperator(_main, this) { SysConfig = _main.ConfigOper };
+            DataContext = _main;
+            this.Config(WindowConfig.GetWindowDecoration(0));
+            _player.WindowHandle = PlayPanel.Handle;
+
+            var control = _main.ControlOper;
+            control.CloseEvent += (s, e) => Close();
+            control.ConfingEvent += (s, e) => ShowConfig((ConfigOperator)s);
+            control.UpdateEvent += (s, e) => ShowUpdate();
+            control.WizardEvent += (s, e) => ShowDialog(new Dialog(this, "功能向导"), d => new FunctionWizardOperator(d));
+
+            var playWin = _main.PlayWin;
+            playWin.RecordPlayed += (s, e) => Play(e.Record);
+            playWin.SegmentRecordPlayed += (s, e) => Play(e.Record);
+            playWin.RecordsPlayed += (s, e) => Play(e.Records.FirstOrDefault());
+            playWin.RecordStoped += (s, e) => { if (_player.Url == e.Url) _player.Stop(); };
+            playWin.RecordAllStoped += (s, e) => _player.Stop();
+            playWin.RecordAllPause += (s, e) => { if (_player.IsPlaying) _player.Pause(); };
+            _main.RecordOper.MediaInfoEvent = ShowFileDetails;
+            Closed += (s, e) => { _player.Stop(); _main.RecordOper.SaveData(); };
+        }
+
+        private void Play(string file)
+        {
+            if (string.IsNullOrEmpty(file)) return;
+            _player.WindowHandle = PlayPanel.Handle;
+            if (_player.Open(file)) _player.Play();
+        }
+
+        private void ShowDialog(Dialog dialog, Func<Dialog, object> createViewModel)
+        {
+            dialog.Content = createViewModel(dialog);
+            dialog.ShowDialog();
+        }
+
+        private void ShowConfig(ConfigOperator config)
+        {
+            var dialog = new Dialog(this, "设置") { Content = config };
+            EventHandler close = (s, e) => dialog.Close();
+            config.CloseEvent += close;
+            dialog.ShowDialog();
+            config.CloseEvent -= close;
+        }
+
+        private void ShowUpdate()
+        {
+            _main.UpdateOper.StartUpdateSoft(false);
+            new Dialog(this, "更新") { Content = _main.UpdateOper }.ShowDialog();
+        }
+
+        private void ShowFileDetails(string file)
+        {
+            var details = new FileDetailsOperator(file);
+            var capture = new VideoParameterCapture(details);
+            capture.StartDetecting();
+            new Dialog(this, "媒体信息") { Content = details }.ShowDialog();
+            capture.StopDetecting();
+        }
+
+        private void IcpLogin_Click(object sender, RoutedEventArgs e)
+        {
+            ShowDialog(new Dialog(this, "登录"), d => new IcpLoginViewModel(d));
+        }
+
+        private void PlayMode_Changed(object sender, SelectionChangedEventArgs e)
+        {
+            if (_main != null) _main.RecordOper.PlayModeCmd.Execute(((ComboBox)sender).SelectedIndex);
+        }
+
+        /// <summary>
+        /// Cuts the playing file from its first frame to the one shown, into the clip folder of the settings.
+        /// </summary>
+        private void Cut_Click(object sender, RoutedEventArgs e)
+        {
+            var source = _player.Url;
+            if (string.IsNullOrEmpty(source)) return;
+            ShowDialog(new Dialog(this, "剪切"), d => new VideoCutOperator(d)
+            {
+                SourceUrl = source,
+                TargetUrl = ClipPath(source, Path.GetExtension(source)),
+                StartPosition = 0,
+                EndPosition = _player.Position,
+                TotalFrame = _player.FrameCount,
+                CutVideo = CutVideoAbstract.Create(source)
+            });
+        }
+
+        private void Transcode_Click(object sender, RoutedEventArgs e)
+        {
+            var source = _player.Url;
+            if (string.IsNullOrEmpty(source)) return;
+            _player.Stop();
+            ShowDialog(new Dialog(this, "转码"), d => new TranscoderOperator(d, _main)
+            {
+                SourceUrl = source,
+                TargetUrl = ClipPath(source, ""),
+                ConvertType = OperaterType.Avi,
+                CaptureConfig = _main.ConfigOper.CaptureConfigOper
+            });
+        }
+
+        private void Stop_Click(object sender, RoutedEventArgs e)
+        {
+            _player.Stop();
+        }
+
+        private string ClipPath(string source, string extension)
+        {
+            var folder = _main.ConfigOper.CaptureConfigOper.CutVideoPath;
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, Path.GetFileNameWithoutExtension(source) + DateTime.Now.ToString("_yyyyMMddHHmmss") + extension);
+        }
+    }
+}
