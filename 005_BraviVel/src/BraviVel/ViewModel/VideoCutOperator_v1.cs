@@ -16,7 +16,7 @@ namespace BraviVel.ViewModel
     using System.Windows;
     using System.Windows.Input;
 
-    public class VideoCutOperator_v1 : ViewModelBase, IDisposable
+    public partial class VideoCutOperator_v1 : ViewModelBase, IDisposable
     {
         private bool _isEnable = true;
         private int _percent = 0;
