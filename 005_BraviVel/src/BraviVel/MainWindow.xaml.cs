@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Windows;
@@ -84,9 +85,17 @@ namespace BraviVel
             capture.StopDetecting();
         }
 
+        /// <summary>
+        /// The case-clue login, then, once online, the case library's upload screen.
+        /// </summary>
         private void IcpLogin_Click(object sender, RoutedEventArgs e)
         {
-            ShowDialog(new Dialog(this, "登录"), d => new IcpLoginViewModel(d));
+            var dialog = new Dialog(this, "登录");
+            var login = new IcpLoginViewModel(dialog);
+            dialog.Content = login;
+            dialog.ShowDialog();
+            if (UploadConfig.IsOnline)
+                new Dialog(this, "上传") { Content = new UploadLibViewModel(login, new ObservableCollection<UpLoadCules>(), Dispatcher) }.ShowDialog();
         }
 
         private void PlayMode_Changed(object sender, SelectionChangedEventArgs e)
