@@ -15,12 +15,11 @@ namespace BraviVel
     /// <summary>
     /// The main window: creates MainOperator (which makes the play window, record, config, platform and update
     /// operators) and the ControlOperator of this window, opens the dialogs their events ask for, and plays the
-    /// files that VideoWinOperator hands on through Soft.VideoBase's player in its WinForms panel.
+    /// files that VideoWinOperator hands on in Soft.Video.Windows' MediaPlayer (WinForms, with its play bar).
     /// </summary>
     public partial class MainWindow : Window, IWindowBase
     {
         private readonly MainOperator _main;
-        private readonly VideoPlayer _player = new VideoPlayer();
 
         public MainWindow()
         {
@@ -29,7 +28,6 @@ namespace BraviVel
             _main.ControlOper = new ControlOperator(_main, this) { SysConfig = _main.ConfigOper };
             DataContext = _main;
             this.Config(WindowConfig.GetWindowDecoration(0));
-            _player.WindowHandle = PlayPanel.Handle;
 
             var control = _main.ControlOper;
             control.CloseEvent += (s, e) => Close();
@@ -41,18 +39,17 @@ namespace BraviVel
             playWin.RecordPlayed += (s, e) => Play(e.Record);
             playWin.SegmentRecordPlayed += (s, e) => Play(e.Record);
             playWin.RecordsPlayed += (s, e) => Play(e.Records.FirstOrDefault());
-            playWin.RecordStoped += (s, e) => { if (_player.Url == e.Url) _player.Stop(); };
-            playWin.RecordAllStoped += (s, e) => _player.Stop();
-            playWin.RecordAllPause += (s, e) => { if (_player.IsPlaying) _player.Pause(); };
+            playWin.RecordStoped += (s, e) => { if (Player.Provider.Url == e.Url) Player.Stop(); };
+            playWin.RecordAllStoped += (s, e) => Player.StopAll();
+            playWin.RecordAllPause += (s, e) => { if (Player.Provider.IsPlaying) Player.Pause(); };
             _main.RecordOper.MediaInfoEvent = ShowFileDetails;
-            Closed += (s, e) => { _player.Stop(); _main.RecordOper.SaveData(); };
+            Closed += (s, e) => { Player.StopAll(); _main.RecordOper.SaveData(); };
         }
 
         private void Play(string file)
         {
             if (string.IsNullOrEmpty(file)) return;
-            _player.WindowHandle = PlayPanel.Handle;
-            if (_player.Open(file)) _player.Play();
+            Player.OpenPlay(file);
         }
 
         private void ShowDialog(Dialog dialog, Func<Dialog, object> createViewModel)
@@ -108,24 +105,24 @@ namespace BraviVel
         /// </summary>
         private void Cut_Click(object sender, RoutedEventArgs e)
         {
-            var source = _player.Url;
+            var source = Player.Provider.Url;
             if (string.IsNullOrEmpty(source)) return;
             ShowDialog(new Dialog(this, "剪切"), d => new VideoCutOperator(d)
             {
                 SourceUrl = source,
                 TargetUrl = ClipPath(source, Path.GetExtension(source)),
                 StartPosition = 0,
-                EndPosition = _player.Position,
-                TotalFrame = _player.FrameCount,
+                EndPosition = Player.Provider.Position,
+                TotalFrame = Player.Provider.FrameCount,
                 CutVideo = CutVideoAbstract.Create(source)
             });
         }
 
         private void Transcode_Click(object sender, RoutedEventArgs e)
         {
-            var source = _player.Url;
+            var source = Player.Provider.Url;
             if (string.IsNullOrEmpty(source)) return;
-            _player.Stop();
+            Player.Stop();
             ShowDialog(new Dialog(this, "转码"), d => new TranscoderOperator(d, _main)
             {
                 SourceUrl = source,
@@ -137,7 +134,7 @@ namespace BraviVel
 
         private void Stop_Click(object sender, RoutedEventArgs e)
         {
-            _player.Stop();
+            Player.Stop();
         }
 
         private string ClipPath(string source, string extension)
