@@ -33,7 +33,7 @@ namespace BraviVel
             control.CloseEvent += (s, e) => Close();
             control.ConfingEvent += (s, e) => ShowConfig((ConfigOperator)s);
             control.UpdateEvent += (s, e) => ShowUpdate();
-            control.WizardEvent += (s, e) => ShowDialog(new Dialog(this, "功能向导"), d => new FunctionWizardOperator(d));
+            control.WizardEvent += (s, e) => ShowDialog(new Dialog(this, nameof(FunctionWizardOperator)), d => new FunctionWizardOperator(d));
 
             var playWin = _main.PlayWin;
             playWin.RecordPlayed += (s, e) => Play(e.Record);
@@ -60,7 +60,7 @@ namespace BraviVel
 
         private void ShowConfig(ConfigOperator config)
         {
-            var dialog = new Dialog(this, "设置") { Content = config };
+            var dialog = new Dialog(this, nameof(ConfigOperator)) { Content = config };
             EventHandler close = (s, e) => dialog.Close();
             config.CloseEvent += close;
             dialog.ShowDialog();
@@ -70,7 +70,7 @@ namespace BraviVel
         private void ShowUpdate()
         {
             _main.UpdateOper.StartUpdateSoft(false);
-            new Dialog(this, "更新") { Content = _main.UpdateOper }.ShowDialog();
+            new Dialog(this, nameof(UpdateAgentOperator)) { Content = _main.UpdateOper }.ShowDialog();
         }
 
         private void ShowFileDetails(string file)
@@ -78,7 +78,7 @@ namespace BraviVel
             var details = new FileDetailsOperator(file);
             var capture = new VideoParameterCapture(details);
             capture.StartDetecting();
-            new Dialog(this, "媒体信息") { Content = details }.ShowDialog();
+            new Dialog(this, nameof(FileDetailsOperator)) { Content = details }.ShowDialog();
             capture.StopDetecting();
         }
 
@@ -87,12 +87,12 @@ namespace BraviVel
         /// </summary>
         private void IcpLogin_Click(object sender, RoutedEventArgs e)
         {
-            var dialog = new Dialog(this, "登录");
+            var dialog = new Dialog(this, nameof(IcpLoginViewModel));
             var login = new IcpLoginViewModel(dialog);
             dialog.Content = login;
             dialog.ShowDialog();
             if (UploadConfig.IsOnline)
-                new Dialog(this, "上传") { Content = new UploadLibViewModel(login, new ObservableCollection<UpLoadCules>(), Dispatcher) }.ShowDialog();
+                new Dialog(this, nameof(UploadLibViewModel)) { Content = new UploadLibViewModel(login, new ObservableCollection<UpLoadCules>(), Dispatcher) }.ShowDialog();
         }
 
         private void PlayMode_Changed(object sender, SelectionChangedEventArgs e)
@@ -107,7 +107,7 @@ namespace BraviVel
         {
             var source = Player.Provider.Url;
             if (string.IsNullOrEmpty(source)) return;
-            ShowDialog(new Dialog(this, "剪切"), d => new VideoCutOperator(d)
+            ShowDialog(new Dialog(this, nameof(VideoCutOperator)), d => new VideoCutOperator(d)
             {
                 SourceUrl = source,
                 TargetUrl = ClipPath(source, Path.GetExtension(source)),
@@ -123,7 +123,7 @@ namespace BraviVel
             var source = Player.Provider.Url;
             if (string.IsNullOrEmpty(source)) return;
             Player.Stop();
-            ShowDialog(new Dialog(this, "转码"), d => new TranscoderOperator(d, _main)
+            ShowDialog(new Dialog(this, nameof(TranscoderOperator)), d => new TranscoderOperator(d, _main)
             {
                 SourceUrl = source,
                 TargetUrl = ClipPath(source, ""),
