@@ -44,8 +44,10 @@ namespace NPVideoTranscode
                 string muikey = NpLanguage.GetText("name");
                 BraviVel.Model.Common.TaskBarRegister.UpdateMuiCache(Process.GetCurrentProcess().MainModule.FileName, muikey);
 
+                // The handed-over files are taken once the window has loaded: its Loaded handler makes the operator
+                // that lists them, and WPF raises Loaded at the first render, after Show has returned.
+                mainwindow.Loaded += (s, a) => mainwindow.AcceptVideoMessage();
                 mainwindow.Show();
-                mainwindow.AcceptVideoMessage();
             }
             else
             {

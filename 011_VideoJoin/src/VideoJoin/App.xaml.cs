@@ -49,8 +49,10 @@ namespace VideoJoin
                     mainWindow = new MainWindow(false);
                 }
                 TaskBarRegister.UpdateMuiCache(Process.GetCurrentProcess().MainModule.FileName, "VideoJoin");             
+                // The handed-over files are taken once the window has loaded: its Loaded handler makes the operator
+                // that lists them, and WPF raises Loaded at the first render, after Show has returned.
+                mainWindow.Loaded += (s, a) => mainWindow.AcceptVideoMessage();
                 mainWindow.Show();               
-                mainWindow.AcceptVideoMessage();
             }
             else
             {

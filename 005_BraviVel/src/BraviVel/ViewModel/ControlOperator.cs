@@ -470,7 +470,7 @@ namespace BraviVel.ViewModel
             ProcessStartInfo startInfo = new ProcessStartInfo
             {
                 //文件名
-                FileName = "pplink.exe",
+                FileName = "ScreenCapturing.exe",
                 WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory
             };
             proc.StartInfo = startInfo;

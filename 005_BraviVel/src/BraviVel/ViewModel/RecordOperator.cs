@@ -839,7 +839,7 @@ namespace BraviVel.ViewModel
             }
             // The tool is started only if at least one clip exists, even when some were missing or
             // pictures were checked.
-            if (array.Count > 0) UseAppTool(array.ToArray(), "VideoJoin.exe", "", "MergeVideoFilePath");
+            if (array.Count > 0) UseAppTool(array.ToArray(), "VideoJoin.exe", "", "VideoJoinClient.txt");
         }
         /// <summary>
         /// 转换视频
@@ -854,7 +854,7 @@ namespace BraviVel.ViewModel
                 // that file exists.
                 if (File.Exists(array))
                 {
-                    UseAppTool(new string[] { array }, "VideoConvert.exe", "", "VideoConvertFilePath");
+                    UseAppTool(new string[] { array }, "NPVideoTranscode.exe", "", "defaultMsg.txt");
                 }
             }
         }
