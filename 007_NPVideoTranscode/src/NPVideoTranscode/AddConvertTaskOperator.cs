@@ -49,7 +49,7 @@ namespace NPVideoTranscode
 		public EventHandler FileTaskAddEvent;
 		public EventHandler TaskCompletedEvent;
 
-		private TranscoderType _coderType;
+		private TranscoderType _coderType = TranscoderType.Efficeo4MP4;
 
 		/// <summary>
 		/// Commands are created once in the constructor and exposed read-only, so bindings always

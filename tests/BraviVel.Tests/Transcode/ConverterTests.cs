@@ -158,6 +158,30 @@ namespace BraviVel.Tests.Transcode
         }
 
         [Fact]
+        public void ThreeClipsAreConvertedAsTheUntouchedFormatBoxShows()
+        {
+            // The add window's format box shows index 0 (Efficeo4MP4) without calling SelectIndexEncodeType's setter, so
+            // ExTaskStartCmd hands on the coder type and extension the operator's constructor leaves. The constructor runs
+            // here as far as Mono gets: its field initializers, then the file list of AddFileTask (WPF Visibility fields) throws.
+            var op = (AddConvertTaskOperator)FormatterServices.GetUninitializedObject(typeof(AddConvertTaskOperator));
+            Assert.Throws<TargetInvocationException>(() => typeof(AddConvertTaskOperator).GetConstructor(Type.EmptyTypes).Invoke(op, null));
+            var type = (TranscoderType)typeof(AddConvertTaskOperator).GetField("_coderType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(op);
+            var extension = (string)typeof(AddConvertTaskOperator).GetField("_fileExtension", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(op);
+            string[] clips = { Clip("a", 2), Clip("b", 2), Clip("c", 2) };
+            TransCoderManger manager = Manager(2);
+            for (int i = 0; i < clips.Length; i++)
+                manager.AddTaskCoder(Param(clips[i], i, type, extension));
+            TransCoderAbstract[] tasks = manager.AddCoderTasks.ToArray();
+            RunQueue(manager);
+
+            foreach (TransCoderAbstract task in tasks)
+            {
+                Assert.Equal(TransCoderState.Complete, task.CoderState);
+                Assert.Equal("format_name=mov,mp4,m4a,3gp,3g2,mj2 nb_read_frames=50", Probe(task.DstUrl));
+            }
+        }
+
+        [Fact]
         public void PausedTaskHoldsItsProgressAndContinuesInALeftSlot()
         {
             string[] clips = { Clip("a", 6), Clip("b", 6), Clip("c", 6) };
