@@ -3,7 +3,8 @@
 // kind that picks MovFileWriter, and the rate control that MovFileWriter hands to the MOV encoder), and the port-based file
 // encoder that VideoCombine re-encodes each clip with. The encoding is done by Debian's ffmpeg: one child process per open
 // file reads the YV12 frames from a pipe and writes MPEG-4 video at the given quantizer and frame rate, its container
-// following the file name. No audio.
+// following the file name. No audio. A Windows path (backslashes) is handed to ffmpeg with this system's separators, as
+// Mono's IOMAP does for the program's own file calls.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -85,7 +86,7 @@ namespace Soft.SDK
                 return false;
             ProcessStartInfo start = new ProcessStartInfo("ffmpeg", string.Format(CultureInfo.InvariantCulture,
                 "-v error -y -f rawvideo -pix_fmt yuv420p -s {0}x{1} -r {2} -i - -c:v mpeg4 -q:v {3} \"{4}\"",
-                width, height, frameRate > 0 ? frameRate : 25, Math.Max(1, Math.Min(31, quantizer)), file));
+                width, height, frameRate > 0 ? frameRate : 25, Math.Max(1, Math.Min(31, quantizer)), file.Replace('\\', Path.DirectorySeparatorChar)));
             start.UseShellExecute = false;
             start.RedirectStandardInput = true;
             start.CreateNoWindow = true;

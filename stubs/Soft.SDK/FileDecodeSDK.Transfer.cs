@@ -1,11 +1,13 @@
 // Stand-in for the transcoding part (Transfer_*) of the vendor's generic file SDK (FileDecodeSDK), which is not in the repo.
 // A transfer runs Debian's ffmpeg from the source file to the target with the container and codec that the TranscoderType
 // names; its progress lines give the progress callback and its end the file-end callback. The vendor's own formats
-// (SoftMp4's .soft, BSPLAYER's .bsf) are refused. Only the members FileTranscoding.FileTranscoder calls are here.
+// (SoftMp4's .soft, BSPLAYER's .bsf) are refused. Only the members FileTranscoding.FileTranscoder calls are here. Windows
+// paths (backslashes) are handed to ffmpeg with this system's separators, as Mono's IOMAP does for the program's own file calls.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Soft.VideoBase;
@@ -127,8 +129,8 @@ namespace Soft.SDK
             int last = endFrame >= first ? Math.Min(endFrame, info.Frames - 1) : info.Frames - 1;
             string range = string.Format(CultureInfo.InvariantCulture, "-ss {0:0.######} ", first / info.Rate);
             Transfer_Stop(nPort);
-            Process encoder = Run("ffmpeg", "-v error -nostdin -nostats -y " + (first > 0 ? range : "") + "-i \"" + source + "\" -map 0:v:0 -an -sn "
-                + "-frames:v " + (last - first + 1) + " " + output + " -progress pipe:1 \"" + target + "\"");
+            Process encoder = Run("ffmpeg", "-v error -nostdin -nostats -y " + (first > 0 ? range : "") + "-i \"" + source.Replace('\\', Path.DirectorySeparatorChar) + "\" -map 0:v:0 -an -sn "
+                + "-frames:v " + (last - first + 1) + " " + output + " -progress pipe:1 \"" + target.Replace('\\', Path.DirectorySeparatorChar) + "\"");
             port.Encoder = encoder;
             Thread thread = new Thread(() => Watch(nPort, port, encoder, last - first + 1));
             thread.IsBackground = true;

@@ -1,7 +1,8 @@
 // Stand-in for the vendor's generic file decoding SDK (FileDecodeSDK), which is not in the repo.
 // It does the real work through Debian's ffprobe (file parameters and type) and ffmpeg (a child
 // process per play or seek that writes raw I420 frames to a pipe); each frame goes to the port's
-// frame callback. Only the members that Soft.VideoBase calls are here. No audio is decoded.
+// frame callback. Only the members that Soft.VideoBase calls are here. No audio is decoded. A Windows path (backslashes)
+// is handed to ffmpeg and ffprobe with this system's separators, as Mono's IOMAP does for the program's own file calls.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -316,7 +317,7 @@ namespace Soft.SDK
             double start = Math.Max(0, (frame - 0.5) / port.Info.Rate);
             session.Decoder = Run("ffmpeg", string.Format(CultureInfo.InvariantCulture,
                 "-v error -nostdin -ss {0:0.######} -i \"{1}\" -map 0:v:0 -an -sn -vsync passthrough -f rawvideo -pix_fmt yuv420p -",
-                start, port.File));
+                start, port.File.Replace('\\', Path.DirectorySeparatorChar)));
             session.NextFrame = frame;
             Kill(old);
         }
@@ -437,7 +438,7 @@ namespace Soft.SDK
                 return null;
             Process probe = Run("ffprobe", "-v error -select_streams v:0 -show_entries "
                 + "stream=codec_name,width,height,r_frame_rate,avg_frame_rate,nb_frames,duration:format=format_name,duration:format_tags=creation_time "
-                + "-of default=noprint_wrappers=1 \"" + file + "\"");
+                + "-of default=noprint_wrappers=1 \"" + file.Replace('\\', Path.DirectorySeparatorChar) + "\"");
             string output = probe.StandardOutput.ReadToEnd();
             probe.WaitForExit();
             Dictionary<string, string> values = new Dictionary<string, string>();

@@ -3,7 +3,8 @@
  * encoding is done by Debian's ffmpeg: a child process reads the YUV 4:2:0 frames from a pipe and writes the file, its
  * container following the file name (VID_FFOutFileType.LOCAL_FILE), scaled to the opened size, at the opened frame rate,
  * bit rate or quantizer and key-frame interval. Audio is not written (Soft.VideoBase's file decoder delivers none).
- * Only the five functions MovFileWriter calls are here; Soft.SDK.dll.config maps each one to this library. */
+ * A Windows path (backslashes) is handed to ffmpeg with this system's separators, as Mono's IOMAP does for the program's
+ * own file calls. Only the five functions MovFileWriter calls are here; Soft.SDK.dll.config maps each one to this library. */
 #define _GNU_SOURCE
 #include <errno.h>
 #include <fcntl.h>
@@ -104,6 +105,9 @@ int VID_EncoderMov_OpenFile(Encoder *e, const char *fileName, int fileType, VID_
         e->video.frameRateDen = 1;
     free(e->file);
     e->file = strdup(fileName);
+    for (char *c = e->file; *c; c++)
+        if (*c == '\\')
+            *c = '/';
     snprintf(size, sizeof size, "color=size=%dx%d", video->width, video->height);
     char *argv[] = { "ffmpeg", "-v", "quiet", "-nostdin", "-f", "lavfi", "-i", size, "-frames:v", "1", "-pix_fmt", "yuv420p",
         "-y", e->file, NULL };

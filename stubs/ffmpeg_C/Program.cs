@@ -1,7 +1,8 @@
 // Stand-in for the vendor's ffmpeg build ffmpeg_C.exe (<program>\Python27\Scripts\ffmpeg_C.exe), which is not in the repo.
 // VideoCombine's Method.CombineAVIFiles runs it as `ffmpeg_C.exe -o "<out>" -i |<file1> |<file2> ... -orderby PTS` to join
 // files that share one codec and size into <out>, one after the other. The join is done by Debian's ffmpeg (concat demuxer,
-// streams copied, timestamps running on from file to file); the exit code is ffmpeg's.
+// streams copied, timestamps running on from file to file); the exit code is ffmpeg's. Windows paths (backslashes) are
+// handed to ffmpeg with this system's separators, as Mono's IOMAP does for the program's own file calls.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -43,10 +44,10 @@ namespace FFmpegC
             }
 
             string list = Path.Combine(Path.GetTempPath(), "ffmpeg_C-" + Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllLines(list, inputs.Select(f => "file '" + Path.GetFullPath(f).Replace("'", "'\\''") + "'"));
+            File.WriteAllLines(list, inputs.Select(f => "file '" + Path.GetFullPath(f.Replace('\\', Path.DirectorySeparatorChar)).Replace("'", "'\\''") + "'"));
             try
             {
-                var start = new ProcessStartInfo("ffmpeg", "-v error -y -f concat -safe 0 -i \"" + list + "\" -map 0:v -c copy \"" + output + "\"")
+                var start = new ProcessStartInfo("ffmpeg", "-v error -y -f concat -safe 0 -i \"" + list + "\" -map 0:v -c copy \"" + output.Replace('\\', Path.DirectorySeparatorChar) + "\"")
                 {
                     UseShellExecute = false
                 };

@@ -234,6 +234,15 @@ namespace BraviVel.Tests.QuabeFen
             }
         }
 
+        [Fact]
+        public void ExportIntoAFolderGivenWithBackslashesLandsThere()
+        {
+            // OperationViewModel.GetTargetUrl joins the settings' folder and the name with "\\", as on Windows.
+            string time = DateTime.Now.ToFileTime().ToString();
+            Export(NewMarks(), string.Format("{0}\\{1}_{2}.mp4", folder, "clip", time));
+            Assert.Equal(Frames, FrameCount(Path.Combine(folder, "clip_" + time + ".mp4")));
+        }
+
         /// <summary>Rows and columns of the frame's dark (stamp) pixels.</summary>
         private static Rectangle Stamp(Bitmap frame)
         {
