@@ -390,7 +390,7 @@ namespace TalvaFen
                 return;
             }
 
-            var saveDir = LocalConfig["DefaultDestDir", false] + @"\Image";
+            var saveDir = LocalConfig["DefaultDestDir", AppDomain.CurrentDomain.BaseDirectory + @"\Results", false] + @"\Image";
             if (!System.IO.Directory.Exists(saveDir))
             {
                 System.IO.Directory.CreateDirectory(saveDir);

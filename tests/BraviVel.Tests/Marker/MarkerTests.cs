@@ -171,7 +171,7 @@ namespace BraviVel.Tests.Marker
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Consts.LOCALCONFIGPATH.Replace('\\', '/'));
             Directory.CreateDirectory(Path.GetDirectoryName(config));
             File.WriteAllText(config, "DefaultDestDir=" + _dir + "\r\n", Encoding.Unicode);
-            string saveDir = new ConfigManager(config)["DefaultDestDir", false] + @"\Image";
+            string saveDir = new ConfigManager(config)["DefaultDestDir", AppDomain.CurrentDomain.BaseDirectory + @"\Results", false] + @"\Image";
             Directory.CreateDirectory(saveDir);
             string saved = string.Format(@"{0}\{1}_{2}.jpg", saveDir, DateTime.Now.ToString("yyyyMMddHHmmss"), Path.GetFileNameWithoutExtension(file));
             using (var source = PicUtil.GetImage(file))
