@@ -208,7 +208,9 @@ namespace VideoEditCommon
         }
         
         public void Undo()
-        {}
+        {
+            _displayControl.Image.RestoreFigure();
+        }
 
         /// <summary>
         /// Clears every figure from the image, not just the last one.

@@ -358,5 +358,32 @@ namespace BraviVel.Tests.QuabeFen
             Assert.Equal(new[] { 30 }, marks.FPiece[0].FMarks.Select(m => m.FrameNumber));
             Assert.Equal(FigureEnum.FILLEDRECTANGLE, marks.FPiece[0].FMarks[0].ShapeList.Single().StyleOfFigure);
         }
+
+        /// <summary>DisplayControl as the shape bar sees it: its picture box.</summary>
+        private class BoxDisplay : IDisplayControl
+        {
+            public BoxDisplay(PictureBox image) { Image = image; }
+            public event EventHandler<VideoAddedEventArgs> VideoAdded { add { } remove { } }
+            public PictureBox Image { get; }
+            public bool IsShowBackImage { get; set; }
+            public IntPtr Wndhandle => IntPtr.Zero;
+            public void ActiveFigure() { }
+            public void CloseFigure() { }
+            public void SetDisplayAspectRatio(double aspectRatio) { }
+            public void ResetNormalDisplay() { }
+        }
+
+        [Fact]
+        public void TheShapeBarsUndoRemovesTheLastFigure()
+        {
+            var pic = Display();
+            var bar = new FigureShapeViewModel(new BoxDisplay(pic));
+            Draw(pic, FigureEnum.Quadrilateral, new Rectangle(40, 40, 40, 60));
+            Draw(pic, FigureEnum.Quadrilateral, new Rectangle(200, 40, 40, 60));
+
+            bar.RevokeCmd.Execute(null);
+
+            Assert.Equal(new[] { new PointF(40, 40), new PointF(80, 100) }, pic.GetFigureStruct().Single().AllPoints);
+        }
     }
 }
