@@ -139,7 +139,8 @@ namespace BraviVel.ViewModel
         /// </summary>
         private string[] fileformatnames = { ".dav", ".mp4", ".rm", ".3gp", ".rmvb", ".h264", ".h265" };
         /// <summary>
-        /// Builds copies of the listed entries in file order, keeping their saved check state.
+        /// Builds copies of the listed entries in file order, keeping their saved check state, and a
+        /// second copy of each as the baseline that Save compares with.
         /// Every entry in the total list is then marked checked, including ones not shown.
         /// </summary>
         public ObservableCollection<FileFormat> FilterExtension()
@@ -154,6 +155,7 @@ namespace BraviVel.ViewModel
                         fileFormat.FileFormatName = _totalFileFormatCollection[i].FileFormatName;
                         fileFormat.IsChecked = _totalFileFormatCollection[i].IsChecked;
                         _fileFormatCollection.Add(fileFormat);
+                        _lastfileFormatCollection.Add(new FileFormat { FileFormatName = fileFormat.FileFormatName, IsChecked = fileFormat.IsChecked });
                     }
                 }
                 _totalFileFormatCollection[i].IsChecked = true;
