@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using BraviVel.Model.Common;
 using BraviVel.Model.Data;
 using BraviVel.ViewModel;
@@ -18,8 +19,8 @@ namespace BraviVel.Tests.Player
     /// <summary>
     /// The main program's jobs below its WPF screens (Mono loads no class with a WPF-typed field, such as Record,
     /// RecordOperator, CaptureConfigOperator or UpdateAgentOperator): the play history list, the system and hot-key
-    /// settings read back in a new run, a cut through VideoCutOperator, a transcode through TranscoderOperator and the
-    /// file details of a clip made with ffmpeg.
+    /// settings read back in a new run, the settings' saves on OK, a cut through VideoCutOperator, a transcode through
+    /// TranscoderOperator and the file details of a clip made with ffmpeg.
     /// </summary>
     public class MainProgramTests : IDisposable
     {
@@ -66,6 +67,25 @@ namespace BraviVel.Tests.Player
             while (!done() && watch.Elapsed < TimeSpan.FromSeconds(60))
                 Thread.Sleep(100);
             Assert.True(done(), "timed out");
+        }
+
+        /// <summary>
+        /// The text of a key in the main program's dictionary (LanguageData/BraviVelLangZH.xaml, copied beside the tests),
+        /// null for a key it lacks, as LanguageCom.GetText gives it in Chinese (LanguageManager is WPF).
+        /// </summary>
+        private static string Text(string key)
+        {
+            XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+            var dictionary = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LanguageData", "BraviVelLangZH.xaml"));
+            return dictionary.Root.Elements().Where(e => (string)e.Attribute(x + "Key") == key).Select(e => e.Value).FirstOrDefault();
+        }
+
+        [Fact]
+        public void TheStartFormatsTheRecordButtonsTooltip()
+        {
+            // MainWindow's ControlOperator formats this text in its constructor (LanguageChanged); a missing key is null there,
+            // which String.Format refuses, so the window was never made.
+            Assert.Equal("按F1开始、F1停止录像", String.Format(Text("按{0}开始、{0}停止录像"), "F1"));
         }
 
         [Fact]
@@ -154,6 +174,26 @@ namespace BraviVel.Tests.Player
         }
 
         [Fact]
+        public void SettingsOkSavesWithTheShippedFileFormats()
+        {
+            // The settings dialog's OK (ConfigOperator.ExOKCmd) names the WPF-typed capture tab, so Mono cannot compile it:
+            // the saves that follow its library and capture tabs, in its order. The association tab reads
+            // XmlConfig/fileformat.xml beside the program.
+            string[] formats = { ".dav", ".mp4", ".rm", ".3gp", ".rmvb", ".h264", ".h265" };
+            var associate = new FileAssociateOperator();
+            Assert.Equal(formats, associate.FileFormatCollection.Select(f => f.FileFormatName));
+            bool pause = !new SysConfig().IsMinPause;
+            associate.Save();
+            Assert.True(new PlayHotKeyConfig().Save());
+            new SysConfig { IsMinPause = pause }.Save();
+
+            // A new run reads the system settings saved after the association tab, and the format list.
+            GlobalConfig.NomalConfig = new ConfigManager(GlobalConfig.NomalConfig.Filename);
+            Assert.Equal(pause, new SysConfig().IsMinPause);
+            Assert.Equal(formats, new FileAssociateOperator().FileFormatCollection.Select(f => f.FileFormatName));
+        }
+
+        [Fact]
         public void CutsAClipThroughVideoCutOperator()
         {
             // A file of no vendor type is cut by bytes (its head, then the range's share of the file): a noisy MPEG
@@ -176,19 +216,29 @@ namespace BraviVel.Tests.Player
         {
             var clip = Clip();
             VideoBaseConfig.RefFilePath = folder;
-            // Its constructor only subscribes to the WPF language library (not loadable under Mono) and reads the
-            // button texts from it; the rest is as the main window's transcode button sets it up.
+            // Its constructor subscribes to the WPF language library (not loadable under Mono) and, in LanguageChanged, takes
+            // the button texts from the dictionary and the size list from Config/Transcodeini beside the program (both
+            // shipped); the rest is as the main window's transcode button sets it up, the first size chosen.
             var transcoder = (TranscoderOperator)FormatterServices.GetUninitializedObject(typeof(TranscoderOperator));
-            transcoder.ButtonText = "保存";
+            Action<string, object> set = (name, value) => typeof(TranscoderOperator).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(transcoder, value);
+            set("_saveStr", Text(SetTrunCodeItem.Save));
+            set("_completeStr", Text(SetTrunCodeItem.Complete));
+            transcoder.ButtonText = Text(SetTrunCodeItem.Save);
+            // (The test host's base folder has no trailing separator, so GlobalConfig's own path misses Config/.)
+            GlobalConfig.Transcodeini = new ConfigManager(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Transcodeini"));
+            set("_setResolution", GlobalConfig.Transcodeini[GlobalConfig.ResolutionSet, GlobalConfig.ResolutionStr, false].Split(';'));
+            transcoder.SelectIndexResolution = 1;
             transcoder.SourceUrl = clip;
             transcoder.TargetUrl = Path.Combine(folder, "converted");
             transcoder.ConvertType = OperaterType.Avi;
             // Started on a thread with no synchronization context: VideoTranscoder announces an operation to the caller's
             // context and never ends it, which would hold xunit's test context open.
             Assert.True(System.Threading.Tasks.Task.Run(() => transcoder.Start()).Result);
-            WaitFor(() => transcoder.Percent == 100);
+            // Once done the button reads Complete: its next click closes the dialog and adds the clip to the clip tab's list
+            // (AddCutVideoToList, through the WPF-typed MainOperator).
+            WaitFor(() => transcoder.ButtonText == Text(SetTrunCodeItem.Complete));
             var target = Path.Combine(folder, "converted.avi");
-            Assert.Equal("160,120,50", Probe(target));
+            Assert.Equal("480,320,50", Probe(target));
             // The clip's preview for the capture list: the first frame, named by the MD5 of the source path.
             Assert.True(File.Exists(Path.Combine(folder, SecureMd5.StringToMd5(clip) + ".jpg")));
         }
