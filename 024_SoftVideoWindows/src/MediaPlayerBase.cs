@@ -335,8 +335,8 @@ namespace Soft.Video.Windows
             int existing = windowContainer.MediaDisplayWindows.Count;
             int difference = count - existing;
             // Example: going from 4 to 9 windows adds 5 and binds players 4 to 8 to the new
-            // display handles. Going from 9 to 4 clears the handles of players 8 down to 4 and
-            // removes 5 windows, the last one first.
+            // display handles. Going from 9 to 4 stops players 8 down to 4, clears their handles
+            // and removes 5 windows, the last one first.
             if (difference > 0)
             {
                 for (int i = 0; i < difference; i++)
@@ -349,9 +349,12 @@ namespace Soft.Video.Windows
             {
                 for (int i = 0; i > difference; i--)
                 {
-                    // The handle is cleared before the window goes, so the player no longer holds
-                    // the handle of a control being removed.
-                    basePlayers[existing + i - 1].WindowHandle = IntPtr.Zero;
+                    // The player is stopped and its handle cleared before the window goes, so no
+                    // frame of it looks for a window that is no longer there.
+                    IVideoPlayer player = basePlayers[existing + i - 1];
+                    if (player.IsPlaying)
+                        player.Stop();
+                    player.WindowHandle = IntPtr.Zero;
                     windowContainer.RemoveWindow();
                 }
             }
