@@ -184,8 +184,10 @@ namespace Soft.Video.Windows
                     case VideoStatus.Open:
 						btnPlay.Enabled = true;
 						break;
-                    // Ready shows the pause image, meaning playback is running.
+                    // Ready (opened) and Playing (started or resumed) show the pause image, meaning
+                    // playback is running.
                     case VideoStatus.Ready:
+                    case VideoStatus.Playing:
 						SetBtnPlayState(false);
 						btnPlay.Enabled = true;
 						btnStop.Enabled = true;
