@@ -247,10 +247,8 @@ namespace Soft.Video.Windows
                         case ChromaType.ARGB:
                             YuvUtil_V2.Yv12UVToRgb24Downward(frame.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
                             break;
-                        // The NV12 converter's case, as in InnerPlayerListBase (this switch's other labels
-                        // are names of another version of ChromaType); I420 frames take no case here.
-                        case ChromaType.NV12:
-                            YuvUtil_V2.Nv12ToRgb24Downward(frame.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
+                        case ChromaType.I420://平面视频正片
+                            YuvUtil.Yv12UVToRgb24Downward(frame.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
                             break;
                         case ChromaType.YV12://平面视频反片
                             break;
