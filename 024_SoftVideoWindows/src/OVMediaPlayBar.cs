@@ -2,15 +2,34 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Soft.Controls.UC;
+using Soft.VideoBase;
 
 namespace Soft.Video.Windows
 {
     /// <summary>
     /// The play bar of OVMediaPlayer. Its controls come from the host: OVMediaPlayBarItemBuilder maps each control to an
-    /// item type, and CreateItem wraps it in the item class of its kind.
+    /// item type, CreateItem wraps it in the item class of its kind, and the host hands the built items to Items.
     /// </summary>
     public abstract class OVMediaPlayBar : MediaPlayControlBase
     {
+        private OVMediaPlayBarItemCollection items;
+
+        /// <summary>Raised when the control of an item is clicked, with that item.</summary>
+        public event OVMediaPlayBarItemClickedEventHandler ItemClicked;
+
+        /// <summary>The items the host built (OVMediaPlayBarItemBuilder.Build); none until it sets them.</summary>
+        public OVMediaPlayBarItemCollection Items
+        {
+            get { return items ?? (items = new OVMediaPlayBarItemCollection(this)); }
+            set { items = value; }
+        }
+
+        protected virtual void OnItemClicked(OVMediaPlayBarItemClickedEventArgs e)
+        {
+            if (ItemClicked != null)
+                ItemClicked(this, e);
+        }
+
         /// <summary>
         /// The item for a control: a SkinButton becomes a button, a Label a label, a ColorSlider the position tracker, a
         /// MACTrackBar the speed bar; any other control gives null.
@@ -30,12 +49,16 @@ namespace Soft.Video.Windows
                 return null;
             item.ItemType = type;
             item.Owner = this;
+            item.Click += (sender, e) => OnItemClicked(new OVMediaPlayBarItemClickedEventArgs((OVMediaPlayBarItem)sender));
             return item;
         }
     }
 
     /// <summary>
-    /// OVMediaPlayer's own play bar (OVMediaPlayer.PlayControls): the player's commands as IMediaPlayControls.
+    /// OVMediaPlayer's own play bar (OVMediaPlayer.PlayControls): the player's commands as IMediaPlayControls. Of the
+    /// host's items, the play and pause buttons play and pause (each enabled while it can act), the position tracker
+    /// follows the selected window and seeks where it is let go, and the speed bar's value is the SpeedType played;
+    /// other items only raise ItemClicked.
     /// </summary>
     internal class _OVMediaPlayBar : OVMediaPlayBar, IMediaPlayControls
     {
@@ -45,6 +68,49 @@ namespace Soft.Video.Windows
         public _OVMediaPlayBar(OVMediaPlayer player)
         {
             this.player = player;
+        }
+
+        protected internal override OVMediaPlayBarItem CreateItem(OVMediaPlayBarItemType type, Control control)
+        {
+            OVMediaPlayBarItem item = base.CreateItem(type, control);
+            if (item is OVMediaPlayBarPositionTracker)
+                control.MouseUp += (sender, e) => SetPostion(((ColorSlider)control).Value);
+            else if (item is OVMediaPlayBarSpeedBar)
+                ((MACTrackBar)control).ValueChanged += (sender, value) => PlaySpeed = (SpeedType)(int)value;
+            return item;
+        }
+
+        protected override void OnItemClicked(OVMediaPlayBarItemClickedEventArgs e)
+        {
+            if (e.ClickedItem.ItemType == OVMediaPlayBarItemType.ButtonPlay)
+                Play();
+            else if (e.ClickedItem.ItemType == OVMediaPlayBarItemType.ButtonPause)
+                Pause();
+            base.OnItemClicked(e);
+        }
+
+        /// <summary>Sent from the decoder threads; the items are updated on the bar's thread.</summary>
+        public override void OnMediaStatusChanged(OVMediaStatusChangedEventArgs args)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<OVMediaStatusChangedEventArgs>(OnMediaStatusChanged), args);
+                return;
+            }
+            bool playing = args.Player.Status == VideoStatus.Playing;
+            foreach (OVMediaPlayBarItem item in Items)
+            {
+                if (item.ItemType == OVMediaPlayBarItemType.ButtonPlay)
+                    item.Enabled = !playing;
+                else if (item.ItemType == OVMediaPlayBarItemType.ButtonPause)
+                    item.Enabled = playing;
+                ColorSlider slider = item is OVMediaPlayBarPositionTracker ? ((OVMediaPlayBarPositionTracker)item).Slider : null;
+                if (slider != null && !slider.Capture && args.Media != null && args.Media.FrameCount > 0)
+                {
+                    slider.Maximum = args.Media.FrameCount;
+                    slider.Value = Math.Min(args.Media.Postion, args.Media.FrameCount);
+                }
+            }
         }
 
         public event EventHandler<SelectedIntervalScrollEventArgs> SelectedLeftIntervalScroll;
