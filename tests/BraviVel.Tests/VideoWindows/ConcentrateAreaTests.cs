@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
+using Soft.Controls.UC;
 using Soft.Video.Windows;
+using Soft.VideoBase;
 using Xunit;
 
 namespace BraviVel.Tests.VideoWindows
@@ -37,6 +39,38 @@ namespace BraviVel.Tests.VideoWindows
             Assert.Equal(new[] { 2f, 4f }, SpeedAfterPlaying("color=c=gray:size=320x240:rate=25"));
             // Moving: the dynamic speed XS16, a sixteenth of the rate.
             Assert.Equal(new[] { 1f / 16, 1f }, SpeedAfterPlaying("testsrc=size=320x240:rate=25"));
+        }
+
+        [Fact]
+        public void BarItemsTheHostBuildsPlayPauseFollowThePositionAndReportClicks()
+        {
+            using (var host = new PlayerHost<OVMediaPlayer>(() => new OVMediaPlayer()))
+            {
+                string clip = host.Clip("bar.mpg", "testsrc=size=320x240:rate=25", 20);
+                SkinButton play = null, pause = null, condensed = null;
+                ColorSlider position = null;
+                var clicked = new List<OVMediaPlayBarItemType>();
+                host.Do(p =>
+                {
+                    // As PlayerDemo --condensed maps them.
+                    var bar = (OVMediaPlayBar)p.MediaPlayBar;
+                    var builder = new OVMediaPlayBarItemBuilder(bar);
+                    builder.Mappings.Add(OVMediaPlayBarItemType.ButtonPlay, play = new SkinButton());
+                    builder.Mappings.Add(OVMediaPlayBarItemType.ButtonPause, pause = new SkinButton());
+                    builder.Mappings.Add(OVMediaPlayBarItemType.ButtonConcentratePlay, condensed = new SkinButton());
+                    builder.Mappings.Add(OVMediaPlayBarItemType.PositionBar, position = new ColorSlider());
+                    bar.Items = builder.Build();
+                    bar.ItemClicked += (s, e) => clicked.Add(e.ClickedItem.ItemType);
+                    p.PlayControls.PlayMedia(clip);
+                });
+                host.WaitFor(p => p.Provider.IsPlaying && position.Value > 10 && pause.Enabled && !play.Enabled, "playback on the bar");
+                host.Do(p => pause.PerformClick());
+                host.WaitFor(p => p.Provider.Status == VideoStatus.Pause && play.Enabled && !pause.Enabled, "pause");
+                host.Do(p => play.PerformClick());
+                host.WaitFor(p => p.Provider.Status == VideoStatus.Playing, "play");
+                host.Do(p => condensed.PerformClick());
+                Assert.Equal(new[] { OVMediaPlayBarItemType.ButtonPause, OVMediaPlayBarItemType.ButtonPlay, OVMediaPlayBarItemType.ButtonConcentratePlay }, clicked.ToArray());
+            }
         }
     }
 }

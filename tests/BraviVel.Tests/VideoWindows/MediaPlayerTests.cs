@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Soft.Controls.UC;
 using Soft.Video.Windows;
 using Soft.VideoBase;
 using Xunit;
@@ -70,6 +71,78 @@ namespace BraviVel.Tests.VideoWindows
                 // Selecting window 3 makes its player the one the bar and commands act on.
                 host.Do(p => p.SetCurrentWindow(2));
                 Assert.Equal(clips[2], host.Do(p => p.Provider.Url));
+            }
+        }
+
+        [Fact]
+        public void FourPlayingWindowsToOneStopsTheRemovedWindowsPlayers()
+        {
+            using (var host = Host())
+            {
+                string clip = host.Clip("four.mpg", "testsrc=size=320x240:rate=25", 20);
+                host.Do(p => p.WindowMode = MultWindowMode.FourWindow);
+                host.Do(p => p.OpenPlay(new[] { clip, clip, clip, clip }));
+                host.WaitFor(p => p.WindowContainer.MediaDisplayWindows.All(w => Playing(w.RealPlayer, 5)), "four windows");
+                IVideoPlayer[] players = host.Do(p => p.WindowContainer.MediaDisplayWindows.Select(w => w.RealPlayer).ToArray());
+                // As the bar's window-mode menu sets it; a frame of a removed window's player ended the process.
+                host.Do(p => p.WindowMode = MultWindowMode.Normal);
+                Assert.Equal(new[] { true, false, false, false }, players.Select(player => player.IsPlaying));
+                int at = host.Do(p => p.Provider.Position);
+                Thread.Sleep(1000);
+                Assert.True(host.Do(p => p.Provider.Position) > at, "the one window stopped");
+            }
+        }
+
+        [Fact]
+        public void PlayButtonPausesAndResumesEveryTime()
+        {
+            using (var host = Host())
+            {
+                string clip = host.Clip("pp.mpg", "testsrc=size=320x240:rate=25", 20);
+                host.Do(p => p.OpenPlay(clip));
+                host.WaitFor(p => Playing(p.Provider, 5), "playback");
+                var button = host.Do(p => (SkinButton)p.MediaPlayBar.Controls.Find("btnPlay", true).Single());
+                for (int i = 0; i < 3; i++)
+                {
+                    host.Do(p => button.PerformClick());
+                    host.WaitFor(p => p.Provider.Status == VideoStatus.Pause, "pause " + i);
+                    host.Do(p => button.PerformClick());
+                    host.WaitFor(p => p.Provider.Status == VideoStatus.Playing, "resume " + i);
+                }
+            }
+        }
+
+        [Fact]
+        public void PausedPictureStaysOnTheWindowWithoutTheRenderersOwnDrawing()
+        {
+            using (var host = new PlayerHost<MediaPlayer>(() => new MediaPlayer { AutoD3DEnabled = false }))
+            {
+                string clip = host.Clip("shown.mpg", "testsrc=size=320x240:rate=25", 10);
+                host.Do(p => p.OpenPlay(clip));
+                host.WaitFor(p => Playing(p.Provider, 5), "playback");
+                host.Do(p => p.Pause());
+                Thread.Sleep(500);
+                for (int i = 0; i < 5; i++)
+                {
+                    // What the screen shows over the display control: the paused frame, redrawn every 40 ms.
+                    using (var shown = host.Do(p =>
+                    {
+                        Control control = p.SelectedDisplayWindow.DisplayControl;
+                        Rectangle bounds = control.RectangleToScreen(control.ClientRectangle);
+                        var bitmap = new Bitmap(bounds.Width, bounds.Height);
+                        using (Graphics graphics = Graphics.FromImage(bitmap))
+                            graphics.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+                        return bitmap;
+                    }))
+                    {
+                        int lit = 0, all = 0;
+                        for (int x = 0; x < shown.Width; x += 8)
+                            for (int y = 0; y < shown.Height; y += 8, all++)
+                                if (shown.GetPixel(x, y).GetBrightness() > 0.2f) lit++;
+                        Assert.True(lit > all / 2, "shot " + i + ": " + lit + " of " + all + " points lit");
+                    }
+                    Thread.Sleep(130);
+                }
             }
         }
 
