@@ -35,6 +35,7 @@ namespace PlayerDemo
                 if (args.Length > 0)
                     player.OpenPlay(args);
             };
+            form.FormClosing += (sender, e) => player.StopAll();
             Application.Run(form);
         }
 

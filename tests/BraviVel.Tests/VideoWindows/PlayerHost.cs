@@ -3,15 +3,18 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using Soft.Video.Windows;
 using Xunit;
 
 namespace BraviVel.Tests.VideoWindows
 {
     /// <summary>
     /// A form holding a player control on its own UI thread with a message loop (the player's events Invoke onto it), as
-    /// the PlayerDemo example hosts MediaPlayer; clips made with ffmpeg in a temporary folder.
+    /// the PlayerDemo example hosts MediaPlayer; clips made with ffmpeg in a temporary folder. Like the main program's start,
+    /// it stops the players before the form closes: under Mono a disposed bar still reports InvokeRequired, so a frame's
+    /// position report reaching it would throw on the decoder thread.
     /// </summary>
-    public sealed class PlayerHost<T> : IDisposable where T : Control
+    public sealed class PlayerHost<T> : IDisposable where T : MediaPlayerBase
     {
         private readonly Thread thread;
         private Form form;
@@ -80,7 +83,16 @@ namespace BraviVel.Tests.VideoWindows
 
         public void Dispose()
         {
-            try { form.Invoke(new Action(() => { form.Close(); })); } catch (InvalidOperationException) { }
+            try
+            {
+                form.Invoke(new Action(() =>
+                {
+                    foreach (var window in Player.WindowContainer.MediaDisplayWindows)
+                        if (window.RealPlayer != null && window.RealPlayer.IsPlaying) window.RealPlayer.Stop();
+                    form.Close();
+                }));
+            }
+            catch (InvalidOperationException) { }
             thread.Join(15000);
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
