@@ -23,8 +23,8 @@ namespace VideoJoin
         {
             get
             {
-                // The code is compared in lower case, so any casing of zh-CN counts as Chinese.
-                return LanguageManager.CurrentLanguageCode.ToLower() == "zh-cn";
+                // The code is compared in lower case, so any casing of zh counts as Chinese.
+                return LanguageManager.CurrentLanguageCode.ToLower() == "zh";
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 using BraviVel.Model.Common;
 using Soft.SDK;
 using Soft.Utils;
@@ -181,6 +182,20 @@ namespace BraviVel.Tests.Join
             Assert.False(again.IsResolution);
             Assert.True(again.IsWizard);
             VideoJoin.GlobalConfig.NomalConfig[VideoJoin.GlobalConfig.Param.IsResolution, false] = bool.TrueString;
+        }
+
+        [Fact]
+        public void TheMainWindowDeclaresEveryNameItsGuideLooksUp()
+        {
+            // Window_Loaded starts the guide, whose Storyboards target textbrdTooltip1-4 in the window's scope: a name
+            // missing there throws in Loaded. RunRightClick moves textbrdTooltip1 as a StackPanel.
+            XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+            var names = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Xaml", "VideoJoin", "MainWindow.xaml"))
+                .Descendants().Where(e => e.Attribute(x + "Name") != null).ToDictionary(e => (string)e.Attribute(x + "Name"), e => e.Name.LocalName);
+            foreach (string name in new[] { "tbxInstruction", "imgTooltip1", "imgTooltip3", "imgTooltip4", "Line3" }
+                .Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { "brdTooltip" + i, "textbrdTooltip" + i })))
+                Assert.True(names.ContainsKey(name), name);
+            Assert.Equal("StackPanel", names["textbrdTooltip1"]);
         }
     }
 }

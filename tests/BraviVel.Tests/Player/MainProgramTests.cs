@@ -89,6 +89,15 @@ namespace BraviVel.Tests.Player
         }
 
         [Fact]
+        public void TheUpdateFormatsItsDownloadCounts()
+        {
+            // UpdateAgentOperator formats these with the number of files once a server offers an update; a missing key
+            // is null there, which String.Format refuses on the download thread.
+            Assert.Contains("3", String.Format(Text("update_fileDownloadFomatStr1"), 3));
+            Assert.Contains("3", String.Format(Text("update_fileDownloadFomatStr2"), 3));
+        }
+
+        [Fact]
         public void PlayHistoryAddsSortsRemovesAndIsReadBack()
         {
             var path = Path.Combine(folder, "Recordlist.xml");

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Soft.Core;
 using Soft.Drawings;
 using Soft.Utils;
@@ -393,6 +394,20 @@ namespace BraviVel.Tests.QuabeFen
             bar.RevokeCmd.Execute(null);
 
             Assert.Equal(new[] { new PointF(40, 40), new PointF(80, 100) }, pic.GetFigureStruct().Single().AllPoints);
+        }
+
+        [Fact]
+        public void TheHintsContainersDeclareEveryNameTheWizardLooksUp()
+        {
+            // Opening a video (RunUsing), a mouse-up on the picture (RunAddMark) and the end of an export (Run, RunSave)
+            // begin Storyboards on these names in VideoContainer's and OperationControl's scope: a missing one throws.
+            XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+            Func<string, string[]> names = view => XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Xaml", "QuabeFen", view))
+                .Descendants().Select(e => (string)e.Attribute(x + "Name")).Where(n => n != null).ToArray();
+            Assert.Subset(new HashSet<string>(names("VideoContainer.xaml")),
+                new HashSet<string> { "usingXImage", "usingYImage", "usingTextImage", "addMarkImage", "usingMarkTextImage" });
+            Assert.Subset(new HashSet<string>(names("OperationControl.xaml")),
+                new HashSet<string> { "completedXImage", "completedYImage", "saveVideoImage", "saveVideoTextImage" });
         }
     }
 }

@@ -20,13 +20,17 @@ namespace QuabeFen.Views
         {
             InitializeComponent();
 
-            // A fresh name scope lets the four images below be found by name from this control,
+            // A fresh name scope lets the images below be found by name from this control,
             // for Wizard to look them up.
             NameScope.SetNameScope(this, new NameScope());
             this.RegisterName(saveOKImage.Name, saveOKImage);
             this.RegisterName(saveOkTest.Name, saveOkTest);
             this.RegisterName(SaveVideo.Name, SaveVideo);
             this.RegisterName(SaveText.Name, SaveText);
+            this.RegisterName(completedYImage.Name, completedYImage);
+            this.RegisterName(completedXImage.Name, completedXImage);
+            this.RegisterName(saveVideoImage.Name, saveVideoImage);
+            this.RegisterName(saveVideoTextImage.Name, saveVideoTextImage);
             // Wizard gets this control as its container, so it must run after the names are
             // registered.
             Wizard.Container = this;
