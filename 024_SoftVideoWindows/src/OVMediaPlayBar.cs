@@ -56,9 +56,9 @@ namespace Soft.Video.Windows
 
     /// <summary>
     /// OVMediaPlayer's own play bar (OVMediaPlayer.PlayControls): the player's commands as IMediaPlayControls. Of the
-    /// host's items, the play and pause buttons play and pause (each enabled while it can act), the position tracker
-    /// follows the selected window and seeks where it is let go, and the speed bar's value is the SpeedType played;
-    /// other items only raise ItemClicked.
+    /// host's items, the play and pause buttons play and pause (each enabled while it can act; until a status comes, as
+    /// when not playing: a file that never opens sends none), the position tracker follows the selected window and seeks
+    /// where it is let go, and the speed bar's value is the SpeedType played; other items only raise ItemClicked.
     /// </summary>
     internal class _OVMediaPlayBar : OVMediaPlayBar, IMediaPlayControls
     {
@@ -77,6 +77,8 @@ namespace Soft.Video.Windows
                 control.MouseUp += (sender, e) => SetPostion(((ColorSlider)control).Value);
             else if (item is OVMediaPlayBarSpeedBar)
                 ((MACTrackBar)control).ValueChanged += (sender, value) => PlaySpeed = (SpeedType)(int)value;
+            else if (item != null && (type == OVMediaPlayBarItemType.ButtonPlay || type == OVMediaPlayBarItemType.ButtonPause))
+                item.Enabled = type == OVMediaPlayBarItemType.ButtonPlay;
             return item;
         }
 

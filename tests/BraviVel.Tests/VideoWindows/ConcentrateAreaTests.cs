@@ -72,5 +72,28 @@ namespace BraviVel.Tests.VideoWindows
                 Assert.Equal(new[] { OVMediaPlayBarItemType.ButtonPause, OVMediaPlayBarItemType.ButtonPlay, OVMediaPlayBarItemType.ButtonConcentratePlay }, clicked.ToArray());
             }
         }
+
+        [Fact]
+        public void BarItemsOfAFileThatNeverOpensCannotPause()
+        {
+            using (var host = new PlayerHost<OVMediaPlayer>(() => new OVMediaPlayer()))
+            {
+                string bad = System.IO.Path.Combine(host.Folder, "bad.avi");
+                System.IO.File.WriteAllText(bad, "hello\n");
+                SkinButton play = null, pause = null;
+                host.Do(p =>
+                {
+                    var builder = new OVMediaPlayBarItemBuilder((OVMediaPlayBar)p.MediaPlayBar);
+                    builder.Mappings.Add(OVMediaPlayBarItemType.ButtonPlay, play = new SkinButton());
+                    builder.Mappings.Add(OVMediaPlayBarItemType.ButtonPause, pause = new SkinButton());
+                    ((OVMediaPlayBar)p.MediaPlayBar).Items = builder.Build();
+                    p.PlayControls.PlayMedia(bad);
+                });
+                // No status event comes: the buttons keep the not-playing state they were built with.
+                Assert.False(host.Do(p => pause.Enabled));
+                Assert.True(host.Do(p => play.Enabled));
+                host.Do(p => play.PerformClick());
+            }
+        }
     }
 }
