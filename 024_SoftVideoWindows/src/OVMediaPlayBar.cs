@@ -77,9 +77,18 @@ namespace Soft.Video.Windows
                 control.MouseUp += (sender, e) => SetPostion(((ColorSlider)control).Value);
             else if (item is OVMediaPlayBarSpeedBar)
                 ((MACTrackBar)control).ValueChanged += (sender, value) => PlaySpeed = (SpeedType)(int)value;
-            else if (item != null && (type == OVMediaPlayBarItemType.ButtonPlay || type == OVMediaPlayBarItemType.ButtonPause))
-                item.Enabled = type == OVMediaPlayBarItemType.ButtonPlay;
+            else if (item != null)
+                ShowPlaying(item, false);
             return item;
+        }
+
+        /// <summary>Enables the play button while not playing and the pause button while playing.</summary>
+        private static void ShowPlaying(OVMediaPlayBarItem item, bool playing)
+        {
+            if (item.ItemType == OVMediaPlayBarItemType.ButtonPlay)
+                item.Enabled = !playing;
+            else if (item.ItemType == OVMediaPlayBarItemType.ButtonPause)
+                item.Enabled = playing;
         }
 
         protected override void OnItemClicked(OVMediaPlayBarItemClickedEventArgs e)
@@ -102,10 +111,7 @@ namespace Soft.Video.Windows
             bool playing = args.Player.Status == VideoStatus.Playing;
             foreach (OVMediaPlayBarItem item in Items)
             {
-                if (item.ItemType == OVMediaPlayBarItemType.ButtonPlay)
-                    item.Enabled = !playing;
-                else if (item.ItemType == OVMediaPlayBarItemType.ButtonPause)
-                    item.Enabled = playing;
+                ShowPlaying(item, playing);
                 ColorSlider slider = item is OVMediaPlayBarPositionTracker ? ((OVMediaPlayBarPositionTracker)item).Slider : null;
                 if (slider != null && !slider.Capture && args.Media != null && args.Media.FrameCount > 0)
                 {
