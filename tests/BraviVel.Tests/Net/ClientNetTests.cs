@@ -8,6 +8,8 @@ using System.Runtime.Serialization;
 using System.Threading;
 using BraviVel.Client.INet;
 using BraviVel.Client.INet.V2;
+using log4net.Appender;
+using log4net.Core;
 using Soft.Logging;
 using Xunit;
 
@@ -140,16 +142,15 @@ namespace BraviVel.Tests.Net
 
         private static void Ping()
         {
-            // The ping runs on its own thread; an exception there would end the process.
+            // The ping runs on its own thread; an exception there would end the process. Its last entry is watched in
+            // memory and the file read after it: under Mono the logger drops the entry it writes while a reader has the file.
             string mark = Mark();
+            var written = new MemoryAppender();
+            ((IAppenderAttachable)SoftLogger.Logger.Logger).AddAppender(written);
             ClientNet.SendUserControl();
-            string log = "";
-            for (int i = 0; i < 100 && !log.Contains("发送使用控件信息出错"); i++)
-            {
+            for (int i = 0; i < 100 && !written.GetEvents().Any(e => e.RenderedMessage.Contains("发送使用控件信息出错")); i++)
                 Thread.Sleep(100);
-                log = LogAfter(mark);
-            }
-            Result(log);
+            Result(LogAfter(mark));
         }
 
         [Fact]
