@@ -83,6 +83,7 @@ namespace PlayerDemo
                 }
             };
             form.Shown += (sender, e) => player.PlayControls.PlayMedia(file);
+            form.FormClosing += (sender, e) => player.PlayControls.StopAll();
             return form;
         }
     }
