@@ -40,6 +40,7 @@ namespace Com.Communication.FileTransfer {
             _callers = new Queue<ThreadStart>();
 
             _workerThread = new Thread(RunWork);
+            _workerThread.IsBackground = true;
             _workerThread.Start();
             // The worker thread's managed ID serves as the connection ID, so it is never 0, and
             // GetConnection reserves 0 to mean "create a new connection".
@@ -134,15 +135,17 @@ namespace Com.Communication.FileTransfer {
         protected void Dispose(Boolean disposing) {
             //已经释放，不必再来
             if (!IsDisposed) {
+                if (disposing) Close();
+                // Set after Close has run, so the worker loop exits with no lock held and Join
+                // returns.
                 _disposed = true;
                 if (disposing) {
-                    Close();
-                    // Close waits for the release and _disposed is set, so the worker loop exits
-                    // and Join returns.
                     _workerThread.Join();
                     _mainWaiter.Close();
                 }
-                _Instances.Remove(_connectID);
+                lock (_Instances) {
+                    _Instances.Remove(_connectID);
+                }
                 _connectID = 0;
             }
         }
@@ -247,12 +250,14 @@ namespace Com.Communication.FileTransfer {
         /// 方法加入调用队列，并等待方法执行完成返回
         /// </summary>
         private void AddWork(ThreadStart start) {
-            lock (_callers) {
-                _callers.Enqueue(start);
+            lock (_mainWaiter) {
+                lock (_callers) {
+                    _callers.Enqueue(start);
+                }
+                // This blocks until the worker has run the task, so every lock acquire and release
+                // happens on the worker thread.
+                _mainWaiter.WaitOne();
             }
-            // This blocks until the worker has run the task, so every lock acquire and release
-            // happens on the worker thread.
-            _mainWaiter.WaitOne();
         }
         #endregion
 
