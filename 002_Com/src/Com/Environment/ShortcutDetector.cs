@@ -244,6 +244,9 @@ namespace Com.Environment
                 return;
             //获取文件夹绝对路径
             string folderFill =Path.GetDirectoryName(dst);
+            if (string.Equals(folderFill, System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonPrograms), StringComparison.OrdinalIgnoreCase)
+                || string.Equals(folderFill, System.Environment.GetFolderPath(System.Environment.SpecialFolder.Programs), StringComparison.OrdinalIgnoreCase))
+                return;
             //获取文件夹名称
             string name = Path.GetFileNameWithoutExtension(folderFill);
             //是否完全匹配
