@@ -87,7 +87,14 @@ namespace Com.Environment
                 p.StartInfo.FileName=fileName;
                 p.Start();
                
-                p.WaitForInputIdle();
+                try
+                {
+                    p.WaitForInputIdle();
+                }
+                catch (InvalidOperationException)
+                {
+                    // No message loop or already exited; just wait for the process to end.
+                }
                 p.WaitForExit();
                 VCInstallCompletedEventArgs args = new VCInstallCompletedEventArgs(fileName);
                 this.OnInstallCompleted(args);
