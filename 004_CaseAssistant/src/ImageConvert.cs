@@ -88,9 +88,10 @@ namespace CaseAssistant
                     MemoryStream ms = new MemoryStream();
                 
                     thumb.Save( ms, ImageFormat.Png );
+                    ms.Position = 0;
                     // The stream is disposed right after Create, so the frame must not need the
                     // stream later.
-                    BitmapFrame image = BitmapFrame.Create( ms );
+                    BitmapFrame image = BitmapFrame.Create( ms, BitmapCreateOptions.None, BitmapCacheOption.OnLoad );
                     ms.Dispose();
                     return image;
                 }
