@@ -62,13 +62,15 @@ namespace CaseAssistant
                             // When the old folder is missing, no move happens but the new name is
                             // still stored and saved.
                             oldDir.MoveTo(GlobalConfig.LocalPath + "\\" + value);
+                            _FullPath = oldDir.FullName;
                         }
                     }
                     catch (Exception ex)
                     {
-                        // A failed move is only logged; the name and modify time still change and
-                        // the list is saved.
+                        // A failed move is logged and the name, modify time and list stay as they
+                        // were.
                         SoftLogger.Logger.Info(ex.Message);
+                        return;
                     }
                     _Name = value;
 
