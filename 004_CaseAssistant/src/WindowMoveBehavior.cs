@@ -12,10 +12,10 @@ namespace CaseAssistant
         {
             base.OnAttached();
 
-            // Only a FrameworkElement gets the handler, and the window is captured once at attach
-            // time.
+            // Only a FrameworkElement gets the handler, and the window is captured at attach
+            // time, or on the first mouse down if it is not yet known.
             var element = this.AssociatedObject as FrameworkElement;
-            win = Window.GetWindow(element);
+            win = element != null ? Window.GetWindow(element) : null;
             if (element != null)
                 element.MouseDown += element_MouseDown;
         }
@@ -23,6 +23,8 @@ namespace CaseAssistant
         private void element_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // DragMove is only valid while the left button is down, hence the button check.
+            if (win == null && sender is DependencyObject)
+                win = Window.GetWindow((DependencyObject)sender);
             if (e.LeftButton == MouseButtonState.Pressed && win != null)
                 win.DragMove();
         }
