@@ -78,8 +78,6 @@ namespace BraviVel.Model.Common
             try
             {
                 // Opens the executable's own .config file for writing.
-                // ConfigurationManager.AppSettings keeps a cached copy, so GetConfig does not see
-                // this write until the appSettings section is refreshed.
                 System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 
                 if (!config.AppSettings.Settings.AllKeys.Contains(key)) config.AppSettings.Settings.Add(key, value);
@@ -88,6 +86,7 @@ namespace BraviVel.Model.Common
                 // Any failure, such as no write access to the config file, returns false instead
                 // of throwing.
                 config.Save();
+                ConfigurationManager.RefreshSection("appSettings");
 
                 return true;
             }
@@ -120,6 +119,7 @@ namespace BraviVel.Model.Common
                 // Changes stay in memory until this single Save, so an exception in the loop means
                 // none of the keys are written.
                 config.Save();
+                ConfigurationManager.RefreshSection("appSettings");
 
                 return true;
             }
