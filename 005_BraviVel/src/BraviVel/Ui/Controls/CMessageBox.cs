@@ -23,8 +23,8 @@ namespace BraviVel.Ui.Controls
             };
 
         /// <summary>
-        /// A single shared field, so two countdown dialogs open at once would share one timer
-        /// reference; the most recently started timer replaces the earlier one.
+        /// The most recently started countdown timer; each dialog also keeps its own timer in its
+        /// Tag.
         /// </summary>
         private static System.Windows.Threading.DispatcherTimer timer;
 
@@ -89,7 +89,8 @@ namespace BraviVel.Ui.Controls
             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 window = new MsgBox();
-                window.Owner = System.Windows.Application.Current.MainWindow;
+                if (!Equals(System.Windows.Application.Current.MainWindow, window))
+                    window.Owner = System.Windows.Application.Current.MainWindow;
                 window.ImagePath = GetMessageBoxImagePath(CMessageBoxImage);
             }));
 
@@ -122,7 +123,7 @@ namespace BraviVel.Ui.Controls
 
             // The timer starts before the dialog is shown, so the first tick happens about one
             // second after this call, whether or not the window has appeared yet.
-            timer = new System.Windows.Threading.DispatcherTimer();
+            timer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Background, System.Windows.Application.Current.Dispatcher);
             timer.Interval = new TimeSpan(0, 0, 0, 1);
             timer.Tick += timer_Tick;
             timer.Start();
@@ -130,6 +131,7 @@ namespace BraviVel.Ui.Controls
             // Tag passes the window to the static tick handler, which has no other way to reach
             // it.
             timer.Tag = window;
+            window.Tag = timer;
             // Stops the countdown if the user closes the dialog before it reaches zero.
             window.Closed += window_Closed;
 
@@ -143,15 +145,16 @@ namespace BraviVel.Ui.Controls
 
         static void window_Closed(object sender, EventArgs e)
         {
-            // This stops whatever timer the shared field currently refers to.
-            timer.Stop();
+            // This stops the timer of the dialog that closed.
+            ((System.Windows.Threading.DispatcherTimer)((MsgBox)sender).Tag).Stop();
         }
 
         static void timer_Tick(object sender, EventArgs e)
         {
             // Every tick lowers the count by one second and refreshes the title. At zero or below
             // the dialog is closed, so a vartime of 0 or less closes it on the first tick.
-            MsgBox msgbox = timer.Tag as MsgBox;
+            System.Windows.Threading.DispatcherTimer tickTimer = (System.Windows.Threading.DispatcherTimer)sender;
+            MsgBox msgbox = tickTimer.Tag as MsgBox;
             msgbox.TimeValue -= 1;
             msgbox.MessageBoxTitle = "BraviVel企业版 " + msgbox.TimeValue.ToString() + "秒" + "钟后关闭";
 
@@ -160,7 +163,7 @@ namespace BraviVel.Ui.Controls
                 // Close raises Closed, which also stops the timer; calling Stop a second time has
                 // no effect.
                 msgbox.Close();
-                timer.Stop();
+                tickTimer.Stop();
             }
         }
 
@@ -180,7 +183,8 @@ namespace BraviVel.Ui.Controls
             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 window = new MsgBox();
-                window.Owner = System.Windows.Application.Current.MainWindow;
+                if (!Equals(System.Windows.Application.Current.MainWindow, window))
+                    window.Owner = System.Windows.Application.Current.MainWindow;
                 window.ImagePath = GetMessageBoxImagePath(CMessageBoxImage);
             }));
 
@@ -235,7 +239,8 @@ namespace BraviVel.Ui.Controls
             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 window = new MsgBox();
-                window.Owner = System.Windows.Application.Current.MainWindow;
+                if (!Equals(System.Windows.Application.Current.MainWindow, window))
+                    window.Owner = System.Windows.Application.Current.MainWindow;
                 window.ImagePath = GetMessageBoxImagePath(CMessageBoxImage);
             }));
 
@@ -323,7 +328,8 @@ namespace BraviVel.Ui.Controls
             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 window = new MsgBox();
-                window.Owner = System.Windows.Application.Current.MainWindow;
+                if (!Equals(System.Windows.Application.Current.MainWindow, window))
+                    window.Owner = System.Windows.Application.Current.MainWindow;
                 window.ImagePath = GetMessageBoxImagePath(CMessageBoxImage);
             }));
 
