@@ -224,7 +224,7 @@ namespace WPFCtl.Simple {
 				Point p3 = new Point(rect.Right, rect.Bottom);
 				Point p4;
 				bool isOk2 = TryTransform(p3, out p4);
-				return new Rect(p1, p3);
+				return new Rect(p2, p4);
 			}
 
 			//It's from Dest to Source
@@ -235,14 +235,14 @@ namespace WPFCtl.Simple {
 					d.X = uv.X;
 				}
 				//除去最右边 和 最左边
-				else if (uv.X > this.Left && uv.X < (this.Right - this.Left) / this.ScaleX - this.Left) {
+				else if (uv.X > this.Left && uv.X < (this.Right - this.Left) * this.ScaleX + this.Left) {
 					d.X = (uv.X - this.Left) / this.ScaleX + this.Left;
 				}
 				else {
 					// Points past EdgeX lie outside the image and have no source point.
 					if (uv.X > this.EdgeX)
 						return false;
-					d.X = ((this.Right - this.Left) / this.ScaleX + this.Left) + (uv.X - this.Right);
+					d.X = this.Right + (uv.X - ((this.Right - this.Left) * this.ScaleX + this.Left));
 				}
 
 				//最上边
@@ -250,7 +250,7 @@ namespace WPFCtl.Simple {
 					d.Y = uv.Y;
 				}
 				//除最上边 和 最下边
-				else if (uv.Y < this.Bottom) {
+				else if (uv.Y < (this.Bottom - this.Top) * this.ScaleY + this.Top) {
 					// With Top 0.25 and ScaleY 2, a stretched Y of 0.45 maps back to 0.2 / 2 +
 					// 0.25 = 0.35.
 					d.Y = (uv.Y - this.Top) / this.ScaleY + this.Top;
@@ -260,7 +260,7 @@ namespace WPFCtl.Simple {
 						return false;
 					// Past the bottom slice, distances are kept unscaled so the bottom border
 					// keeps its size.
-					d.Y = ((this.Bottom - this.Top) / this.ScaleY + this.Top) + (uv.Y - this.Bottom);
+					d.Y = this.Bottom + (uv.Y - ((this.Bottom - this.Top) * this.ScaleY + this.Top));
 				}
 
 				return true;
@@ -299,7 +299,7 @@ namespace WPFCtl.Simple {
 				Point p3 = new Point(rect.Right, rect.Bottom);
 				Point p4;
 				bool isOk2 = TryTransform(p3, out p4);
-				return new Rect(p1, p3);
+				return new Rect(p2, p4);
 			}
 
 			//It's from Source to Dest
