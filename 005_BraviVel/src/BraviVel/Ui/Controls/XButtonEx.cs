@@ -144,7 +144,8 @@ namespace Soft.Controls.Wpf
                     // Each slice is a quarter of the strip width, taken from the integer width: a
                     // 202-pixel strip gives 50-pixel slices at x = 0, 50, 101 and 151. The picture
                     // is reloaded from the text of NormalImage used as a URI.
-                    SourceArray[i] = new CroppedBitmap((BitmapSource)BitmapFrame.Create(new Uri(NormalImage.ToString(), UriKind.RelativeOrAbsolute)), new Int32Rect((int)NormalImage.Width * i / 4, 0, (int)NormalImage.Width / 4, (int)NormalImage.Height));
+                    BitmapSource frame = BitmapFrame.Create(new Uri(NormalImage.ToString(), UriKind.RelativeOrAbsolute));
+                    SourceArray[i] = new CroppedBitmap(frame, new Int32Rect(frame.PixelWidth * i / 4, 0, frame.PixelWidth / 4, frame.PixelHeight));
                 }
                 // Every rebuild shows the first slice, whatever StepCount currently holds.
                 this.Source = this.SourceArray[0];
