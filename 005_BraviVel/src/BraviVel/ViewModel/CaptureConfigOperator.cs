@@ -43,6 +43,7 @@ namespace BraviVel.ViewModel
             _isBrowserEnable = false;
             _isShowPrew = bool.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyIsShowPrew, false] == string.Empty ? GlobalConfig.NomalConfig[SettingsConfig.KeyIsShowPrew, SettingsConfig.ValIsShowPrew, false] : GlobalConfig.NomalConfig[SettingsConfig.KeyIsShowPrew, false]);
             _isSingleFrame = bool.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyIsSingleFrame, false] == string.Empty ? GlobalConfig.NomalConfig[SettingsConfig.KeyIsSingleFrame, SettingsConfig.ValIsSingleFrame, false] : GlobalConfig.NomalConfig[SettingsConfig.KeyIsSingleFrame, false]);
+            _multlFrameVis = _isSingleFrame ? Visibility.Collapsed : Visibility.Visible;
             _waitTime = int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyWaitTime, false] == string.Empty ? GlobalConfig.NomalConfig[SettingsConfig.KeyWaitTime, SettingsConfig.ValWaitTimeDefault, false] : GlobalConfig.NomalConfig[SettingsConfig.KeyWaitTime, false]);
             _jumpFrame = int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyJumpFrame, false] == string.Empty ? GlobalConfig.NomalConfig[SettingsConfig.KeyJumpFrame, "1", false] : GlobalConfig.NomalConfig[SettingsConfig.KeyJumpFrame, false]);
             _maxCaptureNumber = int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyMaxCaptureNumber, false] == string.Empty ? GlobalConfig.NomalConfig[SettingsConfig.KeyMaxCaptureNumber, SettingsConfig.ValMaxCaptureNumber, false] : GlobalConfig.NomalConfig[SettingsConfig.KeyMaxCaptureNumber, false]);
@@ -492,17 +493,20 @@ namespace BraviVel.ViewModel
             if (int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyCaptureNum, SettingsConfig.ValCaptureNumDefault.ToString(), false]) != _captureNum)
                 CaptureNum = int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyCaptureNum, false]);
             if (GlobalConfig.NomalConfig[SettingsConfig.KeyCutVideoPath, "", false] != _videoPath)
-                _videoPath = GlobalConfig.NomalConfig[SettingsConfig.KeyCutVideoPath, false];
+                CutVideoPath = GlobalConfig.NomalConfig[SettingsConfig.KeyCutVideoPath, false];
             if (bool.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyIsShowPrew, "", false]) != _isShowPrew)
-                _isShowPrew = bool.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyIsShowPrew, false]);
+                IsShowPrew = bool.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyIsShowPrew, false]);
             if (bool.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyIsSingleFrame, "", false]) != _isSingleFrame)
-                _isSingleFrame = bool.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyIsSingleFrame, false]);
+                IsSingleFrame = bool.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyIsSingleFrame, false]);
+            NotifyChange(GetMemberName(() => IsSingleFrame));
             if (int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyWaitTime, "", false]) != _waitTime)
                 _waitTime = int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyWaitTime, false]);
             if (int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyJumpFrame, "", false]) != _jumpFrame)
-                _jumpFrame = int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyJumpFrame, false]);
+                JumpFrame = int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyJumpFrame, false]);
             if (int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyMaxCaptureNumber, "", false]) != _maxCaptureNumber)
                 _maxCaptureNumber = int.Parse(GlobalConfig.NomalConfig[SettingsConfig.KeyMaxCaptureNumber, false]);
+            NotifyChange(GetMemberName(() => WaitTime));
+            NotifyChange(GetMemberName(() => MaxCaptureNumber));
 
             
             // Rebuilds the selection only when the stored text differs from the current one.
@@ -534,6 +538,7 @@ namespace BraviVel.ViewModel
                             break;
                     }
                 }
+                NotifyChange(GetMemberName(() => SelectedResolution));
             }
         }
 
