@@ -203,6 +203,15 @@ namespace BraviVel.Tests.Player
         }
 
         [Fact]
+        public void SettingsOkWithoutTheFileFormatsFileAssociatesNothing()
+        {
+            // A program folder without XmlConfig/fileformat.xml leaves the association tab's full list unread (null).
+            var associate = new FileAssociateOperator { TotalFileFormatCollection = null };
+            associate.Save();
+            associate.ColseAppRegAssoic();
+        }
+
+        [Fact]
         public void CutsAClipThroughVideoCutOperator()
         {
             // A file of no vendor type is cut by bytes (its head, then the range's share of the file): a noisy MPEG

@@ -70,7 +70,7 @@ namespace BraviVel.ViewModel
             Register register = new Register();
             string processPath = System.AppDomain.CurrentDomain.BaseDirectory;
             string programmPath = processPath + "SylaLinFramePlayerPro.exe";
-            if (_fileFormatCollection == null)
+            if (_fileFormatCollection == null || _totalFileFormatCollection == null)
                 return;
             for (int i = 0; i < _totalFileFormatCollection.Count; i++)
             {
@@ -112,7 +112,7 @@ namespace BraviVel.ViewModel
             Register register = new Register();
             string processPath = System.AppDomain.CurrentDomain.BaseDirectory;
             string programmPath = processPath + "SylaLinFramePlayerPro.exe";
-            if (_fileFormatCollection == null)
+            if (_fileFormatCollection == null || _totalFileFormatCollection == null)
                 return;
             for (int i = 0; i < _totalFileFormatCollection.Count; i++)
             {
