@@ -74,7 +74,7 @@ namespace BraviVel.ViewModel
                     {
                         user.IsSelected = false;
 
-                        if (user.Ip.Contains(meetUser.Ip))
+                        if (user.Ip == meetUser.Ip)
                         {
                             finded = true;
 
@@ -240,9 +240,9 @@ namespace BraviVel.ViewModel
                     {
                         user.IsSelected = false;
 
-                        // Same substring match as the PFS branch; user name, password and target
-                        // version of the match are replaced by this login's values.
-                        if (user.Ip.Contains(meetUser.Ip))
+                        // Exact address match; user name, password and target version of the
+                        // match are replaced by this login's values.
+                        if (user.Ip == meetUser.Ip)
                         {
                             finded = true;
                            
@@ -333,7 +333,7 @@ namespace BraviVel.ViewModel
                     {
                         user.IsSelected = false;
 
-                        if (user.Ip.Contains(meetUser.Ip))
+                        if (user.Ip == meetUser.Ip)
                         {
                             finded = true;
 
@@ -777,8 +777,8 @@ namespace BraviVel.ViewModel
 		    LoginUser ipToLoginUser = null;
 			foreach (var user in _loginUserAssist.UserList)
 			{
-				// Exact match on the stored address for the current platform, unlike the substring
-				// match used when saving; null if none matches.
+				// Exact match on the stored address for the current platform, as when saving; null
+				// if none matches.
 				if (user.Platform == _platMode && ipPort == user.Ip)
 				{
 					ipToLoginUser = user;
