@@ -689,6 +689,7 @@ namespace BraviVel.ViewModel
                     rec.InvalidVisable = Visibility.Visible;
                 }
                 rec.ParentObject = this;
+                rec.FileStoped += _mainOper.PlayWin.OnRecordStoped;
                 ObjectControlS.Add(rec);
             }
             // The sorted order is written to the record file, so it is kept after a restart.
