@@ -33,7 +33,7 @@ namespace BraviVel.ViewModel
 
                     // With one monitor the window is left where it is and the log line is skipped.
                     if (allScreen == 1)
-                        return;
+                        index = allScreen;
 
                     // An index past the last monitor is ignored silently; a negative index throws
                     // and is swallowed by the catch.
