@@ -58,10 +58,12 @@ namespace BraviVel.ViewModel
                     if (allScreen > index)
                     {
                         var selectedScreen = System.Windows.Forms.Screen.AllScreens[index].WorkingArea;
+                        // The working area is in physical pixels; convert its origin to device-independent units.
+                        double scale = SystemParameters.PrimaryScreenWidth / System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
                         // Saved Left and Top are offsets from the chosen screen's working area, in
                         // screen pixels with no DPI scaling.
-                        m_window.Left = selectedScreen.Left + left;
-                        m_window.Top = selectedScreen.Top + top;
+                        m_window.Left = selectedScreen.Left * scale + left;
+                        m_window.Top = selectedScreen.Top * scale + top;
                     }
                 }
                 catch
