@@ -380,10 +380,10 @@ namespace BraviVel.ViewModel
         /// </summary>
         private bool CheckTrancoderFileLength()
         {
-            // A null root means the drive cannot be found from the path, so the space check is
-            // skipped and the transcode goes ahead.
+            // A null root or a share root means the drive cannot be found from the path, so the
+            // space check is skipped and the transcode goes ahead.
             string strRoot = Path.GetPathRoot(_targetUrl);
-            if (null == strRoot)
+            if (null == strRoot || strRoot.StartsWith(@"\\"))
             {
                 return true;
             }
@@ -493,8 +493,8 @@ namespace BraviVel.ViewModel
                     return false;
                 }
                 // This default transcoder keeps the source format and carries the start and end
-                // positions. The AVI branch below may replace it with one that sets the encoding
-                // type and size but not the positions.
+                // positions. The AVI branch below may replace it with one that also sets the
+                // encoding type and size.
                 VideoCoder = new VideoTranscoder(_sourceUrl, _targetUrl) { StartPosition = _startPosition, EndPosition = _endPosition };
 
                 switch (ConvertType)
@@ -526,7 +526,7 @@ namespace BraviVel.ViewModel
                         }
                         if (!(_selectIndexEncodeType == 1))//EncodeType==OtherFlv时忽略分辨率
                         {
-                            VideoCoder = new VideoTranscoder(_sourceUrl, _targetUrl, _typeEncode, width, height); 
+                            VideoCoder = new VideoTranscoder(_sourceUrl, _targetUrl, _typeEncode, width, height) { StartPosition = _startPosition, EndPosition = _endPosition };
                         }
                         break;
                     case OperaterType.Convert:
