@@ -439,6 +439,7 @@ namespace BraviVel.ViewModel
             catch (Exception e)
             {
                 SoftLogger.Logger.Info(url + _isReplace + e.Message);
+                throw;
             }
 
             if (_rspDataNew != null && _rspDataNew.VerifyState == VerifyUpdateState.MsgAlert)
