@@ -85,6 +85,15 @@ namespace BraviVel.ViewModel
             // Marks are left alone while an upload runs, because the upload task changes the same
             // items. With no case selected, nothing is checked or reset.
             if (SelectItem == null||isStartUpload) return;
+            // Every file is first reset to not sent; then the files remembered for the selected
+            // case are marked as sent.
+            foreach (var item1 in _listClues)
+            {
+                item1.UploadProgress = 0;
+                item1.VisBar = Visibility.Collapsed;
+                item1.UploadResult = EnvironmentDec.GetString(21762);
+                item1.IsSuccess = false;
+            }
             foreach (var item in UploadAllCase)
             {
                 // Only the first entry whose CaseId matches the selected case is applied; the
@@ -105,17 +114,6 @@ namespace BraviVel.ViewModel
                         }
                     }
                     return;
-                }
-
-                // This reset sits inside the outer loop, so it runs for each remembered case that
-                // comes before the matching one. If no remembered case matches, every file is
-                // reset to not sent. If the matching case is the first entry, nothing is reset.
-                foreach (var item1 in _listClues)
-                {
-                    item1.UploadProgress = 0;
-                    item1.VisBar = Visibility.Collapsed;
-                    item1.UploadResult = EnvironmentDec.GetString(21762);
-                    item1.IsSuccess = false;
                 }
             }
         }
@@ -437,9 +435,9 @@ namespace BraviVel.ViewModel
                         writer.Write(byteContent, 0, byteContent.Length);
                     }
                     HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-                    // A reply without a Content-Length header reports -1, and its body is not
+                    // A reply without a Content-Length header reports -1, and its body is still
                     // read.
-                    if (response != null && response.ContentLength > 0)
+                    if (response != null && response.ContentLength != 0)
                     {
                         using (StreamReader reader = new StreamReader(response.GetResponseStream()))
                         {
@@ -476,10 +474,11 @@ namespace BraviVel.ViewModel
         private void UpCanceCmdExecute(object obj)
         {
             // Cancel only acts while an upload is running, which is when the upload button is
-            // disabled. It re-enables the button at once and asks the uploader to stop.
+            // disabled. It disables itself and asks the uploader to stop; the upload button comes
+            // back when the upload task ends.
             if (!IsUploadBtnEnable)
             {
-                IsUploadBtnEnable = true;
+                IsCancelBtnEanable = false;
                 _upLoadFun.StopUplaod();
             }
         }
