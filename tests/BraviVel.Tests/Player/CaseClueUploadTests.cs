@@ -122,5 +122,14 @@ namespace BraviVel.Tests.Player
             Assert.Equal(File.ReadAllBytes(video), File.ReadAllBytes(stored.SavePath));
             Assert.Equal("officer", stored.Creator);
         }
+
+        [Fact]
+        public void AReplyWithTheShootingPlaceInDegreesIsRead()
+        {
+            // CreateClueStruct reads a picture's reply through the picture model, a video's through both.
+            string reply = "{\"IsSucceed\":true,\"Data\":{\"ShootPlaceLongitude\":116.397,\"ShootPlaceLatitude\":39.908}}";
+            Assert.Equal(116.397, JsonConvert.DeserializeObject<PictureReply>(reply).Data.ShootPlaceLongitude);
+            Assert.Equal(39.908, JsonConvert.DeserializeObject<VideoReply>(reply).Data.ShootPlaceLatitude);
+        }
     }
 }

@@ -52,15 +52,11 @@ namespace BraviVel.ViewModel.UploadPictureResult
         [JsonProperty("Keymans")]
         public object Keymans;
 
-        /// <summary>
-        /// Coordinates are int here, so a fractional value in the reply will not fit and the parse
-        /// fails rather than rounding.
-        /// </summary>
         [JsonProperty("ShootPlaceLongitude")]
-        public int ShootPlaceLongitude;
+        public double ShootPlaceLongitude;
 
         [JsonProperty("ShootPlaceLatitude")]
-        public int ShootPlaceLatitude;
+        public double ShootPlaceLatitude;
 
         [JsonProperty("ShootDirHorizontal")]
         public int ShootDirHorizontal;

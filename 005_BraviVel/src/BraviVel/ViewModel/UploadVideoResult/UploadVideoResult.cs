@@ -53,14 +53,10 @@ namespace BraviVel.ViewModel.UploadVideoResult
         public String ShootPlaceZipcode;
         [JsonProperty("ShootPlaceAddress")]
         public String ShootPlaceAddress;
-        /// <summary>
-        /// Longitude and latitude are whole numbers here; a fractional value in the reply makes
-        /// deserialization throw.
-        /// </summary>
         [JsonProperty("ShootPlaceLongitude")]
-        public Int32 ShootPlaceLongitude;
+        public Double ShootPlaceLongitude;
         [JsonProperty("ShootPlaceLatitude")]
-        public Int32 ShootPlaceLatitude;
+        public Double ShootPlaceLatitude;
         [JsonProperty("ShootDirHorizontal")]
         public Int32 ShootDirHorizontal;
         [JsonProperty("ShootDirHorizontalName")]
