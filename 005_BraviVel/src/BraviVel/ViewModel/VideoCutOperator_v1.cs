@@ -331,8 +331,8 @@ namespace BraviVel.ViewModel
         /// </summary>
         private void OnStoped()
         {
-            this.Percent = 100;
             this.Stop();
+            this.Percent = 100;
         }
 
         /// <summary>
@@ -342,8 +342,8 @@ namespace BraviVel.ViewModel
         {
             try
             {
-                // The cut is aborted only while progress is below 100. OnStoped sets 100 first, so
-                // a stop from there does not abort the cut.
+                // The cut is aborted only while progress is below 100. OnStoped calls this before
+                // setting 100, so a stop from there aborts a running cut.
                 if (_cutVideo != null && this.Percent < 100)
                 {
                     _cutVideo.Abort();
@@ -396,10 +396,14 @@ namespace BraviVel.ViewModel
         public bool IsParamRight()
         {
             GlobalConfig.NomalConfig[ttt(750), false] = CaptureConfig.CutVideoPath;
-            // Assumes CutVideoPath begins with a drive root such as "C:\". Substring throws if the
-            // path is shorter than 3 characters. This check also runs before the empty-path check
-            // further down.
-            var rootPath = CaptureConfig.CutVideoPath.Substring(0, 3);
+            // Assumes CutVideoPath begins with a drive root such as "C:\". A path shorter than 3
+            // characters is used whole. An empty path is reported before this check.
+            if (string.IsNullOrEmpty(CaptureConfig.CutVideoPath))
+            {
+                CMessageBox.Show(MsgTextCom.MsgContentStr1, MsgTextCom.MsgCaptionStr2, CMessageBoxButton.OK, CMessageBoxImage.Information);
+                return false;
+            }
+            var rootPath = CaptureConfig.CutVideoPath.Length < 3 ? CaptureConfig.CutVideoPath : CaptureConfig.CutVideoPath.Substring(0, 3);
             if (!Directory.Exists(rootPath))
             {
                 CMessageBox.Show(string.Format(MsgTextCom.MsgContentFormatStr1, rootPath), MsgTextCom.MsgCaptionStr2, CMessageBoxButton.OK, CMessageBoxImage.Information);
@@ -418,11 +422,6 @@ namespace BraviVel.ViewModel
                 return false;
             }
 
-            if (string.IsNullOrEmpty(CaptureConfig.CutVideoPath))
-            {
-                CMessageBox.Show(MsgTextCom.MsgContentStr1, MsgTextCom.MsgCaptionStr2, CMessageBoxButton.OK, CMessageBoxImage.Information);
-                return false;
-            }
             return true;
         }
 
@@ -704,11 +703,11 @@ namespace BraviVel.ViewModel
             _gifOperator = new BuildGIFOperator();
             _gifOperator.Init(this._targetUrl);
             // Only every second frame in the span is queued, so the expected picture count is half
-            // the span length. This count is the denominator for progress. If the span is 0 or 1
-            // frame it is 0, and the later division would then throw.
-            _totalPicNum = (_endPosition - _startPosition) / 2;
+            // the span length. This count is the denominator for progress, so it is kept at 1 or
+            // more.
+            _totalPicNum = Math.Max(1, (_endPosition - _startPosition) / 2);
             _videoDec = new VideoDecoder();
-            _frameQueue = new Queue();
+            _frameQueue = Queue.Synchronized(new Queue());
             var ret = _videoDec.Open(this.SourceUrl);
             // If the decoder fails to open, the UI stays in its running state with the save button
             // disabled.
@@ -793,8 +792,8 @@ namespace BraviVel.ViewModel
             while (true)
             {
                 if (_stopGifEvent.WaitOne(0, false)) break;
-                // Ends on reaching EndPosition or on a stall. OnStoped sets Percent to 100 before
-                // Stop, so a running cut is not aborted. Stop also sets _stopGifEvent.
+                // Ends on reaching EndPosition or on a stall. OnStoped calls Stop before setting
+                // Percent to 100. Stop also sets _stopGifEvent.
                 if (_curPosition >= _endPosition || IsTimeout(_curPosition))
                 {
                     if (_gifOperator != null)
