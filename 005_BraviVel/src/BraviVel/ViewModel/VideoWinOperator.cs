@@ -95,9 +95,8 @@ namespace BraviVel.ViewModel
 
         public bool PlayRecords(List<Record> records)
         {
-            // Checks RecordPlayed, yet raises RecordsPlayed; with no RecordPlayed subscriber
-            // nothing is raised and false is returned even if RecordsPlayed has subscribers.
-            if (RecordPlayed == null)
+            // With no RecordsPlayed subscriber nothing is raised and false is returned.
+            if (RecordsPlayed == null)
             {
                 return false;
             }
