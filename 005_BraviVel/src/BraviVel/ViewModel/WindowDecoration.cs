@@ -49,7 +49,7 @@ namespace BraviVel.ViewModel
             {
                 int len = System.Windows.Forms.Screen.AllScreens.Length;
                 if (len == 1)
-                    return;
+                    screenIndex = 0;
                 if (len > screenIndex)
                 {
                     Rectangle screen = System.Windows.Forms.Screen.AllScreens[screenIndex].WorkingArea;
