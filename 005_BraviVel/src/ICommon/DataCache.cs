@@ -19,9 +19,9 @@ namespace ICommon
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetCache(string key, object obj)
         {
-            // A key stored with a null value also reads as null, and Add would then throw on the
-            // duplicate key.
-            if (_cacheItems[key] == null)
+            // A key stored with a null value also reads as null, so presence is tested by key
+            // before Add.
+            if (!_cacheItems.ContainsKey(key))
             {
                 _cacheItems.Add(key, obj);
                 return;
