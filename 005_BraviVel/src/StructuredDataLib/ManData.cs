@@ -102,6 +102,10 @@ namespace StructuredDataLib
         /// </summary>
         private int _shoesStyleIndex;
         /// <summary>
+        /// 鞋子颜色编码
+        /// </summary>
+        private int _shoesColorIndex;
+        /// <summary>
         /// 裤子颜色编码
         /// </summary>
         private int _pantsColorIndex;
@@ -210,6 +214,10 @@ namespace StructuredDataLib
         /// 鞋子编码
         /// </summary>
         public int ShoesStyleIndex { get => _shoesStyleIndex; set => _shoesStyleIndex = value; }
+        /// <summary>
+        /// 鞋子颜色编码
+        /// </summary>
+        public int ShoesColorIndex { get => _shoesColorIndex; set => _shoesColorIndex = value; }
 
         /// <summary>
         /// 成人包款式编码

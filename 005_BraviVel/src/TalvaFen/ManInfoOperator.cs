@@ -531,12 +531,12 @@ namespace TalvaFen
         {
             get
             {
-                return this.SampleObj.Manobj.SkinColorIndex;
+                return this.SampleObj.Manobj.ShoesColorIndex;
             }
             set
             {
-                this.SampleObj.Manobj.SkinColorIndex = value;
-                this.NotifyChange("SkinColorIndex");
+                this.SampleObj.Manobj.ShoesColorIndex = value;
+                this.NotifyChange("ShoesColorIndex");
             }
         }
 

@@ -228,5 +228,19 @@ namespace BraviVel.Tests.Marker
             // The option lists come from NPWinFormControl's enums, which no file of the repo fills.
             Assert.Empty(back.CarInfoOperator.CarModelList);
         }
+
+        [Fact]
+        public void TheShoeColourIsKeptApartFromTheSkinColour()
+        {
+            var sample = new SampleInfoOperator();
+            sample.ManInfoOperator.SkinColorIndex = 2;
+            sample.ManInfoOperator.ShoesColorIndex = 5;
+
+            string picture = Path.Combine(_dir, "p.jpg");
+            Soft.Core.Serializer.PackFullPathFile(Path.ChangeExtension(picture, Consts.RESULT_EXTENSION), sample.SampleObject);
+            var back = new SampleInfoOperator(picture);
+            Assert.Equal(2, back.ManInfoOperator.SkinColorIndex);
+            Assert.Equal(5, back.ManInfoOperator.ShoesColorIndex);
+        }
     }
 }
