@@ -388,9 +388,9 @@ namespace TalvaFen
             foreach (Object obj in arr)
             {
                 string path = obj.ToString();
-                // Items after the first were not checked by DragEnter; here they only need to
-                // exist as files.
-                if (string.IsNullOrEmpty(path) || !File.Exists(path))
+                // Items after the first were not checked by DragEnter; here they must exist as
+                // files and be pictures.
+                if (string.IsNullOrEmpty(path) || !File.Exists(path) || !CommonMethods.IsPicture(path))
                     continue;
 
                 TalvaFen.Model.VideoCaptureData temp = new TalvaFen.Model.VideoCaptureData();
@@ -481,12 +481,15 @@ namespace TalvaFen
                 if (dlg.FilterIndex > 1)
                     format = dlg.FilterIndex == 2 ? ImageFormat.Png : ImageFormat.Bmp;
 
-                // A failed write is swallowed, yet the result is still OK and the marks are
-                // flagged as saved.
+                // A failed write returns Cancel and leaves the marks flagged as modified.
                 img.Save(dlg.FileName, format);
             }
             catch (Exception)
             {
+                CMessageBox.Show("图片保存失败!", "图片标注工具",
+                    CMessageBoxButton.OK,
+                    CMessageBoxImage.Information);
+                return DialogResult.Cancel;
             }
             ResetFigurePosition();
             // Clearing the modified flag stops IsSavePicture from prompting again for the same
@@ -782,9 +785,10 @@ namespace TalvaFen
                 {
                     // Marks and the placeholder are removed before the new image is drawn.
                     ClearPicture();
-                    // An unreadable image returns null here, and the size text below would then
-                    // throw.
+                    // An unreadable image returns null here, and nothing more is drawn.
                     Image img = CommonMethods.GetImage(_picFullName);
+                    if (img == null)
+                        return;
                     _txtbPicPath.Text = string.Format("{0}  尺寸：{1} * {2}",
                         _picFullName, img.Width, img.Height);
 
