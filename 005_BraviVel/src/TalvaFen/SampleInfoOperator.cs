@@ -121,7 +121,7 @@ namespace TalvaFen
                 }
                 catch
                 {
-
+                    this._sampleObject = new SampleObject();
                 }
             }
             else

@@ -242,5 +242,16 @@ namespace BraviVel.Tests.Marker
             Assert.Equal(2, back.ManInfoOperator.SkinColorIndex);
             Assert.Equal(5, back.ManInfoOperator.ShoesColorIndex);
         }
+
+        [Fact]
+        public void APictureWhoseSampleFileIsUnreadableIsDescribedAfresh()
+        {
+            string picture = Picture("street.jpg", ImageFormat.Jpeg);
+            File.WriteAllText(Path.ChangeExtension(picture, Consts.RESULT_EXTENSION), "not a sample");
+
+            var shown = new PictureInfoEventArgs(picture);
+            shown.SampleInfoOperator.ManInfoOperator.HeightMax = 180;
+            Assert.Equal(180, shown.SampleInfoOperator.SampleObject.Manobj.HeightMax);
+        }
     }
 }
