@@ -159,7 +159,7 @@ namespace TalvaFen
 
         private void PicBack_MouseWheel(object sender, MouseEventArgs e)
         {
-            SetDisplayZoom(e.Location, e.Delta > 0);
+            SetDisplayZoom(PointToClient(dispic.PointToScreen(e.Location)), e.Delta > 0);
         }
 
         public void SetDisplayZoom(Point pt, bool big)
