@@ -109,7 +109,7 @@ namespace QuabeFen
             {
                 return;
             }
-            dateTimer1.Text = _dateTime.ToString(CultureInfo.InvariantCulture);
+            dateTimer1.SelectedDate = _dateTime;
             txtHour.Text = _dateTime.Hour.ToString();
             txtMin.Text = _dateTime.Minute.ToString();
             txtSec.Text = _dateTime.Second.ToString();
