@@ -96,7 +96,7 @@ namespace QuabeFen
         /// </summary>
         private void dispic_MouseWheel(object sender, MouseEventArgs e)
         {
-            SetDisplayZoom(e.Location, e.Delta > 0);
+            SetDisplayZoom(PointToClient(dispic.PointToScreen(e.Location)), e.Delta > 0);
         }
 
         /// <summary>
