@@ -75,7 +75,7 @@ namespace QuabeFen
 				}
 				if (thumb != null)
 				{
-					thumb.Margin = new Thickness(_movestep * Value, 0, 0, 0);
+					thumb.SetValue(Canvas.LeftProperty, _movestep * Value);
 				}
 			}
 		}
