@@ -618,7 +618,7 @@ namespace QuabeFen
             {
 
                 ProcessStartInfo pro = new ProcessStartInfo(@"ExtendedPlayerSrv.exe");
-                pro.Arguments = TargetUrl;
+                pro.Arguments = string.IsNullOrEmpty(TargetUrl) ? TargetUrl : "\"" + TargetUrl + "\"";
                 pro.WindowStyle = ProcessWindowStyle.Normal;
 
                 Process.Start(pro);
