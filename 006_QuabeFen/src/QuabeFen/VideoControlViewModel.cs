@@ -405,9 +405,8 @@ namespace QuabeFen
                 {
                     case ChromaType.RGB_32:
                         {
-                            // This raw copy assumes the decoder buffer holds no more bytes than
-                            // the locked bitmap area.
-                            Win32API.CopyMemory(bmpData.Scan0, e.Data.Buffer, (uint)e.Data.Size);
+                            // The 32-bit pixels are converted into the locked 24-bit bitmap area.
+                            Soft.Utils.YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, bmpData.Scan0, bmp.Width, bmp.Height);
                             break;
                         }
                     case ChromaType.RGB_565:
