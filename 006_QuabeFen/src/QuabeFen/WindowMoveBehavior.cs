@@ -17,8 +17,8 @@ namespace QuabeFen
             var element = AssociatedObject as FrameworkElement;
             if (element != null)
             {
-                // The window is looked up once at attach time, so an element not yet in a window
-                // never drags.
+                // The window is looked up at attach time, and again on mouse down if the element
+                // was not yet in a window.
                 _win = Window.GetWindow(element);
                 element.MouseDown += element_MouseDown;
             }
@@ -26,6 +26,8 @@ namespace QuabeFen
 
         private void element_MouseDown(object sender, MouseButtonEventArgs e)
         {
+            if (_win == null)
+                _win = Window.GetWindow(AssociatedObject);
             // DragMove needs the left button held down; calling it otherwise throws.
             if (e.LeftButton == MouseButtonState.Pressed && _win != null)
             {
