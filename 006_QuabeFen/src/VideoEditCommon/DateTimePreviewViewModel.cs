@@ -178,7 +178,7 @@ namespace VideoEditCommon
                 // type is used.
                 if (Common.UseId == 1)
                 {
-                    var dret = MessageBoxEx.Show(String.Format(NpLanguage.GetText("输入的OSD字符高度大于视频原图高度:{0}，请重新输入！！！"), _bitmap.Height), NpLanguage.GetText("提示"), MessageBoxButtons.OK, MessageBoxIcon.Question);
+                    var dret = MessageBoxEx.Show(String.Format(NpLanguage.GetText("输入的OSD字符高度大于视频原图高度:{0}，请重新输入！！！"), _bitmap.Height), NpLanguage.GetText("提示"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     // 如果为确定按钮
                     if (dret != System.Windows.Forms.DialogResult.Yes)
                     {
@@ -186,6 +186,7 @@ namespace VideoEditCommon
                         {
                             _windoCtrl.Close();
                         }
+                        return;
                     }
                     else
                     {
@@ -202,6 +203,7 @@ namespace VideoEditCommon
                         {
                             _windoCtrl.Close();
                         }
+                        return;
                     }
                     else
                     {
@@ -217,9 +219,13 @@ namespace VideoEditCommon
             {
                 if (Common.UseId == 1)
                 {
-                    var dret = MessageBoxEx.Show(NpLanguage.GetText("是否要保存当前OSD设置?"), NpLanguage.GetText("提示"), MessageBoxButtons.OK, MessageBoxIcon.Question);
+                    var dret = MessageBoxEx.Show(NpLanguage.GetText("是否要保存当前OSD设置?"), NpLanguage.GetText("提示"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     // 如果为确定按钮
-                    if (dret != System.Windows.Forms.DialogResult.Yes)
+                    if (dret == System.Windows.Forms.DialogResult.Yes)
+                    {
+                        Local.OsdHeight = _osdHeight;
+                    }
+                    if (dret != System.Windows.Forms.DialogResult.None)
                     {
 
 
@@ -374,8 +380,11 @@ namespace VideoEditCommon
             // The preview position is mapped from control pixels to frame pixels. With _osdTop
             // 100, a 1080 high frame and a 540 high control, this stores 200. Note the vertical
             // position is written into OsdHeight.
-            Local.OsdHeight = (int)(_osdTop * ImgSource.Height / _ImgControl.ActualHeight);
-            Local.OsdLeft = (int)(_osdLeft * ImgSource.Width / _ImgControl.ActualWidth);
+            if (ImgSource != null)
+            {
+                Local.OsdHeight = (int)(_osdTop * ImgSource.Height / _ImgControl.ActualHeight);
+                Local.OsdLeft = (int)(_osdLeft * ImgSource.Width / _ImgControl.ActualWidth);
+            }
             // This saves cf as set from outside; nothing in this class writes it.
             Local.OsdFontSize = OsdFontSize;
             if (_windoCtrl != null)
