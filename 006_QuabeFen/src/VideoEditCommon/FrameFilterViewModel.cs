@@ -325,9 +325,9 @@ namespace VideoEditCommon
             set
             {
                 _renderParams.ColorBalance = value;
-                // The change notification uses "ColorBalance", not this property's name, so
-                // bindings to ColorBanlance are not told of changes.
-                NotifyChange("ColorBalance");
+                // The change notification uses this property's name, so
+                // bindings to ColorBanlance are told of changes.
+                NotifyChange("ColorBanlance");
                 RefreshImage();
             }
         }
