@@ -109,18 +109,28 @@ namespace VideoEditCommon
         }
 
         /// <summary>
-        /// Raised both on normal end and after Stop, so the bar always ends at 100 and the
-        /// transcoder is always disposed.
+        /// Raised both on normal end and after Stop, so the transcoder is always disposed; the
+        /// bar ends at 100 unless the run failed.
         /// </summary>
         private void VideoCoder_Completed(object sender, RunWorkerCompletedEventArgs e)
         {
-            Percent = 100;
+            var coder = sender as VideoTranscoder;
+            if (coder != null && coder != _videoCoder)
+            {
+                coder.Dispose();
+                return;
+            }
+
+            if (e.Error == null)
+            {
+                Percent = 100;
+            }
 
             _videoCoder.Dispose();
 
-            // A cancelled run leaves the window open; only a finished run closes it and starts the
-            // wizard.
-            if (!_isBreakUp)
+            // A cancelled or failed run leaves the window open; only a finished run closes it and
+            // starts the wizard.
+            if (!_isBreakUp && e.Error == null)
             {
                 // Completion may arrive off the UI thread, so window work is marshalled through
                 // its dispatcher.
