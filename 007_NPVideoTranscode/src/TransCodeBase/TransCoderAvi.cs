@@ -71,6 +71,12 @@ namespace TransCodeBase
         {
             if (null != VideoCoder && IsSupport)
             {
+                // A job paused before it ever started goes back to Wait, so the timer starts it.
+                if (!_isStart)
+                {
+                    CoderState = TransCoderState.Wait;
+                    return;
+                }
                 VideoCoder.Pause(false);
                 CoderState = TransCoderState.Start;
                 Watchtime.Start();

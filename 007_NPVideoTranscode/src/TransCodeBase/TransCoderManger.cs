@@ -266,6 +266,11 @@ namespace TransCodeBase
         {
             if (index >= 0 && index < AddCoderTasks.Count)
             {
+                // A waiting job has nothing to resume; the timer starts it.
+                if (AddCoderTasks[index].CoderState == TransCoderState.Wait)
+                {
+                    return;
+                }
                 // If all slots are taken, the last running job goes back to Wait so the resumed
                 // job does not exceed ExecuteMax.
                 int last = GetLastOneRunTaskIndex();
@@ -287,7 +292,7 @@ namespace TransCodeBase
             {
                 try
                 {
-                    AddCoderTasks[index].Stop(true);
+                    AddCoderTasks[index].Stop(AddCoderTasks[index].CoderState != TransCoderState.Complete);
                 }
                 catch (Exception)
                 {

@@ -242,6 +242,45 @@ namespace BraviVel.Tests.Transcode
         }
 
         [Fact]
+        public void RemovingAFinishedTaskKeepsItsOutput()
+        {
+            TransCoderManger manager = Manager(2);
+            manager.AddTaskCoder(Param(Clip("a", 2), 0, TranscoderType.Efficeo4MP4, ".mp4"));
+            TransCoderAbstract task = manager.AddCoderTasks[0];
+            RunQueue(manager);
+            Assert.Equal(TransCoderState.Complete, task.CoderState);
+
+            manager.StopTask(0);
+            Assert.Empty(manager.AddCoderTasks);
+            // Stop runs on a pool task.
+            Thread.Sleep(1000);
+            Assert.Equal("format_name=mov,mp4,m4a,3gp,3g2,mj2 nb_read_frames=50", Probe(task.DstUrl));
+        }
+
+        [Fact]
+        public void ATaskPausedAndContinuedBeforeItStartedIsConvertedInItsTurn()
+        {
+            TransCoderManger manager = Manager(1);
+            manager.AddTaskCoder(Param(Clip("a", 2), 0, TranscoderType.Efficeo4MP4, ".mp4"));
+            manager.AddTaskCoder(Param(Clip("b", 2), 1, TranscoderType.Efficeo4MP4, ".mp4"));
+            TransCoderAbstract[] tasks = manager.AddCoderTasks.ToArray();
+
+            Task.Run(() =>
+            {
+                Tick(manager);
+                manager.PauseTask(1);
+                manager.CountinueTask(1);
+            }).Wait();
+            RunQueue(manager, 30);
+
+            foreach (TransCoderAbstract task in tasks)
+            {
+                Assert.Equal(TransCoderState.Complete, task.CoderState);
+                Assert.Equal("format_name=mov,mp4,m4a,3gp,3g2,mj2 nb_read_frames=50", Probe(task.DstUrl));
+            }
+        }
+
+        [Fact]
         public void AddedFilesAreCheckedWithTheDecoderAndTextOrPicturesAreUnsupported()
         {
             string clip = Clip("a", 1), text = Path.Combine(folder, "list.txt"), picture = Path.Combine(folder, "shot.png");
