@@ -271,8 +271,8 @@ namespace BraviVel.Client.INet
         }
 
         /// <summary>
-        /// Returns false only on cancel or a missing ftpInfo. Failed single files are skipped, and
-        /// an exception ends the loops with a hint but still returns true.
+        /// Returns false on cancel, a missing ftpInfo or an exception that ends the loops. Failed
+        /// single files are skipped.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool FeedBackUseFTPUploadFile(List<string> unDecodeFiles, List<string> unClearFiles, UserUploadFTPInfo ftpInfo, ref string hint)
@@ -361,6 +361,10 @@ namespace BraviVel.Client.INet
             catch (Exception e)
             {
                 hint = string.Format(@"FTP上传时出现异常:{0}", e.ToString());
+                if (!isCancel)
+                {
+                    return false;
+                }
             }
 
             // Cancel takes priority over an exception hint, and the flag is reset for the next
