@@ -17,7 +17,7 @@ namespace BraviVel.Model.Common
 
         #region 验证用户名密码的合法性
         //验证邮箱的正则表达式
-        private static Regex emailValidate = new Regex(@"[\w-]+@([\w-]+\.)+[\w-]+");
+        private static Regex emailValidate = new Regex(@"^[\w.-]+@([\w-]+\.)+[\w-]+\z");
         //验证电话的正则表达式
         private static Regex phoneValidate = new Regex(@"^\d+$");
         //验证手机的正则表达式
