@@ -62,6 +62,22 @@ namespace BraviVel.Tests.Model
         }
 
         [Fact]
+        public void ConfigManagerThatCouldNotReadItsFileLeavesTheStoredKeys()
+        {
+            string file = TempFile(".ini");
+            File.WriteAllText(file, "a=1\r\nb=2\r\n", Encoding.Unicode);
+            try
+            {
+                ConfigManager config;
+                using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    config = new ConfigManager(file);
+                config["c"] = "3";
+                Assert.Equal("a=1\r\nb=2\r\n", File.ReadAllText(file, Encoding.Unicode));
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
         public void ConfigHelperWritesTheAppConfigThatTheNextRunReads()
         {
             // ConfigurationManager caches appSettings for the run (as ConfigHelper's comment says), so the

@@ -13,6 +13,7 @@ namespace BraviVel.Model.Common
                 
   private readonly Dictionary<string,string> _readConfigs; //配置参数
   public string Filename;    //配置文件名
+  private bool _readFailed;  //配置文件读取失败时不保存，以免覆盖原有键值
 
 
   public ConfigManager(string filename)
@@ -122,10 +123,11 @@ namespace BraviVel.Model.Common
   {
    try
    {
+    _readFailed = false;
     if (!File.Exists(Filename))
     {
      // A missing file is created empty together with its directory, so the first run starts with
-     // no keys. Any error is ignored.
+     // no keys. Any error is logged and blocks saving until a later read succeeds.
      if (!Directory.Exists(Path.GetDirectoryName(Filename)))
      {
       Directory.CreateDirectory(Path.GetDirectoryName(Filename));
@@ -140,8 +142,10 @@ namespace BraviVel.Model.Common
      stream.Close();
     }
    }
-   catch
+   catch (Exception ex)
    {
+    _readFailed = true;
+    SoftLogger.Logger.Error(ex);
    }
   }
 
@@ -150,6 +154,10 @@ namespace BraviVel.Model.Common
   /// </summary>
   private void Save()
   {
+   if (_readFailed)
+   {
+    return;
+   }
    try
    {
     using (var stream = File.Create(Filename))
