@@ -127,15 +127,15 @@ namespace FileLogging
             StackFrame sf = new StackTrace().GetFrame(1);
             string funcName = sf.GetMethod().Name;
             string clsName = sf.GetMethod().DeclaringType.Name;
-            EnsureLogOpen();
             lock (lockObject)
             {
+                EnsureLogOpen();
                 if (sw != null)
                 {
                     sw.Write(DateTime.Now.ToString("[HH:mm:ss]") + "[" + clsName + "]" + "[" + funcName + "]" + "  " + string.Format(fmt, args) + "\r\n");
                 }
+                CloseLog();
             }
-            CloseLog();
         }
 
         public static void LogMessage(string str)
@@ -143,9 +143,9 @@ namespace FileLogging
             StackFrame sf = new StackTrace().GetFrame(1);
             string funcName = sf.GetMethod().Name;
             string clsName = sf.GetMethod().DeclaringType.Name;
-            EnsureLogOpen();
             lock (lockObject)
             {
+                EnsureLogOpen();
                 try
                 {
                     if (sw != null)
@@ -156,15 +156,15 @@ namespace FileLogging
                 catch
                 {
                 }
+                CloseLog();
             }
-            CloseLog();
         }
 
         public static void LogFormattedEntry(string module, string ext, string fmt, params object[] args)
         {
-            EnsureLogOpen();
             lock (lockObject)
             {
+                EnsureLogOpen();
                 try
                 {
                     if (sw != null)
@@ -173,15 +173,15 @@ namespace FileLogging
                     }
                 }
                 catch { }
+                CloseLog();
             }
-            CloseLog();
         }
 
         public static void LogEntry(string module, string ext, string fmt)
         {
-            EnsureLogOpen();
             lock (lockObject)
             {
+                EnsureLogOpen();
                 try
                 {
                     if (sw != null)
@@ -190,34 +190,34 @@ namespace FileLogging
                     }
                 }
                 catch { }
+                CloseLog();
             }
-            CloseLog();
         }
 
         public static void LogText(string str)
         {
-            EnsureLogOpen();
             lock (lockObject)
             {
+                EnsureLogOpen();
                 if (sw != null)
                 {
                     sw.Write(DateTime.Now.ToString("[HH:mm:ss]") + str);
                 }
+                CloseLog();
             }
-            CloseLog();
         }
 
         public static void LogToDirectory(string str, string dir)
         {
-            OpenLog(Filename, dir);
             lock (lockObject)
             {
+                OpenLog(Filename, dir);
                 if (sw != null)
                 {
                     sw.Write(DateTime.Now.ToString("[HH:mm:ss]") + str);
                 }
+                CloseLog();
             }
-            CloseLog();
         }
 
         /// <summary>
@@ -281,6 +281,10 @@ namespace FileLogging
                             now = DateTime.Now;
                             Ext = string.Format("{0}{1}{2}", now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
                             filenameFull = string.Format(@"{0}\{1}.txt", logFullName, Ext);
+                            for (int index = 1; IsExistFile(filenameFull) && new FileInfo(filenameFull).Length >= RollLogSize; index++)
+                            {
+                                filenameFull = string.Format(@"{0}\{1}_{2}.txt", logFullName, Ext, index);
+                            }
                         }
                         isCreateNewLog = false;
                         if (!IsExistFile(filenameFull))

@@ -82,5 +82,23 @@ namespace BraviVel.Tests.Core
             Assert.Contains(lines, l => l.Contains("[CoreJobTests]") && l.EndsWith(marker));
             Assert.Contains(lines, l => l.EndsWith("formatted " + marker + "-7"));
         }
+
+        [Fact]
+        public void LogPrinterKeepsEveryLineOfThreadsLoggingAtOnce()
+        {
+            string marker = "both " + Guid.NewGuid();
+            var threads = Enumerable.Range(0, 4).Select(t => new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 200; i++)
+                    LogPrinter.Write(marker + " " + t + "-" + i);
+            })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            int logged = new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetTempPath() }
+                .Select(root => Path.Combine(root, "log.txt")).Where(Directory.Exists)
+                .SelectMany(dir => Directory.GetFiles(dir, "*.txt")).SelectMany(File.ReadAllLines)
+                .Count(l => l.Contains(marker));
+            Assert.Equal(800, logged);
+        }
     }
 }
