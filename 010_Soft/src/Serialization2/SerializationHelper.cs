@@ -122,7 +122,7 @@ namespace Serialization2
             try
             {
                 BinaryFormatter b = new BinaryFormatter();
-                fs = new FileStream(GetPath(filePath), FileMode.OpenOrCreate);
+                fs = new FileStream(GetPath(filePath), FileMode.Create);
                 b.Serialize(fs, model);
 
                 fs.Close();
@@ -134,6 +134,7 @@ namespace Serialization2
                     fs.Close();
                     fs.Dispose();
                 }
+                throw;
             }
 
         }
@@ -174,7 +175,7 @@ namespace Serialization2
             using (var ms = new MemoryStream())
             {
                 xmlser.Serialize(ms, a);
-                return ms.GetBuffer();
+                return ms.ToArray();
             }
         }
 
@@ -245,6 +246,7 @@ namespace Serialization2
                 File.WriteAllBytes(path, data);
             }
             catch { 
+                throw;
             }
 
         }
