@@ -192,7 +192,7 @@ namespace VideoCombine
             }
 
             //删除源文件
-            if (isdelSource)
+            if (isdelSource && File.Exists(outputFile))
             {
                 foreach (var file in files)
                 {
