@@ -58,9 +58,7 @@ namespace VideoCombine
             //重置状态
             _indexFiles = 0;
             _files = files;
-            // The handler is added on every call, so calling Start again subscribes it a second
-            // time.
-            StartDecoderEventActionHandle += StartDecoderEventAction;
+            StartDecoderEventActionHandle = StartDecoderEventAction;
             _counter = 0;
             _videoFile = videoFile;
             //转帧池
@@ -72,11 +70,11 @@ namespace VideoCombine
             _thread.Start();
 
             //产生回调
-            _snapCallback += ca;
+            _snapCallback = ca;
 
-            _frameCallback += FrameDataCall;
+            _frameCallback = FrameDataCall;
 
-            _completedCallback += CompleteCallBack;
+            _completedCallback = CompleteCallBack;
             //开启视频解码器
             if (StartDecoderEventActionHandle != null)
             {
@@ -365,6 +363,7 @@ namespace VideoCombine
                     {
                         _isComplete = true;
                         _indexFiles++;
+                        CompleteCallBack();
                         return;
                     }
                     if (_encoderList != null)
@@ -446,7 +445,7 @@ namespace VideoCombine
                         IntPtr pTemp = Marshal.AllocHGlobal(_bufferLength);
                         // One mode centres the frame unscaled. The other first resizes it to fit
                         // the output and then centres the result.
-                        if (!VideoFileCombine.IsResulotion)
+                        if (!VideoFileCombine.IsResulotion && fd.Width <= _widthMax && fd.Height <= _heightMax)
                         {
                             int pointX = (_widthMax - fd.Width) / 2;
                             int pointy = (_heightMax - fd.Height) / 2;
@@ -454,7 +453,7 @@ namespace VideoCombine
                         }
                         else
                         {
-                            Bitmap outOfImg = ZoomInImage(fTmp.ToBitmap(), _widthMax, _heightMax);
+                            Bitmap outOfImg = ZoomInImage(fd.ToBitmap(), _widthMax, _heightMax);
                             int inLen = outOfImg.Width * outOfImg.Height * 3 / 2;
                             IntPtr pTemp1 = Marshal.AllocHGlobal(inLen);
                             BitmapToYv12(pTemp1, outOfImg);
@@ -657,6 +656,7 @@ namespace VideoCombine
                 {
 
                     SoftLogger.Logger.InfoFormat("打开文件失败!文件路径为:{0}", _videoFile);
+                    FFmpegEncoder.EncoderSdk_FreePort(_ffmpegPort);
                     _ffmpegPort = -1;
                     return;
                 }
