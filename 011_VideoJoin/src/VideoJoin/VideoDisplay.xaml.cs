@@ -46,7 +46,7 @@ namespace VideoJoin
             // whatever image is already shown.
             if (!NpLanguage.IsLanguageZh)
             {
-                var uri = new Uri(@"/Resources/Common/BackGround_b.jpg", UriKind.Absolute);
+                var uri = new Uri(@"/Resources/Common/BackGround_b.jpg", UriKind.Relative);
                 this.imgPlayer.Source =  new BitmapImage(uri);
             }
         }
