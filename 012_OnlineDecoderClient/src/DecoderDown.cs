@@ -168,6 +168,7 @@ namespace OnlineDecoderClient
             }
             catch (Exception ex)
             {
+                suc = false;
                 Logger.WriteErrorLog(ex.Message);
             }
             finally
