@@ -81,6 +81,7 @@ namespace OnlineDecoderClient
             catch (Exception ex)
             {
                 Logger.WriteErrorLog(ex.Message);
+                return false;
             }
             return true;
         }
@@ -101,7 +102,8 @@ namespace OnlineDecoderClient
             {
                 System.Diagnostics.Debug.WriteLine("DownCompleted");
                 DecoderDown down = sender as DecoderDown;
-                UnZipDeocder(down.Serverfile);
+                if (!UnZipDeocder(down.Serverfile))
+                    e = new DecoderDownCompletedEventArgs(false);
             }
             DeleteZip();
             OnDownCompleted(e);
