@@ -93,8 +93,10 @@ namespace FrameBuffering
             {
                 // Once the current queue holds MAX_QUEUE_LENGTH (5) frames, the producer waits
                 // until the consumer's swap pulses the lock.
-                if (currentQX.Count == MAX_QUEUE_LENGTH)
+                while (currentQX.Count == MAX_QUEUE_LENGTH && isRunning)
                     Monitor.Wait(queueLocker);
+                if (!isRunning)
+                    return;
                 currentQX.Enqueue(data);
                 Monitor.Pulse(queueLocker);
                 counter++;
@@ -167,6 +169,10 @@ namespace FrameBuffering
             if (!isRunning)
                 return;
             isRunning = false;
+            lock (queueLocker)
+            {
+                Monitor.PulseAll(queueLocker);
+            }
             mrevent.Set();
             thrBuffer.Join();
             queue0.Clear();
@@ -275,9 +281,16 @@ namespace FrameBuffering
 
         public void Clear()
         {
-            queue0.Clear();
-            queue1.Clear();
-            currentQX.Clear();
+            lock (queueLocker)
+            {
+                // While the consumer thread exists, it alone drains the queue that is not currentQX.
+                if (thrBuffer == null)
+                {
+                    queue0.Clear();
+                    queue1.Clear();
+                }
+                currentQX.Clear();
+            }
         }
     }
 }

@@ -220,6 +220,26 @@ namespace BraviVel.Tests.ScreenCapture
         }
 
         [Fact]
+        public void StoppingTheFrameBufferFreesAProducerWaitingOnAFullQueue()
+        {
+            // ScreenCapture's buffer: its consumer is held in a handler while the producer fills the queue and waits.
+            Type buffer = typeof(ScreenCaptureLib.ScreenCapture).Assembly.GetType("FrameBuffering.FrameBuffer`1").MakeGenericType(typeof(int));
+            var engine = (IBufferEngine<int>)Activator.CreateInstance(buffer);
+            var release = new ManualResetEvent(false);
+            engine.Consumed += (s, e) => release.WaitOne();
+            engine.Start();
+            var producer = new Thread(() => { for (int i = 0; i < 20; i++) engine.Produce(i); }) { IsBackground = true };
+            producer.Start();
+            Thread.Sleep(300);
+            var stopper = new Thread(engine.Stop) { IsBackground = true };
+            stopper.Start();
+            Thread.Sleep(100);
+            release.Set();
+            Assert.True(stopper.Join(2000));
+            Assert.True(producer.Join(2000));
+        }
+
+        [Fact]
         public void TheOverlayGivesTheRectangleDraggedBackwards()
         {
             // dragged from the bottom-right corner up to the top-left one
