@@ -15,7 +15,7 @@ namespace ImageFilters
         /// <summary>
         /// Used for whole-row copies in the flip methods. The length is a byte count.
         /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "CopyMemory", CallingConvention = CallingConvention.StdCall)]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory", CallingConvention = CallingConvention.StdCall)]
         public static unsafe extern void CopyMemory(byte* destination, byte* source, int length);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -330,18 +330,24 @@ namespace ImageFilters
                     *(dstRow1++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
                     *(dstRow1++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
                     *(dstRow1++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
-                    luma = lumaScale[*(yRow1 + 1)];
-                    *(dstRow1++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
-                    *(dstRow1++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
-                    *(dstRow1++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
+                    if (i + 1 < width)
+                    {
+                        luma = lumaScale[*(yRow1 + 1)];
+                        *(dstRow1++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
+                        *(dstRow1++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
+                        *(dstRow1++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
+                    }
                     luma = lumaScale[*yRow2];
                     *(dstRow2++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
                     *(dstRow2++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
                     *(dstRow2++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
-                    luma = lumaScale[*(yRow2 + 1)];
-                    *(dstRow2++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
-                    *(dstRow2++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
-                    *(dstRow2++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
+                    if (i + 1 < width)
+                    {
+                        luma = lumaScale[*(yRow2 + 1)];
+                        *(dstRow2++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
+                        *(dstRow2++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
+                        *(dstRow2++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
+                    }
                     yRow1 = yRow1 + 2;
                     yRow2 = yRow2 + 2;
                     uPlane = uPlane + 1;
@@ -355,7 +361,7 @@ namespace ImageFilters
                 }
                 // dstRow2 now ends row 2's pixels. Skipping the padding reaches the start of the
                 // next row pair.
-                dstRow2 = dstRow2 + remainder;
+                dstRow2 = dstRow2 + (stride - width * 3);
                 dstRow1 = dstRow2;
                 dstRow2 = dstRow2 + stride;
                 // The next pair begins at the row after yRow2. Both luma pointers move down two
@@ -412,18 +418,24 @@ namespace ImageFilters
                     *(dstRow1++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
                     *(dstRow1++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
                     *(dstRow1++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
-                    luma = lumaScale[*(yRow1 + 1)];
-                    *(dstRow1++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
-                    *(dstRow1++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
-                    *(dstRow1++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
+                    if (i + 1 < width)
+                    {
+                        luma = lumaScale[*(yRow1 + 1)];
+                        *(dstRow1++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
+                        *(dstRow1++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
+                        *(dstRow1++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
+                    }
                     luma = lumaScale[*yRow2];
                     *(dstRow2++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
                     *(dstRow2++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
                     *(dstRow2++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
-                    luma = lumaScale[*(yRow2 + 1)];
-                    *(dstRow2++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
-                    *(dstRow2++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
-                    *(dstRow2++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
+                    if (i + 1 < width)
+                    {
+                        luma = lumaScale[*(yRow2 + 1)];
+                        *(dstRow2++) = clampTable[384 + ((luma + blueFromU) >> FixedPointShift)];
+                        *(dstRow2++) = clampTable[384 + ((luma - greenFromU - greenFromV) >> FixedPointShift)];
+                        *(dstRow2++) = clampTable[384 + ((luma + redFromV) >> FixedPointShift)];
+                    }
                     yRow1 = yRow1 + 2;
                     yRow2 = yRow2 + 2;
                     uPlane = uPlane + 1;
@@ -433,7 +445,7 @@ namespace ImageFilters
                 {
                     yRow2 = yRow2 - 1;
                 }
-                dstRow2 = dstRow2 + remainder;
+                dstRow2 = dstRow2 + (stride - width * 3);
                 dstRow1 = dstRow2;
                 dstRow2 = dstRow2 + stride;
                 yRow1 = yRow2;
@@ -1025,8 +1037,8 @@ namespace ImageFilters
                     *(yRow1 + 1) = *(srcRow1 + 2);
                     *yRow2 = *srcRow2;
                     *(yRow2 + 1) = *(srcRow2 + 2);
-                    *firstChroma = *(srcRow2 + 1);
-                    *secondChroma = *(srcRow2 + 3);
+                    *firstChroma = *(srcRow2 + 3);
+                    *secondChroma = *(srcRow2 + 1);
                     yRow1 = yRow1 + 2;
                     yRow2 = yRow2 + 2;
                     secondChroma += 1;

@@ -52,6 +52,23 @@ namespace BraviVel.Tests.Core
             Assert.Equal(new byte[] { 0, 0, 254, 0, 0, 254, 0, 0, 0, 0, 254, 0 }, Convert(new byte[] { 81, 81, 81, 81, 240, 90 }, YuvUtil.Yv12ToRgb24Downward));
         }
 
+        [Fact]
+        public void Yuv420ToRgbKeepsTheRowsOfAnOddWidthFrame()
+        {
+            // A 5x4 I420 frame, black in rows 0-1 and white in rows 2-3; BGR rows of 15 bytes padded to 16.
+            byte[] frame = new byte[40];
+            for (int i = 0; i < frame.Length; i++) frame[i] = (byte)(i < 10 ? 16 : i < 20 ? 255 : 128);
+            byte[] rgb = new byte[96];
+            var src = GCHandle.Alloc(frame, GCHandleType.Pinned);
+            var dst = GCHandle.Alloc(rgb, GCHandleType.Pinned);
+            try { YuvUtil.Yv12UVToRgb24Downward(src.AddrOfPinnedObject(), dst.AddrOfPinnedObject(), 5, 4); }
+            finally { src.Free(); dst.Free(); }
+            for (int row = 0; row < 4; row++)
+                for (int x = 0; x < 15; x++)
+                    Assert.Equal(row < 2 ? 0 : 255, rgb[row * 16 + x]);
+            Assert.All(rgb.Skip(64), b => Assert.Equal(0, b));
+        }
+
         private static byte[] Convert(byte[] frame, Action<IntPtr, IntPtr, int, int> convert)
         {
             // Rows of 2 BGR pixels padded to 8 bytes; the first 12 bytes cover row 0, its padding and row 1's first pixel.
