@@ -121,7 +121,7 @@ namespace ImageTools {
             int srcY = 0;
             int srcWidth = source.Width;
             int srcHeight = source.Height;
-            System.Drawing.Image result = new System.Drawing.Bitmap(targetWidth, targetHeight, source.PixelFormat);
+            System.Drawing.Image result = new System.Drawing.Bitmap(targetWidth, targetHeight, IsIndexedFormat(source.PixelFormat) ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : source.PixelFormat);
             System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(result);
             graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -197,6 +197,10 @@ namespace ImageTools {
                 resultGraphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 resultGraphics.Clear(System.Drawing.Color.Transparent);
                 resultGraphics.DrawImage(image, new System.Drawing.Rectangle(0, 0, newWidth, newHeight), new System.Drawing.Rectangle(srcX, srcY, srcWidth, srcHeight), System.Drawing.GraphicsUnit.Pixel);
+            }
+            if (!object.ReferenceEquals(source, image))
+            {
+                source.Dispose();
             }
             return result;
         }
@@ -319,14 +323,14 @@ namespace ImageTools {
                             ? width : area.Width;
                 outHeight = (area.Height > height) 
                             ? height : area.Height;
-                result = new System.Drawing.Bitmap(outWidth, outHeight, image.PixelFormat);
+                result = new System.Drawing.Bitmap(outWidth, outHeight, IsIndexedFormat(image.PixelFormat) ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : image.PixelFormat);
                 System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(result);
                 graphics.DrawImage(image, new System.Drawing.Rectangle(0, 0, outWidth, outHeight), area, System.Drawing.GraphicsUnit.Pixel);
                 graphics.Dispose();
             }
             else
             {
-                result = new System.Drawing.Bitmap(area.Width, area.Height, image.PixelFormat);
+                result = new System.Drawing.Bitmap(area.Width, area.Height, IsIndexedFormat(image.PixelFormat) ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : image.PixelFormat);
                 System.Drawing.Graphics copyGraphics = System.Drawing.Graphics.FromImage(result);
                 copyGraphics.DrawImage(image, new System.Drawing.Rectangle(0, 0, area.Width, area.Height), area, System.Drawing.GraphicsUnit.Pixel);
                 copyGraphics.Dispose();
