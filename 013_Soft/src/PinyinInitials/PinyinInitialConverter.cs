@@ -108,9 +108,9 @@ namespace PinyinInitials
                     {
                         num2 = 25;
                     }
-                    // Letters are stored in lowercase, so this branch returns lowercase while
-                    // ASCII input is returned uppercase.
-                    result = PinyinInitialConverter.initialLetters[num2];
+                    // Letters are stored in lowercase, so they are uppercased here to match the
+                    // ASCII branches.
+                    result = char.ToUpperInvariant(PinyinInitialConverter.initialLetters[num2]);
                 }
             }
             return result;
@@ -152,15 +152,14 @@ namespace PinyinInitials
         /// </summary>
         public static bool ContainsHanCharacter(string text)
         {
-            int num = 57344;
-            int num2 = 45054;
+            int num = 19968;
+            int num2 = 40959;
             char[] array = text.ToCharArray();
             bool result;
             foreach (char c in array)
             {
                 int num3 = Convert.ToInt32(c);
-                // The lower bound is greater than the upper bound, so this condition can never be
-                // true.
+                // Checks the CJK Unified Ideographs block, U+4E00 to U+9FFF.
                 bool flag = num3 >= num && num3 <= num2;
                 if (flag)
                 {

@@ -19,8 +19,8 @@ namespace BraviVel.Tests.Core
         [Fact]
         public void GivesThePinyinInitialsOfAChineseName()
         {
-            Assert.Equal("zsf", PinYinUtil.GetPym("张三丰"));
-            Assert.Equal("wA1", PinYinUtil.GetPym("王a1"));
+            Assert.Equal("ZSF", PinYinUtil.GetPym("张三丰"));
+            Assert.Equal("WA1", PinYinUtil.GetPym("王a1"));
         }
 
         [Fact]
