@@ -57,6 +57,7 @@ namespace ScreenCaptureLib
         public ScreenCaptureItem(ToolStripItem control)
         {
             this.toolStripItemInstance = control;
+            this.toolStripItemInstance.Click += ButtonWrapper_Click;
             this.Name = control.Name;
         }
 
