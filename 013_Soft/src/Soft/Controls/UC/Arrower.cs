@@ -62,11 +62,11 @@ namespace Soft.Controls.UC {
         }
         PolarPoint Cartesian2Polar(Point p) {
             PolarPoint result = new PolarPoint();
-            // A point at (0, 0) gives R of 0, and the division below then yields NaN.
+            // A point at (0, 0) gives R of 0, and its angle is then taken as 0.
             result.R = (int)Math.Sqrt(p.X * p.X + p.Y * p.Y);
             // Acos only returns 0..PI, so points below the x-axis are mirrored to 2PI minus the
             // angle on the next line.
-            result.Angle = Math.Acos((double)p.X / result.R);   // x=rcosA, y=rsinA
+            result.Angle = result.R == 0 ? 0 : Math.Acos((double)p.X / result.R);   // x=rcosA, y=rsinA
             if (p.Y < 0) result.Angle = Math.PI * 2 - result.Angle;
             return result;
         }
