@@ -17,9 +17,9 @@ namespace Soft.Controls.UC
 		[System.ComponentModel.Category("Panel Event")]
 		public event ValueChangedEvent ValueChangedHandler;
 		
-		private int year;
-		private int month;
-		private int day;
+		private int year = DateTime.Today.Year;
+		private int month = DateTime.Today.Month;
+		private int day = DateTime.Today.Day;
 		
 		public DateTimePickerExx()
 		{
@@ -76,8 +76,8 @@ namespace Soft.Controls.UC
 		}
 		
 		DateTime GetDate(){
-			// Until Value has been set, the year, month and day are zero. The text then fails to
-			// parse and the current time is returned instead.
+			// Until Value has been set, the year, month and day are those of the day the control
+			// was created. If the text fails to parse, the current time is returned instead.
 			string str = year.ToString() +"-"+month.ToString()+"-"+day.ToString()+" "+lhour.Value.ToString()+":"+lminute.Value.ToString()+":"+lsecond.Value.ToString();
 			DateTime d;
 			try{
