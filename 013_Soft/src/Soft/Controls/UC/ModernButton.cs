@@ -342,6 +342,14 @@ namespace Soft.Controls.UC
 
 		public DialogResult DialogResult { get; set; } = DialogResult.None;
 
+		protected override void OnClick(EventArgs e)
+		{
+			Form form = FindForm();
+			if (form != null && DialogResult != DialogResult.None)
+				form.DialogResult = DialogResult;
+			base.OnClick(e);
+		}
+
 		public void NotifyDefault(bool value)
 		{
 			// Stored only; the default-button flag does not affect drawing.
@@ -350,8 +358,10 @@ namespace Soft.Controls.UC
 
 		public void PerformClick()
 		{
-			// Raises Click directly, without changing state and without the Enabled check.
-			base.OnClick(EventArgs.Empty);
+			// Raises Click directly, without changing state; a disabled button raises nothing.
+			if (!this.Enabled)
+				return;
+			OnClick(EventArgs.Empty);
 		}
 
 		#endregion
