@@ -49,6 +49,8 @@ namespace Soft.Controls.UC {
                     // the next click or a PressedFlag assignment.
                     pressedFlag = !pressedFlag;
                     Image = pressedFlag ? pressed : normal;
+                } else {
+                    Image = hover;
                 }
             }
         }
@@ -69,8 +71,9 @@ namespace Soft.Controls.UC {
             if (Font != null) {
                 // Text is drawn over whatever picture is current, centred by default through
                 // TextAlignment.
-                var brush = new SolidBrush(ForeColor);
-                e.Graphics.DrawString(Text, Font, brush, ClientRectangle, TextAlignment);
+                using (var brush = new SolidBrush(ForeColor)) {
+                    e.Graphics.DrawString(Text, Font, brush, ClientRectangle, TextAlignment);
+                }
             }
         }
 
