@@ -232,22 +232,22 @@ namespace Soft.Controls.UC
             {
                 return;
             }
-            // Only images larger than the form are shrunk to fit. Smaller images are shown at
-            // their pixel size and never enlarged.
-            if ((image.Width > this.Width) || (image.Height > this.Height))
+            // Only images larger than the 960x540 window are shrunk to fit. Smaller images are
+            // shown at their pixel size and never enlarged.
+            if ((image.Width > TYPE_SURFACE_WIDTH) || (image.Height > TYPE_SURFACE_HEIGHT))
             {
                 // Compares aspect ratios by cross-multiplying, which avoids integer division. If
-                // the image is relatively taller than the form, height is the limiting side. For
+                // the image is relatively taller than the window, height is the limiting side. For
                 // example, a 1920x1080 image in a 960x540 form gives 960x540.
-                if ((image.Height * this.Width) >= (this.Height * image.Width))
+                if ((image.Height * TYPE_SURFACE_WIDTH) >= (TYPE_SURFACE_HEIGHT * image.Width))
                 {
-                    this.baseHeight = this.Height;
-                    this.baseWidth = (image.Width * this.Height) / image.Height;
+                    this.baseHeight = TYPE_SURFACE_HEIGHT;
+                    this.baseWidth = (image.Width * TYPE_SURFACE_HEIGHT) / image.Height;
                 }
                 else
                 {
-                    this.baseWidth = this.Width;
-                    this.baseHeight = (image.Height * this.Width) / image.Width;
+                    this.baseWidth = TYPE_SURFACE_WIDTH;
+                    this.baseHeight = (image.Height * TYPE_SURFACE_WIDTH) / image.Width;
                 }
             }
             else
@@ -545,6 +545,10 @@ namespace Soft.Controls.UC
                     // typed name. A name with a different extension gets the selected one
                     // appended, for example "3.png" becomes "3.png.bmp".
                     string strFilterExtension = this.GetFilterExtension(dialog.Filter, dialog.FilterIndex);
+                    if (strFilterExtension.Equals(".*"))
+                    {
+                        strFilterExtension = "";
+                    }
                     if (!dialog.FileName.EndsWith(strFilterExtension))
                     {
                         filename = string.Format("{0}{1}", dialog.FileName, strFilterExtension);
@@ -560,8 +564,9 @@ namespace Soft.Controls.UC
                         this.imageViewer.Image.Save(filename, ImageFormat.Bmp);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(this, ex.Message);
                 }
             }
         }
