@@ -54,6 +54,10 @@ namespace Soft.Core
 		{
 			// Setting isRunning ends the worker loop. Set wakes the worker from WaitOne, and Join
 			// waits for the current task before the handle closes.
+			if (this.isRunning)
+			{
+				return;
+			}
 			this.isRunning = true;
 			this.waitHandle.Set();
 			this.invokerThread.Join();
