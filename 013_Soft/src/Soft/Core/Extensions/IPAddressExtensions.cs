@@ -136,14 +136,14 @@ namespace Soft.Core.Extensions
                 //如果地址是IPv6
                 if (ipAddress.AddressFamily == AddressFamily.InterNetworkV6)
                 {
-                    result = ipAddress.Equals(ipAddress.And(IPv4BroadcastAddressForMappedIPv6));
+                    result = ipAddress.Equals(IPv4BroadcastAddressForMappedIPv6);
                     result = result || ipAddress.Equals(ipAddress.And(IPv4NetMaskOfLoopbackAddressForMappedIPv6));
                     result = result || IPv4NetLocalGroup.Equals(ipAddress.And(IPv4NetLocalGroupForMappedIPv6))
                         && ipAddress.Equals(ipAddress.And(IPv4NetMaskLocalGroupForMappedIPv6));
                 }
                 else if (ipAddress.AddressFamily == AddressFamily.InterNetwork)//如果地址是ipv4
                 {
-                    result = ipAddress.Equals(ipAddress.And(IPv4BroadcastAddress));
+                    result = ipAddress.Equals(IPv4BroadcastAddress);
                     result = result || ipAddress.Equals(ipAddress.And(IPv4NetMaskOfLoopbackAddress));
                     result = result || IPv4NetLocalGroup.Equals(ipAddress.And(IPv4NetLocalGroup))
                         && ipAddress.Equals(ipAddress.And(IPv4NetMaskLocalGroup));
