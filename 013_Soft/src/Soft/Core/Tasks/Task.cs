@@ -195,7 +195,7 @@ namespace Soft.Core.Tasks
     {
       get
       {
-        if (IsCompleted)
+        if (IsCompleted && this.StartedTime != default(DateTime))
         {
           return this.CompletedTime - this.StartedTime;
         }
