@@ -106,7 +106,7 @@ namespace TypeDescriptorProvider
 				getValueDelegate = null;
 			}
 			Action<object, object> setValueDelegate;
-			if (property.CanWrite)
+			if (actualWriter != null)
 			{
 				setValueDelegate = (o, v) => actualWriter.SetValue(o, v);
 			}

@@ -30,7 +30,7 @@ namespace Soft.Reflection.Accessors
 				});
 				// Returns null for a null or unreadable property. GetGetMethod only finds a public
 				// accessor.
-				if (property.CanRead)
+				if (property.CanRead && property.GetGetMethod() != null)
 				{
 					MethodInfo method = property.GetGetMethod();
 					Delegate callback = Delegate.CreateDelegate(funcType, method);
@@ -59,7 +59,7 @@ namespace Soft.Reflection.Accessors
 					property.PropertyType
 				});
 				// Returns null for a null or read-only property.
-				if (property.CanWrite)
+				if (property.CanWrite && property.GetSetMethod() != null)
 				{
 					MethodInfo method = property.GetSetMethod();
 					Delegate callback = Delegate.CreateDelegate(actionType, method);
