@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Management;
 using System.Security.AccessControl;
+using System.Security.Principal;
 using System.IO;
 
 namespace Soft.Utils
@@ -247,7 +248,7 @@ namespace Soft.Utils
             }
             catch
             {
-                return SharedStatus.Success;                
+                return SharedStatus.UnknownFailure;
             }
             
             SharedStatus ret = (SharedStatus)Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
@@ -261,8 +262,9 @@ namespace Soft.Utils
 
                 string domain = Environment.UserDomainName;
                 ManagementObject usr = GetUser(domain, user);
+                string sid = usr != null ? (string)usr.Properties["SID"].Value : new NTAccount(user).Translate(typeof(SecurityIdentifier)).Value;
 
-                ManagementObject win32AccObj = new ManagementObject(string.Format("Win32_SID.SID='{0}'", (string)usr.Properties["SID"].Value));
+                ManagementObject win32AccObj = new ManagementObject(string.Format("Win32_SID.SID='{0}'", sid));
                 win32AccObj.Get();
 
                 ManagementObject win32TrusteeObj = SetTrustee(null, user, win32AccObj);
@@ -328,7 +330,7 @@ namespace Soft.Utils
         /// <returns></returns>
         private static ManagementObject Setpermission(ManagementObject trusteeObj, AccessModel.AccessFlags type)
         {
-            ManagementClass aceObj = new ManagementClass("Win32_ACE");
+            ManagementObject aceObj = new ManagementClass("Win32_ACE").CreateInstance();
             aceObj.Properties["AccessMask"].Value = 2032127u;
             aceObj.Properties["AceFlags"].Value = 0u;
             aceObj.Properties["AceType"].Value = (uint)type;
