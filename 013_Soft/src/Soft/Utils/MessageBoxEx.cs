@@ -193,6 +193,10 @@ namespace Soft.Utils
 				{
 					result = DialogResult.Ignore;
 				}
+				else
+				{
+					return base.ProcessCmdKey(ref msg, keyData);
+				}
 				msgForm.Close();
 				return true;
 			}
@@ -201,6 +205,10 @@ namespace Soft.Utils
 				if (keyData == Keys.R)
 				{
 					result = DialogResult.Retry;
+				}
+				else
+				{
+					return base.ProcessCmdKey(ref msg, keyData);
 				}
 				msgForm.Close();
 				return true;
@@ -215,6 +223,10 @@ namespace Soft.Utils
 				{
 					result = DialogResult.No;
 				}
+				else
+				{
+					return base.ProcessCmdKey(ref msg, keyData);
+				}
 				msgForm.Close();
 				return true;
 			}
@@ -227,6 +239,10 @@ namespace Soft.Utils
 				else if (keyData == Keys.N)
 				{
 					result = DialogResult.No;
+				}
+				else
+				{
+					return base.ProcessCmdKey(ref msg, keyData);
 				}
 				msgForm.Close();
 				return true;
