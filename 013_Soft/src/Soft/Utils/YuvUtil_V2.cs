@@ -138,7 +138,7 @@ namespace Soft.Utils
         /// <summary>
         /// Kernel32 CopyMemory is used for the fast path when bitmap rows carry no padding.
         /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "CopyMemory", SetLastError = false)]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory", SetLastError = false)]
         private static extern void CopyMemory(IntPtr destination, IntPtr source, uint length);
 
         /// <summary>
@@ -160,6 +160,8 @@ namespace Soft.Utils
                     System.Drawing.Imaging.ImageLockMode.ReadWrite,
                     System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
+                try
+                {
                 if (bitmapData.PixelFormat == System.Drawing.Imaging.PixelFormat.Format24bppRgb)
                 {
                     // Stride is rounded up to a multiple of 4 bytes, so rows of odd byte width
@@ -191,9 +193,12 @@ namespace Soft.Utils
                         CopyMemory(rgb24Buffer, bitmapData.Scan0, (uint)num);
                     }
                 }
-                // Not reached if an exception is thrown above, in which case the bitmap stays
-                // locked.
-                bmp.UnlockBits(bitmapData);
+                }
+                finally
+                {
+                    // Runs even if an exception is thrown above, so the bitmap is always unlocked.
+                    bmp.UnlockBits(bitmapData);
+                }
             }
             catch (Exception)
             {
