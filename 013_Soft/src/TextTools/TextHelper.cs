@@ -92,6 +92,10 @@ namespace TextTools {
             }
             float similarity = (1 - ((float) (distances[firstLength, secondLength])) 
                         / ((float) (System.Math.Max(firstLength, secondLength))));
+            if (((firstLength == 0) && (secondLength == 0)))
+            {
+                similarity = 1;
+            }
             return similarity;
         }
         
