@@ -260,12 +260,14 @@ namespace Soft.Controls.UC
                 // FromLTRB(20, 20, 20, 20) below gives Left, Top, Right and Bottom of 20 each.
                 // DrawRect uses these as 20 px nine-slice margins, not as a rectangle.
                 Rectangle imgRect = new Rectangle(20, 20, 20, 20);
-                Graphics g = Graphics.FromImage(bitmap);
+                using (Graphics g = Graphics.FromImage(bitmap))
+                using (Bitmap bg = Resources.main_light_bg)
+                {
+                    g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                    g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
 
-                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
-
-                DrawRect(g, Resources.main_light_bg, this.ClientRectangle, Rectangle.FromLTRB(imgRect.X, imgRect.Y, imgRect.Width, imgRect.Height), 1, 1);
+                    DrawRect(g, bg, this.ClientRectangle, Rectangle.FromLTRB(imgRect.X, imgRect.Y, imgRect.Width, imgRect.Height), 1, 1);
+                }
 
                 // Any exception here is caught below, so UpdateLayeredWindow is skipped and the
                 // window keeps its last image.
@@ -303,6 +305,7 @@ namespace Soft.Controls.UC
                 }
                 Win32.ReleaseDC(IntPtr.Zero, hdcScreen);
                 Win32.DeleteDC(hMemDC);
+                bitmap.Dispose();
             }
         }
 
