@@ -64,6 +64,7 @@ namespace Soft.Controls.UC
             this.MouseEnter += new EventHandler(ImageButton_MouseEnter);
             this.MouseLeave += new EventHandler(ImageButton_MouseLeave);
             this.MouseDown += new MouseEventHandler(ImageButton_MouseDown);
+            this.MouseUp += new MouseEventHandler(ImageButton_MouseUp);
             this.MouseClick += new MouseEventHandler(ImageButton_MouseClick);
             this.Paint += new PaintEventHandler(ImageButton_Paint);
             this.EnabledChanged += new EventHandler(ImageButton_EnabledChanged);
@@ -124,8 +125,10 @@ namespace Soft.Controls.UC
             {
                 // Caption text is drawn over the picture on every paint, centred by default
                 // through TextAlignment.
-                SolidBrush drawbrush = new SolidBrush(this.ForeColor);
-                e.Graphics.DrawString(this.Text, this.Font, drawbrush, this.ClientRectangle, this.TextAlignment);
+                using (SolidBrush drawbrush = new SolidBrush(this.ForeColor))
+                {
+                    e.Graphics.DrawString(this.Text, this.Font, drawbrush, this.ClientRectangle, this.TextAlignment);
+                }
             }
         }
 
@@ -140,6 +143,17 @@ namespace Soft.Controls.UC
                 if (!PressButton)
                 {
                     SetImage(m_pressed);
+                }
+            }
+        }
+
+        private void ImageButton_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (this.Enabled)
+            {
+                if (!PressButton)
+                {
+                    SetImage(this.ClientRectangle.Contains(e.Location) ? m_hover : m_normal);
                 }
             }
         }
