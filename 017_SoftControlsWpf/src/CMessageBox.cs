@@ -223,7 +223,7 @@ namespace Soft.Controls.Wpf
                           window = CreateMessageBox(cMessageBoxImage);
                           // The main window becomes the owner when it exists, so the box is
                           // centred on it and stays in front of it.
-                          if (Application.Current.MainWindow != null)
+                          if (Application.Current.MainWindow != null && !Equals(Application.Current.MainWindow, window))
                           {
                               window.Owner = Application.Current.MainWindow;
                           }
@@ -267,6 +267,7 @@ namespace Soft.Controls.Wpf
             window.TimeValue = vartime;
             // The Tag is how the tick handler finds the window it counts down for.
             timer.Tag = window;
+            window.Tag = timer;
             // Stopping the timer on Closed covers the case where the user clicks a button before
             // the count runs out.
             window.Closed += new EventHandler(window_Closed);
@@ -286,8 +287,8 @@ namespace Soft.Controls.Wpf
         /// <param name="e"></param>
         static void window_Closed(object sender, EventArgs e)
         {
-            // This stops whatever timer the static field holds at the moment the window closes.
-            timer.Stop();
+            // This stops the timer of the box that closed.
+            ((DispatcherTimer)((MsgBox)sender).Tag).Stop();
         }
 
         /// <summary>
@@ -297,7 +298,8 @@ namespace Soft.Controls.Wpf
         /// <param name="e"></param>
         static void timer_Tick(object sender, EventArgs e)
         {
-            MsgBox window = timer.Tag as MsgBox;
+            DispatcherTimer tickTimer = (DispatcherTimer)sender;
+            MsgBox window = tickTimer.Tag as MsgBox;
             if (window != null)
             {
                 // The count drops by one each tick, so a starting value of 5 closes the box after
@@ -309,7 +311,7 @@ namespace Soft.Controls.Wpf
                     // The window is closed before the timer is stopped. Closed also stops the
                     // timer, so the second Stop does nothing extra.
                     window.Close();
-                    timer.Stop();
+                    tickTimer.Stop();
                 }
             }
         }
@@ -437,7 +439,7 @@ namespace Soft.Controls.Wpf
             Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 window = CreateMessageBox(cMessageBoxImage);
-                if (Application.Current.MainWindow != null)
+                if (Application.Current.MainWindow != null && !Equals(Application.Current.MainWindow, window))
                 {
                     window.Owner = Application.Current.MainWindow;
                 }
@@ -513,7 +515,7 @@ namespace Soft.Controls.Wpf
                 () =>
                 {
                     window = CreateMessageBox(cMessageBoxImage);
-                    if (Application.Current.MainWindow != null)
+                    if (Application.Current.MainWindow != null && !Equals(Application.Current.MainWindow, window))
                     {
                         window.Owner = Application.Current.MainWindow;
                     }
@@ -669,7 +671,7 @@ namespace Soft.Controls.Wpf
                         window = CreateMessageBox(cMessageBoxImage);
                         // When isOwer is false the notice has no owner. It then does not minimise
                         // or close together with the main window.
-                        if (isOwer && Application.Current.MainWindow != null)
+                        if (isOwer && Application.Current.MainWindow != null && !Equals(Application.Current.MainWindow, window))
                         {
                             window.Owner = Application.Current.MainWindow;
                         }
