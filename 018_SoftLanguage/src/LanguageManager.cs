@@ -100,8 +100,8 @@ namespace Soft.Language
             BitmapImage bitmapImage = new BitmapImage();
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
             {
-                // Saving in RawFormat keeps the bitmap's original encoding.
-                bitmap.Save( ms, bitmap.RawFormat );
+                // PNG is lossless and can be encoded for any bitmap, including one drawn in memory.
+                bitmap.Save( ms, System.Drawing.Imaging.ImageFormat.Png );
                 bitmapImage.BeginInit();
                 bitmapImage.StreamSource = ms;
                 // OnLoad decodes the whole stream during EndInit, which is required because the
