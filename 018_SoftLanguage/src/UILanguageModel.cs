@@ -38,7 +38,7 @@ namespace Soft.Language
 		public string DefaultFont { get { return _DefaultFont; } }
 		public int DefaultFontSize { get { return _DefaultFontSize; } }
 		public bool IsRtl { get { 
-				if(_IsRtl == Constants.IsNotRtlValue){
+				if(_IsRtl != Constants.IsNotRtlValue){
 					return true;
 				}
 				return false;
