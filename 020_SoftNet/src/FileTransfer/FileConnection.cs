@@ -35,6 +35,7 @@ namespace Soft.Net.FileTransfer
             _mainWaiter = new AutoResetEvent(false);
             _callers = new Queue<ThreadStart>();
             _workerThread = new Thread(RunWork);
+            _workerThread.IsBackground = true;
             _workerThread.Start();
             // The worker's managed thread ID is the key in _Instances. Thread IDs are positive, so
             // GetConnection can use 0 to ask for a new connection.
@@ -123,14 +124,15 @@ namespace Soft.Net.FileTransfer
         {
             if (!IsDisposed)
             {
-                // Set before Close so the worker loop exits once the queued release has run. Join
+                if (disposing)
+                    Close();
+
+                // Set after Close has run so the worker loop exits with no lock held. Join
                 // then waits for that exit before the event the worker signals is closed.
                 _disposed = true;
 
                 if (disposing)
                 {
-                    Close();
-
                     // wait close done
                     _workerThread.Join();
 
@@ -138,7 +140,10 @@ namespace Soft.Net.FileTransfer
                 }
 
                 // clear instance after worker thread closed
-                _Instances.Remove(_connectID);
+                lock (_Instances)
+                {
+                    _Instances.Remove(_connectID);
+                }
                 _connectID = 0;
             }
         }
@@ -243,11 +248,14 @@ namespace Soft.Net.FileTransfer
         /// </summary>
         private void AddWork(ThreadStart start)
         {
-            lock (_callers)
+            lock (_mainWaiter)
             {
-                _callers.Enqueue(start);
+                lock (_callers)
+                {
+                    _callers.Enqueue(start);
+                }
+                _mainWaiter.WaitOne();
             }
-            _mainWaiter.WaitOne();
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Threading.Tasks;
 using Soft.Net.FileTransfer;
 using Xunit;
 
@@ -35,6 +36,30 @@ namespace BraviVel.Tests
             }
             using (FileConnection again = Connect(file))
                 Assert.True(again.Open(true));
+        }
+
+        [Fact]
+        public void CloseAndOpenGoOnWhileAnotherThreadAsksIsOpened()
+        {
+            FileConnection connection = Connect("/data/" + Guid.NewGuid() + ".avi");
+            Assert.True(connection.Open(true));
+            bool done = false;
+            var asker = new Thread(() => { while (!Volatile.Read(ref done)) { bool open = connection.IsOpened; Thread.Sleep(10); } }) { IsBackground = true };
+            asker.Start();
+            Task<bool> reopened = Task.Run(() =>
+            {
+                bool opened = true;
+                for (int i = 0; i < 10 && opened; i++)
+                {
+                    connection.Close();
+                    opened = connection.Open(true);
+                }
+                return opened;
+            });
+            Assert.True(reopened.Wait(30000) && reopened.Result);
+            Volatile.Write(ref done, true);
+            asker.Join();
+            connection.Dispose();
         }
 
         [Fact]
