@@ -188,7 +188,11 @@ namespace Soft.SDK
         /// 获取字符串类型资源属性值
         /// </summary>
         [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, EntryPoint = "Plat_GetValueStr")]
-        public static extern string Plat_GetValueStr(string propertyName, int iUserHandle);
+        private static extern IntPtr Plat_GetValueStrPtr(string propertyName, int iUserHandle);
+        public static string Plat_GetValueStr(string propertyName, int iUserHandle)
+        {
+            return Marshal.PtrToStringAnsi(Plat_GetValueStrPtr(propertyName, iUserHandle));
+        }
         /// <summary>
         /// 获取int类型资源属性值
         /// </summary>
@@ -203,7 +207,11 @@ namespace Soft.SDK
         /// 获取摄像头实时流媒体播放url
         /// </summary>
         [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, EntryPoint = "Plat_QueryRealStreamURL")]
-        public static extern string Plat_QueryRealStreamURL(string csCameraID, int iUserHandle);
+        private static extern IntPtr Plat_QueryRealStreamURLPtr(string csCameraID, int iUserHandle);
+        public static string Plat_QueryRealStreamURL(string csCameraID, int iUserHandle)
+        {
+            return Marshal.PtrToStringAnsi(Plat_QueryRealStreamURLPtr(csCameraID, iUserHandle));
+        }
         /// <summary>
         /// 下载视频文件
         /// </summary>
