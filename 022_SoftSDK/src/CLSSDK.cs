@@ -171,11 +171,10 @@ namespace Soft.SDK
         }
 
         /// <summary>
-        /// Overload taking raw pointers so callers can pass IntPtr.Zero for the out values; it has
-        /// no calling convention set, unlike the ref overload above, so it uses the platform
-        /// default.
+        /// Overload taking raw pointers so callers can pass IntPtr.Zero for the out values; it uses
+        /// the same Cdecl calling convention as the ref overload above.
         /// </summary>
-        [DllImport(DllName)]
+        [DllImport(DllName, CallingConvention = CallingConvention.Cdecl)]
         public static extern int TC_CreatePlayerFromFile(IntPtr _hWnd, String _pcFileName, int _iDownloadBufSz, int _iFileTrueSz, IntPtr _piNowSz, int _iLastFrmNo, IntPtr _piCompleteFlag);
 
 		//删除播放器
