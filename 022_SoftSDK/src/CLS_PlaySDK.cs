@@ -113,7 +113,7 @@ namespace Soft.SDK
         /// This overload takes raw pointers instead of refs, so a caller can supply its own
         /// unmanaged buffers for the size and completion outputs.
         /// </summary>
-        [DllImport(DllName)]
+        [DllImport(DllName, CallingConvention = CallingConvention.Cdecl)]
         public static extern Int32 TC_CreatePlayerFromFile(IntPtr _hWnd, String _pcFileName, int _iDownloadBufSz, int _iFileTrueSz, IntPtr _piNowSz, int _iLastFrmNo, IntPtr _piCompleteFlag);
 
         [DllImport(DllName, CallingConvention = CallingConvention.Cdecl)]
