@@ -102,12 +102,20 @@ namespace Soft.SDK
                 _fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
 
 
-                // Return values of these native calls are not checked. Only an exception yields
-                // false, so a failure reported by a return code still returns true.
-                DaHuaSDK.PLAY_GetFreePort(ref _lport);
+                // Getting a port and opening the stream are checked; return values of the other
+                // native calls are not, so a failure they report by a return code still returns true.
+                if (!DaHuaSDK.PLAY_GetFreePort(ref _lport))
+                {
+                    _fs.Close();
+                    return false;
+                }
                 DaHuaSDK.PLAY_SetStreamOpenMode(_lport, DaHuaSDK.STREAME_FILE);
                 // Opens the stream in file mode with a 921600-byte input buffer.
-                DaHuaSDK.PLAY_OpenStream(_lport, IntPtr.Zero, 0, 921600);
+                if (!DaHuaSDK.PLAY_OpenStream(_lport, IntPtr.Zero, 0, 921600))
+                {
+                    _fs.Close();
+                    return false;
+                }
                 _decEvent = DaHuaPlayDecCallBack;
                 DaHuaSDK.PLAY_SetDecCallBack(_lport, _decEvent);
                 DaHuaSDK.PLAY_SetDecCBStream(_lport, DaHuaSDK.VIDEOSTREAM);
