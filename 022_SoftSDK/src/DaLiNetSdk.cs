@@ -297,13 +297,12 @@ namespace Soft.SDK
             NET_DLDVR_PTZControlWithSpeed_Other(int lUserID, int lChannel, int dwPTZCommand, uint dwStop, uint speed);
 
         /// <summary>
-        /// The buffer is passed as ref IntPtr, so the native side writes into the pointer variable
-        /// itself, not into memory it points to; config that needs real storage goes through the
-        /// typed overload below.
+        /// The buffer is passed as IntPtr, so the native side writes into the memory it points to;
+        /// the caller allocates that memory with at least bufferSize bytes.
         /// </summary>
         [DllImport(DllName)]
         public static extern bool
-            NET_DLDVR_GetDVRConfig(int userID, uint dwCommand, int channel, ref IntPtr buffer, ref int bufferSize, ref int lpBytesReturned);
+            NET_DLDVR_GetDVRConfig(int userID, uint dwCommand, int channel, IntPtr buffer, ref int bufferSize, ref int lpBytesReturned);
 
         /// <summary>
         /// Same native export bound a second time with a typed struct, so the marshaller copies the
