@@ -156,11 +156,10 @@ namespace Soft.SDK
 
         public delegate void IndexCBFun([In] int channelIndex, [In] int reserved);
         /// <summary>
-        /// Typed as HanBangPlayer.IndexCBFun because it is passed to
-        /// HanBangPlayer.SetIndexInfoCallBack; the IndexCBFun declared in this class is used only
-        /// by this class's own import.
+        /// Typed as this class's IndexCBFun because it is passed to this class's
+        /// SetIndexInfoCallBack import.
         /// </summary>
-        private static HanBangPlayer.IndexCBFun _indexCbFun = null;
+        private static IndexCBFun _indexCbFun = null;
         private static AutoResetEvent _indexEvent = new AutoResetEvent(false);
 
         public delegate void DecCBFun(
@@ -232,24 +231,23 @@ namespace Soft.SDK
         public static bool IsHBDecode(string fileName)
         {
             int channelIndex = -1;
-            // This check goes through HanBangPlayer, so it loads the library named in that class
-            // rather than the one under HBV2, and its callback and event are the ones declared in
-            // this class.
-            HanBangPlayer.EnableIndexThread(true);
-            channelIndex = HanBangPlayer.OpenFileEx(fileName);
+            // This check goes through this class's imports, so it loads the library under HBV2,
+            // and its callback and event are the ones declared in this class.
+            EnableIndexThread(true);
+            channelIndex = OpenFileEx(fileName);
             if (channelIndex == 0)
             {
                 return false;
             }
             // Held in a static field for the same reason as in HanBangPlayer: the native side
             // keeps the pointer after registration returns.
-            _indexCbFun = new HanBangPlayer.IndexCBFun(IndexCallback);
-            HanBangPlayer.SetIndexInfoCallBack(channelIndex, _indexCbFun, 0);
+            _indexCbFun = new IndexCBFun(IndexCallback);
+            SetIndexInfoCallBack(channelIndex, _indexCbFun, 0);
             _indexEvent.WaitOne(5000, false);
-            int totalFrmaes = HanBangPlayer.GetFileTotalFrames(channelIndex);
+            int totalFrmaes = GetFileTotalFrames(channelIndex);
 
-            HanBangPlayer.Stop(channelIndex);
-            HanBangPlayer.CloseFile(channelIndex);
+            Stop(channelIndex);
+            CloseFile(channelIndex);
 
             if (totalFrmaes <= 1)
             {
