@@ -125,13 +125,19 @@ namespace Soft.SDK
 	   //[ref]mpt为存储匹配点对的结构体，具体见MatchPoint定义
 	   //[in]md为匹配方法，取值0、1或2，0为直接使用原图进行匹配，1为提取关键点后用原图像素点进行匹
 	   //配，2为提取关键点后分别从各个方向进行特征提取再用特征点进行匹配
+	    public static bool  IPFeatureMatch(IntPtr pt, IntPtr img1, int w1, int h1, IntPtr img2, int w2, int h2, int format, ref MatchPoint mpt, int md)
+	    {
+	        return IPFeatureMatchNative(pt, img1, w1, h1, img2, w2, h2, format, mpt, md);
+	    }
+
     [DllImport(DllName, EntryPoint = "IPFeatureMatch", CallingConvention = CallingConvention.Cdecl)]
-	    public extern static bool  IPFeatureMatch(IntPtr pt, IntPtr img1, int w1, int h1, IntPtr img2, int w2, int h2, int format, ref MatchPoint mpt, int md);
+	    private extern static bool  IPFeatureMatchNative(IntPtr pt, IntPtr img1, int w1, int h1, IntPtr img2, int w2, int h2, int format, [In, Out] MatchPoint mpt, int md);
     }
 
     /// <summary>
     /// IPFeatureMatch fills this object. Only the first num entries of each array are valid.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
     public class MatchPoint
     {
         /// <summary>
@@ -139,10 +145,14 @@ namespace Soft.SDK
         /// </summary>
         public int num;
         //一张图片的坐标序列
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5000)]
         public int[] x1 = new int[5000];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5000)]
         public int[] y1 = new int[5000];
         //另一张图片对应的坐标序列
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5000)]
         public int[] x2 = new int[5000];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5000)]
         public int[] y2 = new int[5000];
     }
 }
