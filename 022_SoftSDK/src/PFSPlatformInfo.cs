@@ -23,9 +23,10 @@ namespace Soft.SDK
             {
                 // The handle value is captured by the closure before it is reset below, so the
                 // background call still receives the open handle.
+                int serviceHd = _serviceHd;
                 Task.Factory.StartNew(() =>
                 {
-                    PFSSDK.PFS_DestroyService(_serviceHd);
+                    PFSSDK.PFS_DestroyService(serviceHd);
                 });
                 _serviceHd = -1;
             }
@@ -140,6 +141,7 @@ namespace Soft.SDK
                     _dirList.Remove(d);
                 }                
 
+                PFSSDK.PFS_FindClose(_findFileHd);
                 if (PFSSDK.PFS_FindFirstFile(_serviceHd, d, out pfs_fileattribute, out _findFileHd) == 0)
                 {
                     string filepath = System.IO.Path.Combine(d, pfs_fileattribute.name);
@@ -186,8 +188,8 @@ namespace Soft.SDK
                 }
             }
 
-            // Only the last search handle is closed here; earlier ones are overwritten on each
-            // folder.
+            // The last search handle is closed here; earlier ones are closed before each
+            // folder is searched.
             PFSSDK.PFS_FindClose(_findFileHd);            
         }
 
