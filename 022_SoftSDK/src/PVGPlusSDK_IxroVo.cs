@@ -248,7 +248,7 @@ namespace Soft.SDK
 		/// <param name="len">入参，infoBuf的缓存长度</param>
 		/// <param name="realLen">OUT，infoBuf的实际长度</param>
 		[DllImport(PVGNetSDKDllName, CallingConvention = CallingConvention.StdCall)]
-		public static extern PvgError NP_NET_GetSDK_Version(out IntPtr infoBuf, int len, out int realLen);
+		public static extern PvgError NP_NET_GetSDK_Version([Out, In] StringBuilder infoBuf, int len, out int realLen);
 
 		/// <summary>NP播放SDK初始化
 		/// </summary>
