@@ -28,7 +28,7 @@ namespace Soft.SDK
 			/// The marshaller always sends a fixed block of 5 entries. A managed array shorter than
 			/// 5 fails to marshal, and entries past 5 are dropped, so allocate exactly 5.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 5, ArraySubType = UnmanagedType.I1)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 5, ArraySubType = UnmanagedType.U4)]
 			public uint[] Colors;
 		}
 
@@ -216,7 +216,7 @@ namespace Soft.SDK
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.I1)]
 			public byte[] M_Score;
 
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 3, ArraySubType = UnmanagedType.U4)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 3, ArraySubType = UnmanagedType.R4)]
 			public float[] M_Type;
 
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 82, ArraySubType = UnmanagedType.U4)]
