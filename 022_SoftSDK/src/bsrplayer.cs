@@ -169,7 +169,12 @@ namespace Soft.SDK
 		public static extern int GetPlayedTime(int nPort);
 
 		[DllImport("BSRPlayer.dll", EntryPoint = "BSR_PLAYER_GetChannelName")]
-		public static extern string GetChannelName(int nPort);
+		private static extern IntPtr GetChannelNamePtr(int nPort);
+
+		public static string GetChannelName(int nPort)
+		{
+			return Marshal.PtrToStringAnsi(GetChannelNamePtr(nPort));
+		}
 
 		[DllImport("BSRPlayer.dll", EntryPoint = "BSR_PLAYER_GetPlayedFrames")]
 		public static extern int GetPlayedFrames(int nPort);
