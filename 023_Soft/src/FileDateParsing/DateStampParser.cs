@@ -158,9 +158,9 @@ namespace FileDateParsing
             wait = wait.Replace(@"Year", "");
             wait = Regex.Replace(wait, @"[年月日时分秒毫微纳]", ""); //如：2015年11月3日
             wait = ReplaceExceptionDateTime(wait);
-            // Remaining dots become the letter d, so "2017.06.09" becomes "2017d06d09" before the
+            // Remaining dots are removed, so "2017.06.09" becomes "20170609" before the
             // split on underscores.
-            wait = Regex.Replace(wait, @"([.])", @"d"); //替换 如：屏幕截图2017.06.09.18.36.50.594
+            wait = Regex.Replace(wait, @"([.])", @""); //替换 如：屏幕截图2017.06.09.18.36.50.594
             foreach (string item in wait.Split('_'))
             {
                 if (!string.IsNullOrEmpty(item))
@@ -168,10 +168,10 @@ namespace FileDateParsing
                     try
                     {
                         string pending = item;
-                        // Pieces longer than 14 characters lose their last character: a
-                        // 17-character piece is tried as 16. The formats run longest first and the
+                        // Pieces longer than 17 characters lose their last character: an
+                        // 18-character piece is tried as 17. The formats run longest first and the
                         // first that parses is kept.
-                        if (pending.Length > 14) pending = pending.Substring(0, pending.Length - 1);
+                        if (pending.Length > 17) pending = pending.Substring(0, pending.Length - 1);
                         if (CheckCode(pending, "yyyyMMddHHmmssfff", out DateTime date_))
                             returnDate.Add(date_);
                         else if (CheckCode(pending, "yyyyMMddHHmmss", out date_))
