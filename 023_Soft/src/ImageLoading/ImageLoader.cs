@@ -113,6 +113,14 @@ namespace ImageLoading
                 {
                     return true;
                 }
+                if (signature.StartsWith("00012106803232"))
+                {
+                    return true;
+                }
+                if (signature.StartsWith("2557925581"))
+                {
+                    return true;
+                }
                 return false;
             }
             catch
@@ -123,7 +131,7 @@ namespace ImageLoading
 
         /// <summary>
         /// Stretches the whole source to exactly width x height without keeping the aspect ratio.
-        /// The result keeps the source pixel format.
+        /// The result keeps the source pixel format, except that an indexed one becomes 32bpp ARGB.
         /// </summary>
         public static Image LoadImageResized(string path, int width, int height)
         {
@@ -142,13 +150,14 @@ namespace ImageLoading
             int y2 = 0;
             int sourceWidth = image.Width;
             int sourceHeight = image.Height;
-            Bitmap bitmap = new Bitmap(num, num2, image.PixelFormat);
+            Bitmap bitmap = new Bitmap(num, num2, NeedsConversion(image.PixelFormat) ? PixelFormat.Format32bppArgb : image.PixelFormat);
             Graphics graphics = Graphics.FromImage(bitmap);
             graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             graphics.Clear(Color.Transparent);
             graphics.DrawImage(image, new Rectangle(0, 0, num, num2), new Rectangle(x2, y2, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
             graphics.Dispose();
+            image.Dispose();
             return bitmap;
         }
 
@@ -210,6 +219,10 @@ namespace ImageLoading
                 graphics2.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 graphics2.Clear(Color.Transparent);
                 graphics2.DrawImage(image, new Rectangle(0, 0, num, num2), new Rectangle(x2, y2, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
+            }
+            if (converted != image)
+            {
+                converted.Dispose();
             }
             return image2;
         }
@@ -309,7 +322,7 @@ namespace ImageLoading
             {
                 int num11 = (area.Width > width) ? width : area.Width;
                 int num12 = (area.Height > height) ? height : area.Height;
-                bitmap = new Bitmap(num11, num12, image.PixelFormat);
+                bitmap = new Bitmap(num11, num12, NeedsConversion(image.PixelFormat) ? PixelFormat.Format32bppArgb : image.PixelFormat);
                 using (Graphics graphics = Graphics.FromImage(bitmap))
                 {
                     graphics.DrawImage(image, new Rectangle(0, 0, num11, num12), area, GraphicsUnit.Pixel);
@@ -317,7 +330,7 @@ namespace ImageLoading
             }
             else
             {
-                bitmap = new Bitmap(area.Width, area.Height, image.PixelFormat);
+                bitmap = new Bitmap(area.Width, area.Height, NeedsConversion(image.PixelFormat) ? PixelFormat.Format32bppArgb : image.PixelFormat);
                 using (Graphics graphics2 = Graphics.FromImage(bitmap))
                 {
                     graphics2.DrawImage(image, new Rectangle(0, 0, area.Width, area.Height), area, GraphicsUnit.Pixel);
