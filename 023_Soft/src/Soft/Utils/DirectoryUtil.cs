@@ -383,7 +383,7 @@ namespace Soft.Utils
             }
             catch
             {
-                return SharedStatus.Success;
+                return SharedStatus.UnknownFailure;
             }
             SharedStatus status = (SharedStatus)Convert.ToUInt32(outParams.Properties["ReturnValue"].Value);
             if (status == SharedStatus.Success)
@@ -484,7 +484,7 @@ namespace Soft.Utils
         {
             // The instance is only filled in memory and is used as an embedded object inside the
             // Dacl array.
-            ManagementObject moAce = new ManagementClass("Win32_Ace");
+            ManagementObject moAce = new ManagementClass("Win32_Ace").CreateInstance();
             moAce.Properties["AccessMask"].Value = 2032127u;
             moAce.Properties["AceFlags"].Value = 0u;
             moAce.Properties["AceType"].Value = (uint)privilege;
