@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using Soft.Utils;
 using Xunit;
 
@@ -42,6 +44,40 @@ namespace BraviVel.Tests.Core
             Assert.False(FileUtil.CopyFile(src, cancelled, (total, done, percent) => FileUtil.CopyProgressResult.Cancel,
                 FileUtil.CopyFileFlags.COPY_FILE_FAIL_IF_EXISTS, 4096));
             Assert.False(File.Exists(cancelled));
+        }
+
+        [Fact]
+        public void MessageBoxExKeepsAYesNoBoxOpenOnTabAndGivesTheButtonThenPressed()
+        {
+            // The first box is answered with its Y key; in the second the user tabs on and presses No.
+            Assert.Equal(DialogResult.Yes, Answer(box => Press(box, Keys.Y)));
+            int ticks = 0;
+            Assert.Equal(DialogResult.No, Answer(box =>
+            {
+                if (++ticks == 1) Press(box, Keys.Tab);
+                else box.Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.No).PerformClick();
+            }));
+        }
+
+        private static void Press(Form box, Keys key)
+        {
+            Message down = Message.Create(box.Handle, 0x0100, (IntPtr)(int)key, IntPtr.Zero);
+            box.PreProcessMessage(ref down);
+        }
+
+        /// <summary>Shows a Yes/No MessageBoxEx and hands it to the action on each timer tick while it is up.</summary>
+        private static DialogResult Answer(Action<Form> onBox)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.OfType<MessageBoxEx>().FirstOrDefault(f => f.Visible);
+                    if (box != null) onBox(box);
+                };
+                timer.Start();
+                return MessageBoxEx.Show("Delete the recording?", "Recorder", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            }
         }
 
         [Fact]

@@ -79,8 +79,8 @@ namespace Soft.Utils
         }
 
         /// <summary>
-        /// When a shortcut button set is shown, any key closes the box, not only the listed
-        /// letters. A key with no mapping leaves _result at whatever it already held.
+        /// When a shortcut button set is shown, a key with no mapping gets the form's normal
+        /// handling (Tab moves the focus, Enter presses the focused button) and leaves the box open.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
@@ -92,6 +92,8 @@ namespace Soft.Utils
                     _result = DialogResult.Retry;
                 else if (keyData == Keys.I)
                     _result = DialogResult.Ignore;
+                else
+                    return base.ProcessCmdKey(ref msg, keyData);
 
                 msgbox.Close();
                 return true;
@@ -100,6 +102,12 @@ namespace Soft.Utils
             {
                 if (keyData == Keys.R)
                     _result = DialogResult.Retry;
+                else if (keyData == Keys.C || keyData == Keys.Escape)
+                    _result = DialogResult.Cancel;
+                else if (keyData == Keys.Enter && msgbox.ActiveControl is Button)
+                    _result = (msgbox.ActiveControl as Button).DialogResult;
+                else
+                    return base.ProcessCmdKey(ref msg, keyData);
 
                 msgbox.Close();
                 return true;
@@ -110,6 +118,8 @@ namespace Soft.Utils
                     _result = DialogResult.Yes;
                 else if (keyData == Keys.N)
                     _result = DialogResult.No;
+                else
+                    return base.ProcessCmdKey(ref msg, keyData);
 
                 msgbox.Close();
                 return true;
@@ -120,6 +130,12 @@ namespace Soft.Utils
                     _result = DialogResult.Yes;
                 else if (keyData == Keys.N)
                     _result = DialogResult.No;
+                else if (keyData == Keys.Escape)
+                    _result = DialogResult.Cancel;
+                else if (keyData == Keys.Enter && msgbox.ActiveControl is Button)
+                    _result = (msgbox.ActiveControl as Button).DialogResult;
+                else
+                    return base.ProcessCmdKey(ref msg, keyData);
 
                 msgbox.Close();
                 return true;
