@@ -47,6 +47,23 @@ namespace BraviVel.Tests.Core
         }
 
         [Fact]
+        public void FileUtilCopiesAgainAfterACopyThatFailedPartway()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bvtest-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string src = Path.Combine(dir, "a.bin"), dst = Path.Combine(dir, "b.bin");
+            byte[] data = new byte[10000];
+            new Random(2).NextBytes(data);
+            File.WriteAllBytes(src, data);
+
+            Assert.False(FileUtil.CopyFile(src, dst, (total, done, percent) => { throw new IOException("read failed"); },
+                FileUtil.CopyFileFlags.COPY_FILE_FAIL_IF_EXISTS, 4096));
+            Assert.True(FileUtil.CopyFile(src, dst, (total, done, percent) => FileUtil.CopyProgressResult.Continue,
+                FileUtil.CopyFileFlags.COPY_FILE_FAIL_IF_EXISTS, 4096));
+            Assert.Equal(data, File.ReadAllBytes(dst));
+        }
+
+        [Fact]
         public void MessageBoxExKeepsAYesNoBoxOpenOnTabAndGivesTheButtonThenPressed()
         {
             // The first box is answered with its Y key; in the second the user tabs on and presses No.

@@ -45,7 +45,7 @@ namespace Soft.Utils
                 return false;
             }
             // An existing target counts as success and is left untouched, with no size or content
-            // check, so a half-written earlier copy stays in place.
+            // check.
             if (File.Exists(toPath))
             {
                 return true;
@@ -109,6 +109,17 @@ namespace Soft.Utils
             }
             catch (Exception )
             {
+                if (tofs != null)
+                {
+                    try
+                    {
+                        tofs.Close();
+                        File.Delete(toPath);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
             finally
@@ -195,6 +206,17 @@ namespace Soft.Utils
             }
             catch (Exception)
             {
+                if (tofs != null)
+                {
+                    try
+                    {
+                        tofs.Close();
+                        File.Delete(toPath);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
             finally
