@@ -28,7 +28,7 @@ namespace Soft.Utils
         /// <summary>
         /// Buffers passed to this import must not overlap, and length is a byte count.
         /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "CopyMemory", CallingConvention = CallingConvention.StdCall)]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory", CallingConvention = CallingConvention.StdCall)]
         public static extern unsafe void CopyMemory(byte* destination, byte* source, int length);
 
         #endregion
@@ -439,9 +439,9 @@ namespace Soft.Utils
                 // end by one; this pulls the pointer back.
                 if (halfModified != 0)
                     yv12row--;
-                // rgb24row now sits at the end of the second output row's pixels. Skipping the
-                // padding puts it at the start of the next row pair.
-                rgb24row += mod;
+                // rgb24row now sits just past the last pixel pair written in the second output row.
+                // Moving it to one full line past that row's start puts it at the next row pair.
+                rgb24row += lineLength - 6 * ((width + 1) / 2);
                 rgb24 = rgb24row;
                 rgb24row += lineLength;
                 // The lower luma row has reached the end of its row, which is where the next pair
@@ -545,7 +545,7 @@ namespace Soft.Utils
 
                 if (halfModified != 0)
                     yv12row--;
-                rgb24row += mod;
+                rgb24row += lineLength - 6 * ((width + 1) / 2);
                 rgb24 = rgb24row;
                 rgb24row += lineLength;
                 yv12 = yv12row;
@@ -1308,8 +1308,8 @@ namespace Soft.Utils
                     src2[1] = dst2[2];
                     // Chroma is taken only from the second row of each pair; the first row's
                     // chroma bytes are not read.
-                    vsrc[0] = dst2[1];
-                    usrc[0] = dst2[3];
+                    vsrc[0] = dst2[3];
+                    usrc[0] = dst2[1];
 
                     src += 2;
                     src2 += 2;
