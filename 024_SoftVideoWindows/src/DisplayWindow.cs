@@ -461,7 +461,7 @@ namespace Soft.Video.Windows
 
         void displayImage_MouseUp(object sender, MouseEventArgs e)
         {
-            OnMouseDown(e);
+            OnMouseUp(e);
 
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
