@@ -96,6 +96,7 @@ namespace Soft.Video.Windows
                 if (sc.WorkingArea.Contains(point))//如果屏幕的的可使用大小包含鼠标坐标
                 {
                     screen = sc.WorkingArea;
+                    this.StartPosition = FormStartPosition.Manual;
                     this.Left = screen.Left;//在这个屏幕的左边坐标开始全屏
                     this.Top = screen.Top;//在这个屏幕的上边坐标开始全屏
                     break;
