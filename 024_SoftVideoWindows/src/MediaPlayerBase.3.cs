@@ -239,10 +239,13 @@ namespace Soft.Video.Windows
                         case ChromaType.RV16:
                             break;
                         case ChromaType.RV24:
-                            YuvUtil_V2.Rgb32ToRgb24(frame.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
+                            for (int y = 0; y < bitmap.Height; y++)
+                            {
+                                Win32API.CopyMemory(new IntPtr(bitmapData.Scan0.ToInt64() + (long)y * bitmapData.Stride), new IntPtr(frame.Data.Buffer.ToInt64() + (long)y * bitmap.Width * 3), (uint)(bitmap.Width * 3));
+                            }
                             break;
                         case ChromaType.RGB32:
-                            YuvUtil_V2.Yv12ToRgb24Downward(frame.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
+                            YuvUtil_V2.Rgb32ToRgb24(frame.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
                             break;
                         case ChromaType.ARGB:
                             YuvUtil_V2.Yv12UVToRgb24Downward(frame.Data.Buffer, bitmapData.Scan0, bitmap.Width, bitmap.Height);
