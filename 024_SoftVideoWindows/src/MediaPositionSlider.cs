@@ -170,7 +170,7 @@ namespace Soft.Video.Windows
                 // A rate of 0 is read as normal speed.
                 rate = SpeedType.X;
             }
-            else if (Provider.PlaybackRate == Provider.ActualRate * 4)
+            else if (Provider.PlaybackSpeed == 2)
             {
                 rate = SpeedType.XF4;
             }

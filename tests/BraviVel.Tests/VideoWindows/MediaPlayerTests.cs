@@ -202,6 +202,25 @@ namespace BraviVel.Tests.VideoWindows
         }
 
         [Fact]
+        public void FourTimesSpeedStaysWhenItsWindowIsSelectedAgain()
+        {
+            using (var host = Host())
+            {
+                string clip = host.Clip("x4.mpg", "testsrc=size=320x240:rate=25", 20);
+                host.Do(p => p.WindowMode = MultWindowMode.FourWindow);
+                host.Do(p => p.OpenPlay(new[] { clip, clip }));
+                host.WaitFor(p => Playing(p.WindowContainer.MediaDisplayWindows[1].RealPlayer, 5), "two windows");
+                var speed = host.Do(p => (MACTrackBar)p.MediaPlayBar.Controls.Find("trackBarSpeed", true).Single());
+                host.Do(p => speed.Value = (int)SpeedType.XF4);
+                // The bar reads the speed back from each window's player as it is selected.
+                host.Do(p => p.SetCurrentWindow(1));
+                host.Do(p => p.SetCurrentWindow(0));
+                Assert.Equal((int)SpeedType.XF4, host.Do(p => speed.Value));
+                Assert.Equal(new[] { 50f, 2f }, host.Do(p => new[] { p.Provider.PlaybackRate, p.Provider.PlaybackSpeed }));
+            }
+        }
+
+        [Fact]
         public void AbLoopKeepsPlaybackInsideTheSegment()
         {
             using (var host = Host())
