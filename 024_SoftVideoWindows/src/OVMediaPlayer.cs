@@ -142,12 +142,13 @@ namespace Soft.Video.Windows
         {
             if (globalEnabled)
             {
-                int index = 0;
+                int index = -1;
                 foreach (IVideoPlayer player in basePlayers)
                 {
+                    index++;
                     if (player.IsPlaying)
                     {
-                        this.SetMediaAbLoop(index++, false);
+                        this.SetMediaAbLoop(index, false);
                         player.Stop();
                     }
                 }
@@ -167,14 +168,15 @@ namespace Soft.Video.Windows
         /// </summary>
         internal void Stop(string url)
         {
-            int index = 0;
+            int index = -1;
             foreach (IVideoPlayer player in basePlayers)
             {
+                index++;
                 if(player.Url != url)
                     continue;
                 if (player.IsPlaying)
                 {
-                    this.SetMediaAbLoop(index++, false);
+                    this.SetMediaAbLoop(index, false);
                     player.Stop();
                 }
             }
@@ -182,12 +184,13 @@ namespace Soft.Video.Windows
 
         internal void StopAll()
         {
-            int index = 0;
+            int index = -1;
             foreach (IVideoPlayer player in basePlayers)
             {
+                index++;
                 if (player.IsPlaying)
                 {
-                    SetMediaAbLoop(index++, false);
+                    SetMediaAbLoop(index, false);
                     player.Stop();
                 }
             }
@@ -199,12 +202,13 @@ namespace Soft.Video.Windows
         /// </summary>
         internal void StopAllClear()
         {
-            int index = 0;
+            int index = -1;
             foreach (IVideoPlayer player in basePlayers)
             {
+                index++;
                 if (player.IsPlaying)
                 {
-                    SetMediaAbLoop(index++, false);
+                    SetMediaAbLoop(index, false);
                     player.Stop();
                 }
                 player.ClearUrl();

@@ -74,6 +74,23 @@ namespace BraviVel.Tests.VideoWindows
         }
 
         [Fact]
+        public void StopAllSwitchesOffTheLoopOfTheWindowThatPlayed()
+        {
+            using (var host = new PlayerHost<OVMediaPlayer>(() => new OVMediaPlayer()))
+            {
+                string clip = host.Clip("ab.mpg", "testsrc=size=320x240:rate=25", 20);
+                host.Do(p => p.WindowMode = MultWindowMode.FourWindow);
+                // Window 1 plays, window 0 stays idle.
+                host.Do(p => p.PlayControls.PlayMedia(new[] { clip }, 1));
+                host.WaitFor(p => p.WindowContainer.MediaDisplayWindows[1].RealPlayer.IsPlaying, "window 1");
+                host.Do(p => p.SetCurrentWindow(1));
+                host.Do(p => p.AbLoop = true);
+                host.Do(p => p.PlayControls.StopAll());
+                Assert.False(host.Do(p => p.AbLoop));
+            }
+        }
+
+        [Fact]
         public void BarItemsOfAFileThatNeverOpensCannotPause()
         {
             using (var host = new PlayerHost<OVMediaPlayer>(() => new OVMediaPlayer()))
