@@ -111,7 +111,7 @@ namespace Soft.Video.Windows
             }
 
             //Get the truncated square root of this number
-            int maxSquare = (int)Math.Sqrt(mediaWindows);
+            int maxSquare = Math.Max(1, (int)Math.Sqrt(mediaWindows));
 
             //Calculate the width the window
             //this will be equal to the size of the panel minus the margins
