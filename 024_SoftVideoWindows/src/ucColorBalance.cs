@@ -183,7 +183,7 @@ namespace Soft.Video.Windows
 
         private void GrayBar_ValueChanged(object sender, EventArgs e)
         {
-            if (!this.Params.IsUseCorrect)
+            if (!this.Params.IsUseColorBalance)
             {
                 return;
             }

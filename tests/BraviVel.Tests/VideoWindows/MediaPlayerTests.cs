@@ -312,6 +312,17 @@ namespace BraviVel.Tests.VideoWindows
         }
 
         [Fact]
+        public void ColorBalanceGraySliderSetsTheGrayWhileBalanceIsTicked()
+        {
+            using (var balance = new ucColorBanlance { Params = new RenderParams() })
+            {
+                ((CheckBox)balance.Controls["cbxColorBanlance"]).Checked = true;
+                ((ColorSlider)balance.Controls["GrayBar"]).Value = 30;
+                Assert.Equal(30, balance.Params.Gray);
+            }
+        }
+
+        [Fact]
         public void TextFileNamedAviEndsInTheOpenFailure()
         {
             using (var host = Host())
