@@ -256,6 +256,7 @@ namespace Soft.Video.Windows
                 Params.RatioY = HeightRateBar.Value / 1000.0;
                 Params.K1 = K1Bar.Value / 1000.0;
                 Params.K2 = K2Bar.Value / 1000.0;
+                Params.P1 = P1Bar.Value / 1000.0;
                 Params.P2 = P2Bar.Value / 1000.0;
                 Params.RotateAngle = _rotateAngle;
             }
