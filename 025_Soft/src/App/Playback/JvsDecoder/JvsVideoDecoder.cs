@@ -94,7 +94,7 @@ namespace App.Playback.JvsDecoder
 				int currentFrame = JVS801SDK.JVSP_GetCurFrameNum(playerId);
 				// With a known total, idle counts up only inside the last 24 frames while not
 				// paused. With no total, it counts polls in which the frame number has not
-				// changed.
+				// changed, again only while not paused.
 				if (totalFrames != 0)
 				{
 					if (currentFrame > totalFrames - 24 && !paused)
@@ -111,7 +111,7 @@ namespace App.Playback.JvsDecoder
 					previousFrame = currentFrame;
 					idleCount = 0;
 				}
-				else
+				else if (!paused)
 				{
 					idleCount++;
 				}
