@@ -51,7 +51,7 @@ namespace Caching
             // The target is read once into a local because a second read of Target could already
             // return null after a collection.
             target = this.dictionary[item.Key].Target as TValue;
-            return (target != null);
+            return (target != null) && EqualityComparer<TValue>.Default.Equals(target, item.Value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
