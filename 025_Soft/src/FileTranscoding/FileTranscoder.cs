@@ -76,8 +76,9 @@ namespace FileTranscoding
 
             // Start can be called without PrepareSource; the reference path is then worked out
             // here.
-            if (string.IsNullOrEmpty(_Reference))
+            if (string.IsNullOrEmpty(_Reference) || _Source != source)
             {
+                _Source = source;
                 _Reference = VideoBaseConfig.GetRefFullPath(source);
             }
 
