@@ -150,9 +150,9 @@ namespace GVPlayDecoders
             }
             else
             {
-                // Integer division happens before the float conversion, so 1500 frames over 61 s
-                // gives 24, not 24.59.
-                return fc / ft;
+                // The count is converted to float before dividing, so 1500 frames over 61 s
+                // gives about 24.59.
+                return (float)fc / ft;
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
