@@ -46,7 +46,7 @@ namespace JvsCut
                     num2 = (long)this._endKeyPos;
                     // Uses the start key frame's index, num4, as the count base, matching the byte
                     // range that begins at the start key frame.
-                    num3 = (long)(this._endFrame - num4);
+                    num3 = (long)(num5 - num4);
                 }
 
                 int num6 = sizeof(JVSSDK._JVS_HEADER);
