@@ -187,9 +187,9 @@ namespace KaerDecoders
 					frameWidth = 720;
 					frameHeight = 576;
 				}
-				else if (size == (1080 * 720 * 3 / 2))
+				else if (size == (1280 * 720 * 3 / 2))
 				{
-					frameWidth = 1080;
+					frameWidth = 1280;
 					frameHeight = 720;
 				}
 				else if (size == (1920 * 1080 * 3 / 2))
