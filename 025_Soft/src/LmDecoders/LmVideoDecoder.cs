@@ -17,6 +17,8 @@ namespace LmDecoders
 
 		IntPtr bgrBuffer;
 
+		int bgrBufferSize;
+
 		/// <summary>
 		/// Owners share 64 slots, and the id is the slot index itself.
 		/// </summary>
@@ -194,11 +196,14 @@ namespace LmDecoders
                     break;
 				case LMSDK.VIDEO_TYPE_YV12:
                     {
-                        // The buffer is sized from the first YV12 frame, for example 704*576*3 =
-                        // 1216512 bytes, and is reused for the frames after it.
-                        if (bgrBuffer == IntPtr.Zero)
+                        // The buffer is sized from the YV12 frame, for example 704*576*3 =
+                        // 1216512 bytes, and is reused until a larger frame arrives.
+                        if (bgrBuffer == IntPtr.Zero || bgrBufferSize < width * height * 3)
                         {
+                            if (bgrBuffer != IntPtr.Zero)
+                                Marshal.FreeHGlobal(bgrBuffer);
                             bgrBuffer = Marshal.AllocHGlobal(width * height * 3);
+                            bgrBufferSize = width * height * 3;
                         }
                         // The output rows are packed at width*3 bytes, while the source rows use
                         // the SDK stride.
