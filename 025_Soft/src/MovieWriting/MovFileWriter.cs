@@ -20,6 +20,7 @@ namespace MovieWriting
         private int _inType;
         private int _audioSampleBitPer;
         private int _trackIndex;
+        private bool _disposed;
 
         /// <summary>
         /// Closes the file before releasing the native handle, then frees the unmanaged parameter
@@ -27,6 +28,11 @@ namespace MovieWriting
         /// </summary>
         public void Dispose()
         {
+            if (_disposed)
+            {
+                return;
+            }
+            _disposed = true;
             if (_mov != IntPtr.Zero)
             {
                 VIDSDK.VID_EncoderMov_CloseFile(_mov);
