@@ -46,7 +46,7 @@ namespace Soft.ClsVideo
 		/// <summary>
 		/// 播放句柄。
 		/// </summary>
-		private int _decorder;
+		private int _decorder = -1;
 
 		/// <summary>
 		/// 是否已经打开。
@@ -62,6 +62,13 @@ namespace Soft.ClsVideo
 		protected override void Dispose(bool disposing)
 		{
 			int temp = _decorder;
+			_decorder = -1;
+			_isOpen = false;
+			if (temp >= 0)
+			{
+				CLSSDK.TC_Stop(temp);
+				CLSSDK.TC_DeletePlayer(temp);
+			}
 			base.Dispose(disposing);
 		}
 
@@ -132,6 +139,11 @@ namespace Soft.ClsVideo
 
             // Reopens the file when an earlier Start cleared _isOpen, so Start can be called again
             // after Stop.
+            if (!_isOpen && _decorder >= 0)
+            {
+                Stop();
+            }
+
             if (!_isOpen && !Open(_fileName))
             {
                 return 1;
@@ -160,8 +172,13 @@ namespace Soft.ClsVideo
         public override void Stop()
         {
 	        // Stop deletes the player, and a later Start reopens it from _fileName.
-	        CLSSDK.TC_Stop(_decorder);
-	        CLSSDK.TC_DeletePlayer(_decorder);
+	        if (_decorder >= 0)
+	        {
+	            CLSSDK.TC_Stop(_decorder);
+	            CLSSDK.TC_DeletePlayer(_decorder);
+	        }
+	        _decorder = -1;
+	        _isOpen = false;
 	        base.SetPosition(0);
         }
 
@@ -170,6 +187,8 @@ namespace Soft.ClsVideo
         /// </summary>
         public override void Close()
         {
+            if (_decorder >= 0)
+                Stop();
 
         }
 
