@@ -109,6 +109,19 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void FileDetailCaptureReadsEachFileItIsAskedFor()
+        {
+            string small = Path.Combine(clip.Folder, "small.avi");
+            using (var ffmpeg = System.Diagnostics.Process.Start("ffmpeg", "-v error -f lavfi -i testsrc=size=96x64:rate=25:duration=1 -c:v mpeg4 \"" + small + "\""))
+                ffmpeg.WaitForExit();
+            var capture = new FileDetailCapture();
+            Assert.Equal(new Size(VideoClip.Width, VideoClip.Height), capture.GetFileDetailBlock(clip.ClipPath, true).ImageSize);
+            FileDetailCaptured detail = capture.GetFileDetailBlock(small, true);
+            Assert.Equal(new Size(96, 64), detail.ImageSize);
+            Assert.Equal(new Size(96, 64), detail.FirstFrame.Size);
+        }
+
+        [Fact]
         public void FirstFrameCapturerGivesAThumbnail()
         {
             using (Bitmap thumbnail = new FirstFrameCapturer().GetFirstFrame(clip.ClipPath))

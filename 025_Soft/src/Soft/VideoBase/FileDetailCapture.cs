@@ -42,6 +42,7 @@ namespace Soft.VideoBase
             // Only a first-frame request produces a bitmap; otherwise just the picture size is
             // recorded.
             firstframeonly = getFirstFrame;//是否要抓取第一帧图片
+            hasGetFrame = false;
             hevent = new AutoResetEvent(false);
             hevent2 = new AutoResetEvent(false);
             // The decoder is created per call and is stopped, closed and disposed before
@@ -75,8 +76,8 @@ namespace Soft.VideoBase
         [MethodImpl(MethodImplOptions.NoInlining)]
         void FileGetDeodedData(int sid,FrameData data)
         {
-            // hasGetFrame is never reset, so after the first captured frame this instance never
-            // takes another snapshot. Later frames only sleep the decoder thread, which slows
+            // hasGetFrame is reset at the start of each blocking call, so one snapshot is taken
+            // per call. Later frames only sleep the decoder thread, which slows
             // decoding while the length is read.
             if (hasGetFrame)//已经有抓拍图了，不再重复抓拍
             {
@@ -182,6 +183,7 @@ namespace Soft.VideoBase
         {
             // Cleared only here, so a Stop that comes before the thread reaches this line is lost.
             isStopThread = false;
+            hasGetFrame = false;
             String fileName = filePath as string;
             hevent_one = new AutoResetEvent(false);
             hevent_two = new AutoResetEvent(false);
@@ -193,11 +195,12 @@ namespace Soft.VideoBase
                 BackDetailEvent();
                 return;
             }
-            // Unlike the Open failure, this path returns without invoking the callback.
+            // Like the Open failure, this path invokes the callback before returning.
             if(hDecoder.IsNVS_JVSV2())//NVS and JVS video
             {
                 hDecoder.Close();
                 hDecoder.Dispose();
+                BackDetailEvent();
                 return;
             }
             hDecoder.Start();
