@@ -31,7 +31,8 @@ namespace Soft.VideoBase
             MBF_SDK_FileCut_Open(ref _port, param);
             // Processing starts only if the ref-done callback fires within 30 seconds; otherwise
             // the port is closed straight away.
-            if (waitEvent.WaitOne(30000))
+            bool opened = waitEvent.WaitOne(30000);
+            if (opened)
             {
                 MBF_SDK_FileCut_Process(_port, _startFrame, _endFrame);
             }
@@ -48,18 +49,17 @@ namespace Soft.VideoBase
                 _progress = 100;
             }
 
-            // Completion is reported here and again from the end callback, so a subscriber may be
-            // told twice.
+            // Once processing has started, waits with no timeout for the end callback; if it never
+            // fires, this call never returns.
+            if (opened && finishEvent.WaitOne())
+            {
+                MBF_SDK_FileCut_Close(_port);
+            }
+
+            // Completion is reported once, after the cut has finished.
             if (CutVideoOverEvent != null)
             {
                 CutVideoOverEvent(_result);
-            }
-
-            // Waits with no timeout for the end callback; if it never fires, this call never
-            // returns.
-            if (finishEvent.WaitOne())
-            {
-                MBF_SDK_FileCut_Close(_port);
             }
         }
 
@@ -67,10 +67,6 @@ namespace Soft.VideoBase
         private void NEndCallBack(IntPtr a)
         {
             finishEvent.Set();
-            if (CutVideoOverEvent != null)
-            {
-                CutVideoOverEvent(_result);
-            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
