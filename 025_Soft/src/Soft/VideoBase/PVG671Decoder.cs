@@ -42,6 +42,18 @@ namespace Soft.VideoBase
 		/// 固定点录像读取结束回调
 		/// </summary>
 		private PVG671PlaySDK.CallBackStreamMsgEventHandle Downloadstream;
+		/// <summary>
+		/// 下载数据回调
+		/// </summary>
+		private PVG671PlaySDK.CallBackStreamAudioEventHandle CallDownloadAudio;
+		/// <summary>
+		/// 下载 RobStream
+		/// </summary>
+		private PVG671PlaySDK.CallBackStreamRobbedEventHandle CallDownloadRobStream;
+		/// <summary>
+		/// 下载消息回调
+		/// </summary>
+		private PVG671PlaySDK.CallBackStreamMsgEventHandle CallDownloadMsg;
 
 		/// <summary>
 		/// 监控录像下载的ID集合
@@ -335,13 +347,13 @@ namespace Soft.VideoBase
 					this.Pvguser.CameraPath = camerapath;
 					// Both times must parse with the exact pattern. If either fails, both are set
 					// to MinValue, which makes Start choose live play.
-					if (arry.Length >= 7)
+					if (arry.Length >= 11)
 					{
 						//时间起始点 及 结束时间
 						try
 						{
-							this.Pvguser.BeginTime = DateTime.ParseExact(arry[5], @"yyyy-MM-dd@HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture);
-							this.Pvguser.EndTime = DateTime.ParseExact(arry[6], @"yyyy-MM-dd@HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture);
+							this.Pvguser.BeginTime = DateTime.ParseExact(string.Join(":", arry, 5, 3), @"yyyy-MM-dd@HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture);
+							this.Pvguser.EndTime = DateTime.ParseExact(string.Join(":", arry, 8, 3), @"yyyy-MM-dd@HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture);
 						}
 						catch (Exception)
 						{
@@ -371,7 +383,7 @@ namespace Soft.VideoBase
 			// time means history playback, and anything else means live playback.
 			if (this.Pvguser.BeginTime < this.Pvguser.EndTime)
 			{
-				HistoryStreamPlay(pHd, this.Pvguser.CameraPath, this.Pvguser.BeginTime, this.Pvguser.EndTime);
+				HistoryStreamPlay(IntPtr.Zero, this.Pvguser.CameraPath, this.Pvguser.BeginTime, this.Pvguser.EndTime);
 			}
 			else
 			{
@@ -411,6 +423,8 @@ namespace Soft.VideoBase
 			// that has already been released.
 			Soft.SDK.PVG671PlaySDK.NP_NET_StopStream(streamhd);
 			Soft.SDK.PVG671PlaySDK.NP_PLAY_ReleasePlayer(pHd);
+			this.streamhd = IntPtr.Zero;
+			this.pHd = IntPtr.Zero;
 			return;
 		}
 
@@ -563,8 +577,8 @@ namespace Soft.VideoBase
 		{
 
 			//停止解码播放
-			PVG671PlaySDK.NP_PLAY_ReleasePlayer(pHd);
 			PVG671PlaySDK.NP_NET_StopPlaybackStream(streamhd);
+			PVG671PlaySDK.NP_PLAY_ReleasePlayer(pHd);
 		}
 
 
@@ -595,9 +609,12 @@ namespace Soft.VideoBase
 			//开启下载
 			IntPtr userlong = Marshal.AllocHGlobal(1000);
 
+			this.CallDownloadAudio = new PVG671PlaySDK.CallBackStreamAudioEventHandle(CallBackDownloadAudio);
+			this.CallDownloadRobStream = new PVG671PlaySDK.CallBackStreamRobbedEventHandle(CallBackRobStream);
+			this.CallDownloadMsg = new PVG671PlaySDK.CallBackStreamMsgEventHandle(CallBackDownloadstream);
 			Soft.SDK.clsError.Net_Error propen = PVG671PlaySDK.NP_NET_StartDownloadStream(UserHd, ref this.stDownload.downloadHD, cameraPath,
 				1, beginTime.ToString(@"yyyy-MM-dd@HH:mm:ss"), endTime.ToString(@"yyyy-MM-dd@HH:mm:ss"),
-				CallBackDownloadAudio, CallBackRobStream, CallBackDownloadstream, userlong);
+				this.CallDownloadAudio, this.CallDownloadRobStream, this.CallDownloadMsg, userlong);
 			this.stDownload.userParam = userlong;
 
 			Marshal.FreeHGlobal(userlong);
@@ -640,10 +657,9 @@ namespace Soft.VideoBase
 				//获取下载的进度
 				PVG671PlaySDK.NP_NET_GetDownloadStreamPos(stDownload.downloadHD, ref p);
 			}
-			// Reaching the exact target counts as completion, and the file is closed at that
-			// point. A position that passes the target without equalling it reports more than 100
-			// and leaves the file open.
-			if (this.stDownload.timemisecond == p)
+			// Reaching or passing the target counts as completion, and the file is closed at that
+			// point.
+			if (p >= this.stDownload.timemisecond)
 			{
 				Soft.SDK.PVG671PlaySDK.NP_FILE_CloseWritableFile(stDownload.savestreamHD);
 				pp = 100;
