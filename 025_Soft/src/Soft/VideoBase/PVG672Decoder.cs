@@ -26,6 +26,9 @@ namespace Soft.VideoBase
         private PVG672PlaySDK.CallBackStreamAudioEventHandle playbackStreamCallback;
         private PVG672PlaySDK.CallBackStreamRobbedEventHandle playbackRobbedCallback;
         private PVG672PlaySDK.CallBackStreamMsgEventHandle playbackMessageCallback;
+        private PVG672PlaySDK.CallBackStreamAudioEventHandle downloadStreamCallback;
+        private PVG672PlaySDK.CallBackStreamRobbedEventHandle downloadRobbedCallback;
+        private PVG672PlaySDK.CallBackStreamMsgEventHandle downloadMessageCallback;
         private List<IntPtr> handles;
         private IntPtr playHandle;
         private IntPtr streamHandle;
@@ -159,7 +162,8 @@ namespace Soft.VideoBase
         /// <summary>
         /// The address is split on ':'. Part 2 (with "//" removed) is the host. Part 3 must hold at
         /// least three '/'-separated segments, port/user/password, or indexing throws. Part 4 is
-        /// the camera, and parts 5 and 6 are the time span. A fresh PVGUserInfo is built each call,
+        /// the camera, and parts 5 to 10 are the time span, each time split into three parts at its
+        /// colons. A fresh PVGUserInfo is built each call,
         /// so values from an earlier address never carry over.
         /// </summary>
         private void ParseUrl(string url)
@@ -187,8 +191,8 @@ namespace Soft.VideoBase
                     {
                         try
                         {
-                            userInfo.BeginTime = DateTime.ParseExact(parts[5], "yyyy-MM-dd HH:mm:ss", CultureInfo.CurrentCulture);
-                            userInfo.EndTime = DateTime.ParseExact(parts[6], "yyyy-MM-dd HH:mm:ss", CultureInfo.CurrentCulture);
+                            userInfo.BeginTime = DateTime.ParseExact(string.Join(":", parts, 5, 3), "yyyy-MM-dd HH:mm:ss", CultureInfo.CurrentCulture);
+                            userInfo.EndTime = DateTime.ParseExact(string.Join(":", parts, 8, 3), "yyyy-MM-dd HH:mm:ss", CultureInfo.CurrentCulture);
                         }
                         catch (Exception)
                         {
@@ -346,7 +350,10 @@ namespace Soft.VideoBase
             this.downloadOperator.timemisecond = (int) span.TotalMilliseconds;
             clsError.Net_Error fileResult = PVG672PlaySDK.NP_FILE_OpenWritbaleFile(downloadFullPath, ref this.downloadOperator.savestreamHD);
             IntPtr ptr = Marshal.AllocHGlobal(0x3e8);
-            clsError.Net_Error netResult = PVG672PlaySDK.NP_NET_StartDownloadStream(this.loginHandle, ref this.downloadOperator.downloadHD, cameraPath, 1, beginTime.ToString("yyyy-MM-dd HH:mm:ss"), endTime.ToString("yyyy-MM-dd HH:mm:ss"), new PVG672PlaySDK.CallBackStreamAudioEventHandle(this.OnDownloadStreamData), new PVG672PlaySDK.CallBackStreamRobbedEventHandle(this.OnStreamRobbed), new PVG672PlaySDK.CallBackStreamMsgEventHandle(this.OnStreamMessage), ptr);
+            this.downloadStreamCallback = new PVG672PlaySDK.CallBackStreamAudioEventHandle(this.OnDownloadStreamData);
+            this.downloadRobbedCallback = new PVG672PlaySDK.CallBackStreamRobbedEventHandle(this.OnStreamRobbed);
+            this.downloadMessageCallback = new PVG672PlaySDK.CallBackStreamMsgEventHandle(this.OnStreamMessage);
+            clsError.Net_Error netResult = PVG672PlaySDK.NP_NET_StartDownloadStream(this.loginHandle, ref this.downloadOperator.downloadHD, cameraPath, 1, beginTime.ToString("yyyy-MM-dd HH:mm:ss"), endTime.ToString("yyyy-MM-dd HH:mm:ss"), this.downloadStreamCallback, this.downloadRobbedCallback, this.downloadMessageCallback, ptr);
             this.downloadOperator.userParam = ptr;
             Marshal.FreeHGlobal(ptr);
             if ((fileResult == clsError.Net_Error.ERR_NET_SUCCESS) && (netResult == clsError.Net_Error.ERR_NET_SUCCESS))
@@ -371,10 +378,10 @@ namespace Soft.VideoBase
             {
                 PVG672PlaySDK.NP_NET_GetDownloadStreamPos(this.downloadOperator.downloadHD, ref refPos);
             }
-            // The download counts as complete only when the reported position exactly equals the
+            // The download counts as complete only when the reported position reaches or passes the
             // span length, and only then is the file closed. With a zero-length span and a
             // position of 0, this reports 100 at once.
-            if (this.downloadOperator.timemisecond == refPos)
+            if (refPos >= this.downloadOperator.timemisecond)
             {
                 PVG672PlaySDK.NP_FILE_CloseWritableFile(this.downloadOperator.savestreamHD);
                 return 100f;
