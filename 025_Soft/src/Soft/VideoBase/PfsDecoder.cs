@@ -725,6 +725,12 @@ namespace Soft.VideoBase
 		public override void Close()
 		{
 			isStop = true;
+			manualEvent.Set();
+			if (collectThread != null && collectThread.IsAlive && collectThread != Thread.CurrentThread)
+			{
+				collectThread.Join();
+				collectThread = null;
+			}
 
 			//释放句柄
 			if (nPfsHandle > 0)
