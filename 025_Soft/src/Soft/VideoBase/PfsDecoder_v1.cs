@@ -198,6 +198,7 @@ namespace Soft.VideoBase
             // opened.
             if (_stream > 0)  // Close stream
             {
+                Stop();
                 PFSSDK.PFS_Close(_stream);
             }
 
@@ -299,12 +300,13 @@ namespace Soft.VideoBase
                 var iFrameAddr = IntPtr.Add(ptrSyncHeader, 12);
 
                 // The player is created only once a usable key frame has been found. This slice is
-                // then freed, and Decode continues reading from the next slice.
+                // then input to the player and freed, and Decode continues reading from the next slice.
                 PVG672PlaySDK.NP_PLAY_Init();
                 PVG672PlaySDK.NP_PLAY_CreatePlayer(ref _hPlayer, IntPtr.Zero, PVG672PlaySDK.NPPlayStreamType.NPPLAY_STREAM_TYPE_PVS, _callback, 0);
                 PVG672PlaySDK.NP_PLAY_ClearPlayBuffer(_hPlayer);
 
                 SoftLogger.Logger.InfoFormat("set key frame data to sdk decoder");
+                PVG672PlaySDK.NP_PLAY_InputData(_hPlayer, pfsFrame.sliceBuf, pfsFrame.sliceLen);
 
                 PFSSDK.PFS_FreePoSlices(ref pfsFrame, 1);
                 break;
