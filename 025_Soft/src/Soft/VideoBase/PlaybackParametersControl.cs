@@ -25,6 +25,7 @@ namespace Soft.VideoBase
             {
                 return bit;
             }
+            var source = bit;
             // Hue 0 is skipped even though it is not the sentinel, so a hue of 0 leaves the
             // colours unchanged.
             if (enhance.hue >= 0)
@@ -46,11 +47,15 @@ namespace Soft.VideoBase
             // stretches the already shifted values.
             if (enhance.Saturation >= -100)
             {
+                var prev = bit;
                 bit = ApplyFilter(new AForge.Imaging.Filters.SaturationCorrection() { AdjustValue = (float)enhance.Saturation }, bit);
+                if (prev != source && prev != bit) prev.Dispose();
             }
             if (enhance.contrast >= -100)
             {
+                var prev = bit;
                 bit = ApplyFilter(new AForge.Imaging.Filters.ContrastCorrection() { Factor = (int)enhance.contrast }, bit);
+                if (prev != source && prev != bit) prev.Dispose();
             }
             return bit;
         }
@@ -66,7 +71,9 @@ namespace Soft.VideoBase
                 {
                     return b2;
                 }
-                return filter.Apply(b2);
+                var result = filter.Apply(b2);
+                b2.Dispose();
+                return result;
             }
             catch (ArgumentException)
             {
