@@ -163,7 +163,7 @@ namespace Soft.VideoBase
                 // A numeric third segment counts as a separate port segment unless the second
                 // segment holds '@'. In that case the first three segments and their three slashes
                 // are removed to leave the path.
-                if (int.TryParse(parts[2], out port) && !parts[1].Contains("@"))
+                if (parts.Length > 3 && int.TryParse(parts[2], out port) && !parts[1].Contains("@"))
                 {
                     hasPort = true;
                     path = normalized.Remove(0, (parts[0] + parts[1] + parts[2]).Length + 3);
