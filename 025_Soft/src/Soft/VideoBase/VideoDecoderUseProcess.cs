@@ -359,7 +359,13 @@ namespace Soft.VideoBase
             if (result.Count == 0)
                 return default(T);
 
-            return (T)result[0];
+            object value = result[0];
+            if (value is long && typeof(T).IsEnum)
+                return (T)Enum.ToObject(typeof(T), value);
+            if (value is long && typeof(T).IsValueType && typeof(T) != typeof(long))
+                return (T)Convert.ChangeType(value, typeof(T));
+
+            return (T)value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -370,7 +376,8 @@ namespace Soft.VideoBase
             CallMethodParameter _callMethod =
                 new CallMethodParameter() { Id = Guid.NewGuid(), MethodName = a, Parameters = b };
             PendingCall wait = new PendingCall(_callMethod);
-            _waitList.Add(wait.GetId(), wait);
+            lock (_waitList)
+                _waitList.Add(wait.GetId(), wait);
 
             //我们发现如果不加lock，当有多个线程同时给这个管道写数据时，管道会断然的挂掉
             //因此加这个锁，反正方法基本上都是直接执行的
@@ -409,7 +416,8 @@ namespace Soft.VideoBase
                 throw new Exception(
                     wait.GetResponse().ErrorMessage);
 
-            _waitList.Remove(wait.GetId());
+            lock (_waitList)
+                _waitList.Remove(wait.GetId());
             wait.GetWaitHandle().Dispose();
 
             switch (a)
@@ -509,17 +517,20 @@ namespace Soft.VideoBase
         [MethodImpl(MethodImplOptions.NoInlining)]
         void _OnMethodCallback(CallbackParameter cbp)
         {
-            if (_waitList.ContainsKey(cbp.Id))
+            lock (_waitList)
             {
-                PendingCall wait = _waitList[cbp.Id];
-                wait.SetResponse(cbp);
-                try
+                if (_waitList.ContainsKey(cbp.Id))
                 {
-                    wait.GetWaitHandle().Set();
-                }
-                catch (Exception ex)
-                {
-                    SoftLogger.Logger.Error("发送方法回调异常", ex);
+                    PendingCall wait = _waitList[cbp.Id];
+                    wait.SetResponse(cbp);
+                    try
+                    {
+                        wait.GetWaitHandle().Set();
+                    }
+                    catch (Exception ex)
+                    {
+                        SoftLogger.Logger.Error("发送方法回调异常", ex);
+                    }
                 }
             }
         }
@@ -660,7 +671,7 @@ namespace Soft.VideoBase
             if (RefParams.Count == 2)
                 result = Convert.ToInt32(RefParams[1]);
 
-            return (bool)RefParams[0];
+            return RefParams.Count > 0 && (bool)RefParams[0];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -678,7 +689,7 @@ namespace Soft.VideoBase
             if (RefParams.Count == 2)
                 result = Convert.ToInt32(RefParams[1]);
 
-            return (bool)RefParams[0];
+            return RefParams.Count > 0 && (bool)RefParams[0];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -704,6 +715,7 @@ namespace Soft.VideoBase
             _IsDisposed = true;
             if (disposing)
             {
+                lock (_waitList)
                 foreach (Guid theKey in _waitList.Keys)
                 {
                     try
@@ -723,7 +735,8 @@ namespace Soft.VideoBase
 
                 try
                 {
-                    _waitList.Clear();
+                    lock (_waitList)
+                        _waitList.Clear();
 
                     SendCall<bool>(MethodName.Exit);
 
