@@ -81,6 +81,23 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void ClosesAfterTheVideoEnded()
+        {
+            var player = new VideoPlayer(0);
+            var refDone = new ManualResetEvent(false);
+            var ended = new ManualResetEvent(false);
+            player.VideoRefDone += (s, e) => refDone.Set();
+            player.VideoEnded += (s, e) => ended.Set();
+            Assert.True(player.Open(clip.ClipPath));
+            player.Play();
+            Assert.True(refDone.WaitOne(5000));
+            player.PlaybackRate = 200;
+            Assert.True(ended.WaitOne(10000));
+            WaitFor(() => !player.IsPlaying);
+            player.Close();
+        }
+
+        [Fact]
         public void AFileNoDecoderOpensFailsTheOpen()
         {
             string text = Path.Combine(clip.Folder, "notes.txt");

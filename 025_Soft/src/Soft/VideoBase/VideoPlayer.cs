@@ -642,7 +642,7 @@ namespace Soft.VideoBase
 			}
 			set
 			{
-				if (_speed <= 0)
+				if (value <= 0)
 				{
 					throw new System.ArgumentException("倍率设置必须>0");
 				}
@@ -817,7 +817,8 @@ namespace Soft.VideoBase
 		/// </summary>
 		public void Close()
 		{
-			this.Stop();
+			if (this.IsPlaying)
+				this.Stop();
 			this.Decoder.Close();
 			this.Dispose();
 		}
@@ -1068,9 +1069,12 @@ namespace Soft.VideoBase
 				if (data != null)
 				{
 					//播放音频
-					for (int j = 0; j < data.Audios.Count; j++)
+					if (!(singleFrameRenderOnPause && this.status == VideoStatus.Pause))
 					{
-						this.AudioPlayer.Enqueue(data.Audios[j].Clone());
+						for (int j = 0; j < data.Audios.Count; j++)
+						{
+							this.AudioPlayer.Enqueue(data.Audios[j].Clone());
+						}
 					}
 
 					this.VideoTimestamp = data.TimeStamp;
