@@ -139,6 +139,23 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void VideoReaderStartsOverAfterTheLastFrame()
+        {
+            var reader = new VideoReader();
+            Assert.True(reader.Open(clip.ClipPath));
+            // Frames 0 to 149, then the file opens again and reading goes on from its first frame. (The pictures are
+            // not compared: the reader converts them with the native YuvUtil.dll, which Mono lacks here.)
+            for (int read = 0; read <= VideoClip.Frames; read++)
+            {
+                Bitmap frame = null;
+                WaitFor(() => (frame = reader.Read()) != null, 10000);
+                frame.Dispose();
+            }
+            Assert.Equal(1, reader.Position);
+            reader.Close();
+        }
+
+        [Fact]
         public void FirstFrameCapturerGivesAThumbnail()
         {
             using (Bitmap thumbnail = new FirstFrameCapturer().GetFirstFrame(clip.ClipPath))

@@ -115,6 +115,10 @@ namespace Soft.VideoBase
 
         public bool Open(string fileName)
         {
+            if (m_IsDecoding)
+            {
+                Close();
+            }
             m_IsDecoding = false;
             m_IsInitialized = false;
             // A new decoder is made on every Open, including the reopen done by Read after
@@ -140,6 +144,7 @@ namespace Soft.VideoBase
             if (m_Decoder != null)
             {
                 m_IsCompleted = true;
+                m_IsDecoding = false;
                 m_Decoder.Pause(block: false);
                 m_Decoder.Stop();
                 m_Decoder.Close();
@@ -157,6 +162,10 @@ namespace Soft.VideoBase
             {
                 // Once decoding has run to the end, the file is opened again so reading can
                 // continue.
+                lock (m_WaitEvent)
+                {
+                    m_Position = 0;
+                }
                 Open(m_FileName);
             }
             lock (m_WaitEvent)
