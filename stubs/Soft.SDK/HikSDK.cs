@@ -53,7 +53,7 @@ namespace Soft.SDK
 
         /// <summary>-1: header length unknown.</summary>
         public static int PlayM4_GetFileHeadLength() { return -1; }
-        public static bool PlayM4_GetKeyFramePos(int nPort, ushort nValue, ushort nType, ref PFRAME_POS pos) { return false; }
-        public static bool PlayM4_GetNextKeyFramePos(int nPort, ushort nValue, ushort nType, ref PFRAME_POS pos) { return false; }
+        public static bool PlayM4_GetKeyFramePos(int nPort, uint nValue, ushort nType, ref PFRAME_POS pos) { return false; }
+        public static bool PlayM4_GetNextKeyFramePos(int nPort, uint nValue, ushort nType, ref PFRAME_POS pos) { return false; }
     }
 }

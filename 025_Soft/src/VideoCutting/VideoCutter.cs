@@ -43,7 +43,7 @@ namespace VideoCutting
                 long startPos = (long)(fsR.Length * _startPercent);//找到开始关键帧的位置
                 long endPos = (long)(fsR.Length * _endPercent);
                 HikSDK.PFRAME_POS youPos = new HikSDK.PFRAME_POS();
-                bool bRet = HikSDK.PlayM4_GetKeyFramePos(_port, (ushort)_startFrame, (ushort)HikSDK.PAN_POS_SRART.BY_I_FRAME, ref youPos);
+                bool bRet = HikSDK.PlayM4_GetKeyFramePos(_port, (uint)_startFrame, (ushort)HikSDK.PAN_POS_SRART.BY_I_FRAME, ref youPos);
                 // Snapping the start to a key frame applies only when cutting past the beginning;
                 // a start of 0 keeps offset 0 below.
                 if (_startPercent > 0 && bRet == true)
@@ -51,7 +51,7 @@ namespace VideoCutting
                     startPos = youPos.nFilePos;
                 }
 
-                bRet = HikSDK.PlayM4_GetNextKeyFramePos(_port, (ushort)_endFrame, (ushort)HikSDK.PAN_POS_SRART.BY_I_FRAME, ref youPos);
+                bRet = HikSDK.PlayM4_GetNextKeyFramePos(_port, (uint)_endFrame, (ushort)HikSDK.PAN_POS_SRART.BY_I_FRAME, ref youPos);
                 if (_endPercent < 1 && bRet == true)
                 {
                     // The next key frame is used only if it lies at or beyond the percentage
