@@ -68,6 +68,7 @@ namespace BraviVel.Model.Common
      configFile.AppSettings.Settings[key].Value = value;
     }
     configFile.Save();
+    ConfigurationManager.RefreshSection("appSettings");
     return true;
    }
    catch
@@ -99,6 +100,7 @@ namespace BraviVel.Model.Common
     }
     // All keys are saved in one write, so a failure partway leaves the file unchanged.
     configFile.Save();
+    ConfigurationManager.RefreshSection("appSettings");
     return true;
    }
    catch

@@ -80,9 +80,8 @@ namespace BraviVel.Model.Common
                 {
                     UserConfig.AppSettings.Settings[key].Value = value;
                 }
-                // GetConfig reads the section ConfigurationManager already cached, so it may
-                // return old values until that section is refreshed.
                 UserConfig.Save();
+                ConfigurationManager.RefreshSection("appSettings");
                 return true;
             }
             catch
@@ -117,6 +116,7 @@ namespace BraviVel.Model.Common
                 // A single Save writes all keys; if any step throws first, nothing is written and
                 // false is returned.
                 UserConfig.Save();
+                ConfigurationManager.RefreshSection("appSettings");
                 return true;
             }
             catch
