@@ -16,9 +16,9 @@ namespace TalvaFen
             base.OnAttached();
 
             var controlEvent = AssociatedObject as FrameworkElement;
-            // The window is looked up once at attach time. If the element is not yet in a window,
-            // win stays null and dragging does nothing.
-            win = Window.GetWindow(controlEvent);
+            // The window is looked up at attach time, and again on mouse down if the element was
+            // not yet in a window.
+            win = controlEvent != null ? Window.GetWindow(controlEvent) : null;
 
             if (controlEvent != null)
             {
@@ -29,6 +29,8 @@ namespace TalvaFen
 
         void element_MouseDown(object sender, MouseButtonEventArgs e)
         {
+            if (win == null)
+                win = Window.GetWindow((DependencyObject)sender);
             if (e.LeftButton == MouseButtonState.Pressed && win != null)
             {
                 var windowHandle = new WindowInteropHelper(win);
