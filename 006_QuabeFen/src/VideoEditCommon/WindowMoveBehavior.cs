@@ -16,8 +16,8 @@ namespace VideoEditCommon
             FrameworkElement element = AssociatedObject as FrameworkElement;
             if (element != null)
             {
-                // The window is looked up once on attach. If the element is not yet in a window,
-                // _win stays null and dragging never works.
+                // The window is looked up on attach, and again on mouse down if the element was
+                // not yet in a window.
                 _win = Window.GetWindow(element);
                 element.MouseDown += new MouseButtonEventHandler(element_MouseDown);
             }
@@ -25,6 +25,8 @@ namespace VideoEditCommon
 
         private void element_MouseDown(object sender, MouseButtonEventArgs e)
         {
+            if (_win == null)
+                _win = Window.GetWindow((DependencyObject)sender);
             // DragMove throws unless the left button is down, hence the check.
             if (e.LeftButton == MouseButtonState.Pressed && _win != null)
             {
