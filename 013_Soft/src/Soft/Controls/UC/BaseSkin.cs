@@ -241,10 +241,13 @@ namespace Soft.Controls.UC
                 // FromLTRB below reads this rectangle's four values as left, top, right and
                 // bottom, giving a 20-pixel nine-slice margin on every side.
                 Rectangle rectangle = new Rectangle(20, 20, 20, 20);
-                Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.SmoothingMode = SmoothingMode.HighQuality;
-                graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
-                DrawExceedBackground(graphics, Resources.main_light_bg, ClientRectangle, Rectangle.FromLTRB(rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height), 1, 1);
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                using (Bitmap background = Resources.main_light_bg)
+                {
+                    graphics.SmoothingMode = SmoothingMode.HighQuality;
+                    graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
+                    DrawExceedBackground(graphics, background, ClientRectangle, Rectangle.FromLTRB(rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height), 1, 1);
+                }
                 // UpdateLayeredWindow with AlphaFormat 1 needs premultiplied 32-bit alpha pixels,
                 // so any bitmap without alpha is rejected before it is handed over.
                 if (!Image.IsCanonicalPixelFormat(bitmap.PixelFormat) || !Image.IsAlphaPixelFormat(bitmap.PixelFormat))
@@ -285,6 +288,7 @@ namespace Soft.Controls.UC
                 }
                 NativeMethods.ReleaseDC(IntPtr.Zero, screenDc);
                 NativeMethods.DeleteDC(memDc);
+                bitmap.Dispose();
             }
         }
 
