@@ -270,7 +270,7 @@ namespace ImageColorConversion
                     src_l--;
                 }
 
-                dest_u += remaining;
+                dest_u += stride - 6 * ((width + 1) / 2);
                 dest = dest_u;
                 dest_u = dest_u + stride;
 
@@ -355,7 +355,7 @@ namespace ImageColorConversion
                     src_l--;
                 }
 
-                dest_u += remaining;
+                dest_u += stride - 6 * ((width + 1) / 2);
                 dest = dest_u;
                 dest_u = dest_u + stride;
 
