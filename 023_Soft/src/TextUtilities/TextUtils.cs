@@ -59,8 +59,7 @@ namespace TextUtilities
 
 		/// <summary>
 		/// Returns 1 minus the edit distance divided by the longer length. For example, "kitten"
-		/// and "sitting" have distance 3, giving 1 - 3/7 ≈ 0.571. Two empty strings give 0/0, which
-		/// is NaN.
+		/// and "sitting" have distance 3, giving 1 - 3/7 ≈ 0.571. Two empty strings give 1.
 		/// </summary>
 		public static float GetSimilarity(string first, string second)
 		{
@@ -86,6 +85,10 @@ namespace TextUtilities
 					cost = ((first[k - 1] != second[l - 1]) ? 1 : 0);
 					distances[k, l] = Min3(distances[k - 1, l - 1] + cost, distances[k, l - 1] + 1, distances[k - 1, l] + 1);
 				}
+			}
+			if (firstLength == 0 && secondLength == 0)
+			{
+				return 1f;
 			}
 			return 1f - (float)distances[firstLength, secondLength] / (float)Math.Max(firstLength, secondLength);
 		}
