@@ -92,7 +92,8 @@ namespace JvsDecoders
 				int current = JVSV2SDK.JVSP_GetCurFrameNum(playerId);    // 获取当前帧号
 				// When the total is known, a poll counts as idle once the current frame passes the
 				// last 24 frames (about one second at 25 fps), but not while paused. With no
-				// total, a poll counts as idle when the frame number has not changed.
+				// total, a poll counts as idle when the frame number has not changed, again not while
+				// paused.
 				if (0 != totalFrames)
 				{
 					if ((((((current > (totalFrames - 24))) && (!paused)))))
@@ -109,7 +110,7 @@ namespace JvsDecoders
 							lastFrame = current;
 							idleCount = 0;                        // 无帧计数为0
 						}
-						else
+						else if (!paused)
 							++idleCount;                          // 这里表示已经1帧或几帧了，还和以前一样，即画面没有动
 					}
 				}
