@@ -161,17 +161,18 @@ namespace WeakCollections
         }
 
         /// <summary>
-        /// Determines whether the dictionary contains the key of the specified pair with a live value.
+        /// Determines whether the dictionary contains the specified pair with a live value.
         /// </summary>
-        /// <param name="item">The pair whose key to check.</param>
-        /// <returns>True if the key is present and its value is alive, False otherwise.</returns>
+        /// <param name="item">The pair to check.</param>
+        /// <returns>True if the key is present and its value is alive and equal to the pair's, False otherwise.</returns>
         public bool Contains(KeyValuePair<TKey, TValue> item)
         {
-            // Only the key and the liveness of its value are checked; item.Value is never
-            // compared.
             if (dictionary.ContainsKey(item.Key))
-                if (dictionary[item.Key].Target as TValue != null)
+            {
+                TValue target = dictionary[item.Key].Target as TValue;
+                if (target != null && EqualityComparer<TValue>.Default.Equals(target, item.Value))
                     return true;
+            }
 
             return false;
         }
