@@ -48,9 +48,9 @@ namespace Jvs801Cut
                 if (JVS801SDK.JVSP_GetKeyFramePos(this._port, ref this._endKeyPos, ref num5))
                 {
                     num2 = (long)this._endKeyPos;
-                    // Uses the start key frame's index, num4, not the end one, to match the new
-                    // start position.
-                    num3 = (long)(this._endFrame - num4);
+                    // Counts from the start key frame's index, num4, to the end key frame's, num5,
+                    // matching the byte range between the two key positions.
+                    num3 = (long)(num5 - num4);
                 }
 
                 int num6 = sizeof(JVS801SDK._JVS_HEADER);
