@@ -47,7 +47,7 @@ namespace VideoCutting
                     if (flag)
                     {
                         num2 = this._endKeyPos;
-                        num3 = this._endFrame - pnRelPos;
+                        num3 = nHeadPos - pnRelPos;
                     }
                     // The header size comes from the struct layout and must match what the player
                     // writes and reads.
