@@ -47,7 +47,7 @@ namespace Soft.SDK
 
         /// <summary>-1: header length unknown.</summary>
         public static int PLAY_GetFileHeadLength() { return -1; }
-        public static bool PLAY_GetKeyFramePos(int nPort, ushort nValue, int nType, ref PFRAME_POS pos) { return false; }
-        public static bool PLAY_GetNextKeyFramePos(int nPort, ushort nValue, int nType, ref PFRAME_POS pos) { return false; }
+        public static bool PLAY_GetKeyFramePos(int nPort, uint nValue, int nType, ref PFRAME_POS pos) { return false; }
+        public static bool PLAY_GetNextKeyFramePos(int nPort, uint nValue, int nType, ref PFRAME_POS pos) { return false; }
     }
 }

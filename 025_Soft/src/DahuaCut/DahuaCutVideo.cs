@@ -46,7 +46,7 @@ namespace DahuaCut
                 long num3 = (long)(fileStream.Length * this._endPercent);
                 Thread.Sleep(100);
                 DahuaSDK.PFRAME_POS data = default(DahuaSDK.PFRAME_POS);
-                bool flag = DahuaSDK.PLAY_GetKeyFramePos(this._port, (ushort)this._startFrame, 1, ref data);
+                bool flag = DahuaSDK.PLAY_GetKeyFramePos(this._port, (uint)this._startFrame, 1, ref data);
                 // Moves the start to the key frame at or before the start frame, so the cut begins
                 // on a decodable frame.
                 if (this._startPercent > 0f & flag)
@@ -55,7 +55,7 @@ namespace DahuaCut
                 }
 
                 Thread.Sleep(100);
-                flag = DahuaSDK.PLAY_GetNextKeyFramePos(this._port, (ushort)this._endFrame, 1, ref data);
+                flag = DahuaSDK.PLAY_GetNextKeyFramePos(this._port, (uint)this._endFrame, 1, ref data);
                 if (this._endPercent < 1f & flag)
                 {
                     // Moves the end only forward and only within the file, so the cut never
