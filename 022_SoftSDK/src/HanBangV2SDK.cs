@@ -28,7 +28,7 @@ namespace Soft.SDK
 
         public static readonly int OUT_FMT_AUDIO = 0X0602;
 
-        static HanBangPlayer.IndexCBFun _indexCbFun = null;
+        static IndexCBFun _indexCbFun = null;
         /// <summary>
         /// Auto-reset, so each Set releases one wait and the event resets itself for the next
         /// check; because it is shared, concurrent checks can wake each other.
@@ -106,9 +106,9 @@ namespace Soft.SDK
 
             // Index building is switched on before opening, since the frame count below depends on
             // the file being indexed.
-            HanBangPlayer.EnableIndexThread(true);
+            EnableIndexThread(true);
 
-            channelIndex = HanBangPlayer.OpenFileEx(fileName);
+            channelIndex = OpenFileEx(fileName);
 
             // The open call returns 0 on failure, so nothing needs closing on this path.
             if (channelIndex == 0)
@@ -118,18 +118,18 @@ namespace Soft.SDK
 
             // The delegate is kept in a static field so the garbage collector cannot collect it
             // while native code still holds the callback pointer.
-            _indexCbFun = new HanBangPlayer.IndexCBFun(IndexCallback);
-            HanBangPlayer.SetIndexInfoCallBack(channelIndex, _indexCbFun, 0);
+            _indexCbFun = new IndexCBFun(IndexCallback);
+            SetIndexInfoCallBack(channelIndex, _indexCbFun, 0);
 
             // Waits up to 5 seconds for the index callback; on timeout it carries on and reads
             // whatever frame count the library has so far.
             _indexEvent.WaitOne(5000, false);
 
-            int totalF = HanBangPlayer.GetFileTotalFrames(channelIndex);
+            int totalF = GetFileTotalFrames(channelIndex);
             // The channel is stopped and closed before the result is returned, so every successful
             // open is released.
-            HanBangPlayer.Stop(channelIndex);
-            HanBangPlayer.CloseFile(channelIndex);
+            Stop(channelIndex);
+            CloseFile(channelIndex);
 
             if (totalF <= 1)
             {
