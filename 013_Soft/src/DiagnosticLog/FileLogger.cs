@@ -141,16 +141,16 @@ namespace DiagnosticLog
 			StackFrame frame = stackTrace.GetFrame(1);
 			string methodName = frame.GetMethod().Name;
 			string className = frame.GetMethod().DeclaringType.Name;
-			FileLogger.EnsureLogFile();
 			object obj = FileLogger.syncRoot;
 			lock (obj)
 			{
+				FileLogger.EnsureLogFile();
 				if (FileLogger.logWriter != null)
 				{
 					FileLogger.logWriter.Write(StringTable.Strings.xYnkN0vvKj(25928) + DateTime.Now.ToString(StringTable.Strings.xYnkN0vvKj(25934)) + StringTable.Strings.xYnkN0vvKj(25940) + className + StringTable.Strings.xYnkN0vvKj(25950) + methodName + StringTable.Strings.xYnkN0vvKj(25960) + string.Format(format, args) + StringTable.Strings.xYnkN0vvKj(25968));
 				}
+				FileLogger.CloseLogFile();
 			}
-			FileLogger.CloseLogFile();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -160,10 +160,10 @@ namespace DiagnosticLog
 			StackFrame frame = stackTrace.GetFrame(1);
 			string methodName = frame.GetMethod().Name;
 			string className = frame.GetMethod().DeclaringType.Name;
-			FileLogger.EnsureLogFile();
 			object obj = FileLogger.syncRoot;
 			lock (obj)
 			{
+				FileLogger.EnsureLogFile();
 				try
 				{
 					if (FileLogger.logWriter != null)
@@ -174,17 +174,17 @@ namespace DiagnosticLog
 				catch
 				{
 				}
+				FileLogger.CloseLogFile();
 			}
-			FileLogger.CloseLogFile();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogTaggedFormatted(string className, string methodName, string format, params object[] args)
 		{
-			FileLogger.EnsureLogFile();
 			object obj = FileLogger.syncRoot;
 			lock (obj)
 			{
+				FileLogger.EnsureLogFile();
 				try
 				{
 					if (FileLogger.logWriter != null)
@@ -195,17 +195,17 @@ namespace DiagnosticLog
 				catch
 				{
 				}
+				FileLogger.CloseLogFile();
 			}
-			FileLogger.CloseLogFile();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogTaggedMessage(string className, string methodName, string message)
 		{
-			FileLogger.EnsureLogFile();
 			object obj = FileLogger.syncRoot;
 			lock (obj)
 			{
+				FileLogger.EnsureLogFile();
 				try
 				{
 					if (FileLogger.logWriter != null)
@@ -216,38 +216,38 @@ namespace DiagnosticLog
 				catch
 				{
 				}
+				FileLogger.CloseLogFile();
 			}
-			FileLogger.CloseLogFile();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogPartial(string text)
 		{
-			FileLogger.EnsureLogFile();
 			object obj = FileLogger.syncRoot;
 			lock (obj)
 			{
+				FileLogger.EnsureLogFile();
 				if (FileLogger.logWriter != null)
 				{
 					FileLogger.logWriter.Write(StringTable.Strings.xYnkN0vvKj(26120) + DateTime.Now.ToString(StringTable.Strings.xYnkN0vvKj(26126)) + StringTable.Strings.xYnkN0vvKj(26132) + text);
 				}
+				FileLogger.CloseLogFile();
 			}
-			FileLogger.CloseLogFile();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogAndPrepareFile(string message, string baseDirectory)
 		{
-			FileLogger.OpenLogFile(FileLogger.logFolderName, baseDirectory);
 			object obj = FileLogger.syncRoot;
 			lock (obj)
 			{
+				FileLogger.OpenLogFile(FileLogger.logFolderName, baseDirectory);
 				if (FileLogger.logWriter != null)
 				{
 					FileLogger.logWriter.Write(StringTable.Strings.xYnkN0vvKj(26140) + DateTime.Now.ToString(StringTable.Strings.xYnkN0vvKj(26146)) + StringTable.Strings.xYnkN0vvKj(26152) + message);
 				}
+				FileLogger.CloseLogFile();
 			}
-			FileLogger.CloseLogFile();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
