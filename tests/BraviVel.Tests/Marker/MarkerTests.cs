@@ -228,5 +228,30 @@ namespace BraviVel.Tests.Marker
             // The option lists come from NPWinFormControl's enums, which no file of the repo fills.
             Assert.Empty(back.CarInfoOperator.CarModelList);
         }
+
+        [Fact]
+        public void TheShoeColourIsKeptApartFromTheSkinColour()
+        {
+            var sample = new SampleInfoOperator();
+            sample.ManInfoOperator.SkinColorIndex = 2;
+            sample.ManInfoOperator.ShoesColorIndex = 5;
+
+            string picture = Path.Combine(_dir, "p.jpg");
+            Soft.Core.Serializer.PackFullPathFile(Path.ChangeExtension(picture, Consts.RESULT_EXTENSION), sample.SampleObject);
+            var back = new SampleInfoOperator(picture);
+            Assert.Equal(2, back.ManInfoOperator.SkinColorIndex);
+            Assert.Equal(5, back.ManInfoOperator.ShoesColorIndex);
+        }
+
+        [Fact]
+        public void APictureWhoseSampleFileIsUnreadableIsDescribedAfresh()
+        {
+            string picture = Picture("street.jpg", ImageFormat.Jpeg);
+            File.WriteAllText(Path.ChangeExtension(picture, Consts.RESULT_EXTENSION), "not a sample");
+
+            var shown = new PictureInfoEventArgs(picture);
+            shown.SampleInfoOperator.ManInfoOperator.HeightMax = 180;
+            Assert.Equal(180, shown.SampleInfoOperator.SampleObject.Manobj.HeightMax);
+        }
     }
 }

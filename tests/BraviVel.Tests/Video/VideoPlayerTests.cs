@@ -81,6 +81,23 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void ClosesAfterTheVideoEnded()
+        {
+            var player = new VideoPlayer(0);
+            var refDone = new ManualResetEvent(false);
+            var ended = new ManualResetEvent(false);
+            player.VideoRefDone += (s, e) => refDone.Set();
+            player.VideoEnded += (s, e) => ended.Set();
+            Assert.True(player.Open(clip.ClipPath));
+            player.Play();
+            Assert.True(refDone.WaitOne(5000));
+            player.PlaybackRate = 200;
+            Assert.True(ended.WaitOne(10000));
+            WaitFor(() => !player.IsPlaying);
+            player.Close();
+        }
+
+        [Fact]
         public void AFileNoDecoderOpensFailsTheOpen()
         {
             string text = Path.Combine(clip.Folder, "notes.txt");
@@ -106,6 +123,36 @@ namespace BraviVel.Tests.Video
             Assert.Equal(VideoClip.Frames, detail.TotalFrame);
             Assert.Equal(new Size(VideoClip.Width, VideoClip.Height), detail.ImageSize);
             Assert.Equal(0, clip.ClosestFrame(detail.FirstFrame, 0));
+        }
+
+        [Fact]
+        public void FileDetailCaptureReadsEachFileItIsAskedFor()
+        {
+            string small = Path.Combine(clip.Folder, "small.avi");
+            using (var ffmpeg = System.Diagnostics.Process.Start("ffmpeg", "-v error -f lavfi -i testsrc=size=96x64:rate=25:duration=1 -c:v mpeg4 \"" + small + "\""))
+                ffmpeg.WaitForExit();
+            var capture = new FileDetailCapture();
+            Assert.Equal(new Size(VideoClip.Width, VideoClip.Height), capture.GetFileDetailBlock(clip.ClipPath, true).ImageSize);
+            FileDetailCaptured detail = capture.GetFileDetailBlock(small, true);
+            Assert.Equal(new Size(96, 64), detail.ImageSize);
+            Assert.Equal(new Size(96, 64), detail.FirstFrame.Size);
+        }
+
+        [Fact]
+        public void VideoReaderStartsOverAfterTheLastFrame()
+        {
+            var reader = new VideoReader();
+            Assert.True(reader.Open(clip.ClipPath));
+            // Frames 0 to 149, then the file opens again and reading goes on from its first frame. (The pictures are
+            // not compared: the reader converts them with the native YuvUtil.dll, which Mono lacks here.)
+            for (int read = 0; read <= VideoClip.Frames; read++)
+            {
+                Bitmap frame = null;
+                WaitFor(() => (frame = reader.Read()) != null, 10000);
+                frame.Dispose();
+            }
+            Assert.Equal(1, reader.Position);
+            reader.Close();
         }
 
         [Fact]
