@@ -352,7 +352,7 @@ namespace TalvaFen
         /// that the release handler starts and is set back to 0 after a double click or when a
         /// timer ticks.
         /// </summary>
-        private int i = 0;
+        private int releaseCount = 0;
 
         /// <summary>
         /// 当鼠标左键拾起时要执行的事件函数
@@ -369,28 +369,28 @@ namespace TalvaFen
             if (this.isEnable)
             {
                 DispatcherTimer timer = new DispatcherTimer();
-                i++;
+                releaseCount++;
                 timer.Interval = new TimeSpan(0, 0, 0, 0, 300);
                 // A single release that is not followed by another within 300 ms lets this tick
-                // set i back to 0, so the next release counts as a new single click. Any earlier
+                // set releaseCount back to 0, so the next release counts as a new single click. Any earlier
                 // timer that ticks between two quick releases clears the count in the same way.
                 timer.Tick += (s, e1) =>
                 {
                     timer.IsEnabled = false;
-                    i = 0;
+                    releaseCount = 0;
                 };
                 timer.IsEnabled = true;
-                // Every release toggles the parity of the shared counter i: the first release
+                // Every release toggles the parity of the shared counter releaseCount: the first release
                 // makes it odd and raises Click, and a second release before any timer has ticked
                 // makes it even and raises DoubleClick. Each release starts its own timer, and
                 // only the timer that gets to tick first resets the count.
-                if (i % 2 == 0)//双击
+                if (releaseCount % 2 == 0)//双击
                 {
                     // The pair has been reported as a double click, so this timer is stopped and
                     // the count is reset. A third quick release is then taken as a new single
                     // click, not as part of the pair.
                     timer.IsEnabled = false;
-                    i = 0;
+                    releaseCount = 0;
                     if (DoubleClick != null)
                         DoubleClick(this, null);
                 }
