@@ -321,17 +321,17 @@ namespace VideoEditCommon
         }
 
         /// <summary>
-        /// cf is read when OK saves the font size, but nothing shown assigns it, so it stays 0
+        /// _osdFontSize is read when OK saves the font size, but nothing shown assigns it, so it stays 0
         /// unless set from outside.
         /// </summary>
-        private float cf;
+        private float _osdFontSize;
         /// <summary>
         /// OSD字体大小
         /// </summary>
         public float OsdFontSize
         {
-            get { return cf; }
-            set { cf = value; }
+            get { return _osdFontSize; }
+            set { _osdFontSize = value; }
         }
 
         /// <summary>
@@ -385,7 +385,7 @@ namespace VideoEditCommon
                 Local.OsdHeight = (int)(_osdTop * ImgSource.Height / _ImgControl.ActualHeight);
                 Local.OsdLeft = (int)(_osdLeft * ImgSource.Width / _ImgControl.ActualWidth);
             }
-            // This saves cf as set from outside; nothing in this class writes it.
+            // This saves _osdFontSize as set from outside; nothing in this class writes it.
             Local.OsdFontSize = OsdFontSize;
             if (_windoCtrl != null)
             {
