@@ -51,7 +51,7 @@ namespace FrameBuffering
         /// <summary>
         /// 回调处理事件
         /// </summary>
-        private EventHandler<ConsumerEventArgs<T>> handlerConsumedish = null;
+        private EventHandler<ConsumerEventArgs<T>> handlerConsumed = null;
 
         /// <summary>
         /// 回调处理事件
@@ -190,8 +190,8 @@ namespace FrameBuffering
 
         protected void OnConsumed(ConsumerEventArgs<T> eventArgs)
         {
-            if (handlerConsumedish != null)
-                handlerConsumedish(this, eventArgs);
+            if (handlerConsumed != null)
+                handlerConsumed(this, eventArgs);
         }
 
         protected void OnStopped()
@@ -210,7 +210,7 @@ namespace FrameBuffering
             // and exchanging it.
             add
             {
-                EventHandler<ConsumerEventArgs<T>> handler = handlerConsumedish;
+                EventHandler<ConsumerEventArgs<T>> handler = handlerConsumed;
                 EventHandler<ConsumerEventArgs<T>> assumed;
                 do
                 {
@@ -218,13 +218,13 @@ namespace FrameBuffering
                     EventHandler<ConsumerEventArgs<T>> newEvent =
                         (EventHandler<ConsumerEventArgs<T>>)Delegate.Combine(assumed,
                         value);
-                    handler = Interlocked.CompareExchange(ref handlerConsumedish,
+                    handler = Interlocked.CompareExchange(ref handlerConsumed,
                         newEvent, assumed);
                 } while (handler != assumed);
             }
             remove
             {
-                EventHandler<ConsumerEventArgs<T>> handler = handlerConsumedish;
+                EventHandler<ConsumerEventArgs<T>> handler = handlerConsumed;
                 EventHandler<ConsumerEventArgs<T>> assumed;
                 do
                 {
@@ -232,7 +232,7 @@ namespace FrameBuffering
                     EventHandler<ConsumerEventArgs<T>> oldEvent =
                         (EventHandler<ConsumerEventArgs<T>>)Delegate.Remove(assumed,
                         value);
-                    handler = Interlocked.CompareExchange(ref handlerConsumedish,
+                    handler = Interlocked.CompareExchange(ref handlerConsumed,
                         oldEvent, assumed);
                 } while (handler != assumed);
             }
