@@ -121,22 +121,22 @@ namespace VideoCombine
         /// 从二进制文件中读取合成的头文件
         /// </summary>
         /// <param name="head">文件头数据。</param>
-        /// <param name="hik">合成头相关信息。</param>
+        /// <param name="join">合成头相关信息。</param>
         /// <returns>读取头文件是否成功</returns>
-        public static unsafe bool GetVELVIRELJoinHead(byte[] head, ref VELVIRELJoin hik)
+        public static unsafe bool GetVELVIRELJoinHead(byte[] head, ref VELVIRELJoin join)
         {
             bool result = false;
             // The header struct is 40 bytes: four UInt32 fields (16), two UInt16 fields (4), four
             // reserved UInt32 fields (16) and HeadLenght (4). A shorter array returns false
-            // without touching hik, and a null array throws.
+            // without touching join, and a null array throws.
             if (head.Length >= 40)
             {
                 fixed (byte* p = head)
                 {
                     byte* prr = p;
 
-                    // hik must be non-null. A header with any other tag returns false and leaves
-                    // hik unchanged.
+                    // join must be non-null. A header with any other tag returns false and leaves
+                    // join unchanged.
                     VELVIRELJOINHEAD* joinHead = (VELVIRELJOINHEAD*)prr;
 
                     //判断头是否是合成的。
@@ -144,20 +144,20 @@ namespace VideoCombine
                     {
                         result = true;
 
-                        hik._joinVersion = 
+                        join._joinVersion = 
                             string.Format("{0}.{1}.{2}.{3}", prr[7], prr[6], prr[5], prr[4]);
 
                         // joinTime counts seconds from the Unix epoch, and the string uses the
                         // current culture's date format.
-                        hik._joinTime = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(joinHead->joinTime).ToString();
+                        join._joinTime = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(joinHead->joinTime).ToString();
 
                         // videoTime is unsigned, so values above Int32.MaxValue do not fit in the
                         // int property.
-                        hik._joinVideoTime = (Int32)joinHead->videoTime;
+                        join._joinVideoTime = (Int32)joinHead->videoTime;
 
-                        hik._joinVideoWidth = joinHead->width;
+                        join._joinVideoWidth = joinHead->width;
 
-                        hik._joinVideoHeight = joinHead->height;
+                        join._joinVideoHeight = joinHead->height;
                     }
                 }
             }
