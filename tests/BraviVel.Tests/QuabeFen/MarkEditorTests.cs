@@ -340,7 +340,7 @@ namespace BraviVel.Tests.QuabeFen
             using (var g = Graphics.FromImage(pic.BackgroundImage))
                 g.Clear(Color.FromArgb(128, 128, 128));
             var marks = NewMarks();
-            Draw(pic, FigureEnum.FILLEDRECTANGLE, new Rectangle(0, 0, 320, 240));
+            Draw(pic, FigureEnum.FILLEDRECTANGLE, new Rectangle(0, 0, Width, Height));
             string png = Path.Combine(folder, Guid.NewGuid() + ".png"), thumbnail = Path.Combine(folder, Guid.NewGuid() + ".png");
             pic.BackgroundImage.Save(png, ImageFormat.Png);
             using (var bmp = PicUtil.GetImage(png))

@@ -80,13 +80,13 @@ namespace BraviVel.Model.Common
             {
                 // Skin 5 caps at 1178x720 and other skins at 1080x660; a smaller screen keeps its
                 // own size, so 1366 wide with skin 5 gives 1178.
-                width = _width >= 1280 ? (int)1178 : _width;
-                height = _height >= 720 ? (int)720 : _height;
+                width = _width >= 1280 ? 1178 : _width;
+                height = _height >= 720 ? 720 : _height;
             }
             else
             {
-                width = _width >= 1080 ? (int)1080 : _width;
-                height = _height >= 660 ? (int)660 : _height;
+                width = _width >= 1080 ? 1080 : _width;
+                height = _height >= 660 ? 660 : _height;
             }
 
             if (IsHighResolution)
