@@ -70,7 +70,7 @@ namespace VideoCombine
             _thread.Start();
 
             //产生回调
-            _snapCallback = ca;
+            _snapCallback = SetSnaped;
 
             _frameCallback = FrameDataCall;
 
@@ -800,7 +800,7 @@ namespace VideoCombine
 
         #region 快照
 
-        private void ca()
+        private void SetSnaped()
         {
             _isSnaped = true;
         }
