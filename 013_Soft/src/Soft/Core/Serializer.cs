@@ -1,5 +1,5 @@
 using System;
-using Serialization2;
+using Serialization;
 
 namespace Soft.Core
 {

@@ -5,7 +5,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using Soft.Core;
 
 #pragma warning disable
-namespace Serialization2
+namespace Serialization
 {
     /// <summary>
     /// 序列化辅助类
