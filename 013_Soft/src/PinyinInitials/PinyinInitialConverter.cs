@@ -27,8 +27,7 @@ namespace PinyinInitials
         /// </summary>
         private static void EnsureInitialized()
         {
-            bool flag = PinyinInitialConverter.initialized;
-            if (!flag)
+            if (!PinyinInitialConverter.initialized)
             {
                 // The 26 entries line up one to one with initialLetters. Repeated boundary
                 // characters give equal codes and therefore empty ranges, so those letters are
@@ -69,16 +68,14 @@ namespace PinyinInitials
 
         private static char GetInitial(char chr)
         {
-            bool flag = chr >= 'a' && chr <= 'z';
-            if (flag)
+            if (chr >= 'a' && chr <= 'z')
             {
                 // Lowercase ASCII becomes uppercase, e.g. 'b' (98) gives 98 - 97 + 65 = 66, which
                 // is 'B'.
                 return (char)((int)chr - 97 + 65);
             }
-            bool flag2 = chr >= 'A' && chr <= 'Z';
             char result;
-            if (flag2)
+            if (chr >= 'A' && chr <= 'Z')
             {
                 result = chr;
             }
@@ -87,8 +84,7 @@ namespace PinyinInitials
                 int num = PinyinInitialConverter.GetCharCode(chr);
                 // Characters whose code falls outside the table range, including single-byte
                 // characters that return code 0, are returned unchanged.
-                bool flag3 = num < PinyinInitialConverter.firstCode || num > PinyinInitialConverter.lastCode;
-                if (flag3)
+                if (num < PinyinInitialConverter.firstCode || num > PinyinInitialConverter.lastCode)
                 {
                     result = chr;
                 }
@@ -103,8 +99,7 @@ namespace PinyinInitials
                     }
                     // lastCode equals the exclusive sentinel, so no range matches it; it is forced
                     // to the final letter instead.
-                    bool flag4 = num == PinyinInitialConverter.lastCode;
-                    if (flag4)
+                    if (num == PinyinInitialConverter.lastCode)
                     {
                         num2 = 25;
                     }
@@ -129,8 +124,7 @@ namespace PinyinInitials
             try
             {
                 byte[] bytes = Encoding.GetEncoding(936).GetBytes(text);
-                bool flag = bytes.Length < 2;
-                if (flag)
+                if (bytes.Length < 2)
                 {
                     result = 0;
                     return result;
@@ -160,8 +154,7 @@ namespace PinyinInitials
             {
                 int num3 = Convert.ToInt32(c);
                 // Checks the CJK Unified Ideographs block, U+4E00 to U+9FFF.
-                bool flag = num3 >= num && num3 <= num2;
-                if (flag)
+                if (num3 >= num && num3 <= num2)
                 {
                     result = true;
                     return result;

@@ -25,8 +25,7 @@ namespace GvDecoding
             {
                 for (int i = 0; i < 128; i++)
                 {
-                    bool flag = GvVideoDecoder.s_instances[i] == null;
-                    if (flag)
+                    if (GvVideoDecoder.s_instances[i] == null)
                     {
                         GvVideoDecoder.s_instances[i] = instance;
                         return i;
@@ -40,8 +39,7 @@ namespace GvDecoding
             lock (GvVideoDecoder.s_instancesLock)
             {
                 // Indexes outside the table are ignored.
-                bool flag2 = index >= 0 && index < GvVideoDecoder.s_instances.Length;
-                if (flag2)
+                if (index >= 0 && index < GvVideoDecoder.s_instances.Length)
                 {
                     GvVideoDecoder.s_instances[index] = null;
                 }
@@ -49,8 +47,7 @@ namespace GvDecoding
         }
         protected override void Dispose(bool disposing)
         {
-            bool flag = this._port >= 0;
-            if (flag)
+            if (this._port >= 0)
             {
                 // _port is used as the slot index when the instance is released.
                 GvVideoDecoder.ReleaseInstance(this._port);
@@ -59,9 +56,8 @@ namespace GvDecoding
         }
         public override bool Open(string file)
         {
-            bool flag = GV4SDK.GVPlay_OpenFile(this._port, file);
             bool result;
-            if (flag)
+            if (GV4SDK.GVPlay_OpenFile(this._port, file))
             {
                 // The reference callback is registered only after the file opened successfully.
                 GV4SDK.GVPlay_SetFileRefCallBack(this._port, this._fileRefCallBack, 0);
@@ -109,9 +105,8 @@ namespace GvDecoding
             int fileTime = this.GetFileTime();
             // If the length or frame count is zero, the rate falls back to 24 fps. Otherwise the
             // rate is frames per second, so 750 frames over 30 s gives 25.
-            bool flag = fileTime == 0 || frameCount == 0;
             float result;
-            if (flag)
+            if (fileTime == 0 || frameCount == 0)
             {
                 result = 24f;
             }
@@ -129,9 +124,8 @@ namespace GvDecoding
         }
         public override int SetPosition(int pos)
         {
-            bool flag = base.GetPosition() != pos;
             int result;
-            if (flag)
+            if (base.GetPosition() != pos)
             {
                 GV4SDK.GVPlay_SetCurrentFrameNum(this._port, pos);
                 base.SetPosition(pos);
@@ -149,8 +143,7 @@ namespace GvDecoding
             GV4SDK.FRAME_INFO* ptr = (GV4SDK.FRAME_INFO*)(void*)pFrameInfo;
             // Only types 1, 3 and 7 are passed on, as UYVY, YV12 and RGB32. All other frame types
             // are dropped.
-            bool flag = ptr->nType != 1 && ptr->nType != 3 && ptr->nType != 7;
-            if (!flag)
+            if (!(ptr->nType != 1 && ptr->nType != 3 && ptr->nType != 7))
             {
                 int nWidth = ptr->nWidth;
                 int nHeight = ptr->nHeight;
@@ -193,9 +186,8 @@ namespace GvDecoding
             {
                 // The match is a case-sensitive substring test anywhere in the path. A null file
                 // name throws.
-                bool flag = file.Contains("ash.ihv");
                 bool result;
-                if (flag)
+                if (file.Contains("ash.ihv"))
                 {
                     result = true;
                 }
