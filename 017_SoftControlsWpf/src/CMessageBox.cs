@@ -23,7 +23,6 @@ namespace Soft.Controls.Wpf
         private static string strMessageBoxBtnNoText;
         private static string strMessageBoxchkNVHintText;
         private static List<string> lstImageSource;
-        private static DispatcherTimer timer;
 
         #endregion
 
@@ -258,7 +257,7 @@ namespace Soft.Controls.Wpf
             }
 
             //启动计时器
-            timer = new DispatcherTimer();
+            DispatcherTimer timer = new DispatcherTimer();
             timer.Interval = new TimeSpan(0, 0, 0, 1);
             timer.Tick += new EventHandler(timer_Tick);
             // The timer starts before the window is shown. Since it runs on the dispatcher, the

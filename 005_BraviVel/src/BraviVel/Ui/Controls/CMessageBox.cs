@@ -22,12 +22,6 @@ namespace BraviVel.Ui.Controls
                 "Images/xiaoe.png"
             };
 
-        /// <summary>
-        /// The most recently started countdown timer; each dialog also keeps its own timer in its
-        /// Tag.
-        /// </summary>
-        private static System.Windows.Threading.DispatcherTimer timer;
-
         #endregion
         #region 公共方法
         /// <summary>
@@ -123,7 +117,7 @@ namespace BraviVel.Ui.Controls
 
             // The timer starts before the dialog is shown, so the first tick happens about one
             // second after this call, whether or not the window has appeared yet.
-            timer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Background, System.Windows.Application.Current.Dispatcher);
+            var timer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Background, System.Windows.Application.Current.Dispatcher);
             timer.Interval = new TimeSpan(0, 0, 0, 1);
             timer.Tick += timer_Tick;
             timer.Start();
