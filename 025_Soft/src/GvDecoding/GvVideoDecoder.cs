@@ -143,7 +143,7 @@ namespace GvDecoding
             GV4SDK.FRAME_INFO* ptr = (GV4SDK.FRAME_INFO*)(void*)pFrameInfo;
             // Only types 1, 3 and 7 are passed on, as UYVY, YV12 and RGB32. All other frame types
             // are dropped.
-            if (!(ptr->nType != 1 && ptr->nType != 3 && ptr->nType != 7))
+            if (ptr->nType == 1 || ptr->nType == 3 || ptr->nType == 7)
             {
                 int nWidth = ptr->nWidth;
                 int nHeight = ptr->nHeight;
