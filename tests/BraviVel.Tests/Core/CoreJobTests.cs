@@ -73,12 +73,7 @@ namespace BraviVel.Tests.Core
             string marker = "probe " + Guid.NewGuid();
             LogPrinter.Write(marker);
             LogPrinter.Write("formatted {0}-{1}", marker, 7);
-            // The log folder is log.txt beside the program, or in the temp folder when the program
-            // runs from another directory than its assembly (as under the test runner).
-            string[] lines = new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetTempPath() }
-                .Select(root => Path.Combine(root, "log.txt")).Where(Directory.Exists)
-                .SelectMany(dir => Directory.GetFiles(dir, "*.txt")).SelectMany(File.ReadAllLines)
-                .Where(l => l.Contains(marker)).ToArray();
+            string[] lines = LoggedLines(marker);
             Assert.Contains(lines, l => l.Contains("[CoreJobTests]") && l.EndsWith(marker));
             Assert.Contains(lines, l => l.EndsWith("formatted " + marker + "-7"));
         }
@@ -94,11 +89,17 @@ namespace BraviVel.Tests.Core
             })).ToList();
             threads.ForEach(t => t.Start());
             threads.ForEach(t => t.Join());
-            int logged = new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetTempPath() }
+            Assert.Equal(800, LoggedLines(marker).Length);
+        }
+
+        /// <summary>The logged lines holding the marker. The log folder is log.txt beside the program, or in the temp folder
+        /// when the program runs from another directory than its assembly (as under the test runner).</summary>
+        private static string[] LoggedLines(string marker)
+        {
+            return new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetTempPath() }
                 .Select(root => Path.Combine(root, "log.txt")).Where(Directory.Exists)
                 .SelectMany(dir => Directory.GetFiles(dir, "*.txt")).SelectMany(File.ReadAllLines)
-                .Count(l => l.Contains(marker));
-            Assert.Equal(800, logged);
+                .Where(l => l.Contains(marker)).ToArray();
         }
     }
 }

@@ -24,7 +24,7 @@ namespace BraviVel.Tests.Video
             Run("ffmpeg", "-v error -f lavfi -i testsrc=size=160x120:rate=25:duration=6 -c:v mpeg4 -q:v 2 -g 25 \"" + ClipPath + "\"");
         }
 
-        private static byte[] Run(string program, string arguments)
+        internal static byte[] Run(string program, string arguments)
         {
             var start = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
             using (var process = Process.Start(start))

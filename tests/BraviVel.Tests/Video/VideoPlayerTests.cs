@@ -129,8 +129,7 @@ namespace BraviVel.Tests.Video
         public void FileDetailCaptureReadsEachFileItIsAskedFor()
         {
             string small = Path.Combine(clip.Folder, "small.avi");
-            using (var ffmpeg = System.Diagnostics.Process.Start("ffmpeg", "-v error -f lavfi -i testsrc=size=96x64:rate=25:duration=1 -c:v mpeg4 \"" + small + "\""))
-                ffmpeg.WaitForExit();
+            VideoClip.Run("ffmpeg", "-v error -f lavfi -i testsrc=size=96x64:rate=25:duration=1 -c:v mpeg4 \"" + small + "\"");
             var capture = new FileDetailCapture();
             Assert.Equal(new Size(VideoClip.Width, VideoClip.Height), capture.GetFileDetailBlock(clip.ClipPath, true).ImageSize);
             FileDetailCaptured detail = capture.GetFileDetailBlock(small, true);
