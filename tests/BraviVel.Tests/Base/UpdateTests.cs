@@ -78,12 +78,20 @@ namespace BraviVel.Tests
             using (var gcc = Process.Start(new ProcessStartInfo("gcc", "-o restartme.exe r.c") { WorkingDirectory = _app, UseShellExecute = false }))
                 gcc.WaitForExit();
             var running = Enumerable.Range(0, 20).Select(i => Process.Start(new ProcessStartInfo(Path.Combine(_app, "restartme.exe")) { WorkingDirectory = _app, UseShellExecute = false })).ToList();
-            Thread.Sleep(500);
+            // the updater finds by name only the instances that have already started (written their line)
+            WaitForStarts(20);
             Run("restartme", "Upd", "Bak");
-            Thread.Sleep(1000);
             Assert.Equal("new", Read("a.txt"));
-            Assert.True(running.All(p => p.HasExited));
-            Assert.Equal(21, File.ReadAllLines(Path.Combine(_app, "starts.log")).Length);
+            Assert.True(running.All(p => p.WaitForExit(10000)));
+            Assert.Equal(21, WaitForStarts(21));
+        }
+
+        private int WaitForStarts(int count)
+        {
+            var log = Path.Combine(_app, "starts.log");
+            for (var waited = 0; waited < 30000 && (!File.Exists(log) || File.ReadAllLines(log).Length < count); waited += 100)
+                Thread.Sleep(100);
+            return File.ReadAllLines(log).Length;
         }
     }
 }
