@@ -90,14 +90,7 @@ namespace Soft.Utils
                 // cleanup are ignored.
                 if (copyProgressResult == FileUtil.CopyProgressResult.Cancel)
                 {
-                    try
-                    {
-                        tofs.Close();
-                        File.Delete(toPath);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    DeleteUnfinishedCopy(tofs, toPath);
                     return false;
                 }
                 if (copyProgressEvent != null)
@@ -111,14 +104,7 @@ namespace Soft.Utils
             {
                 if (tofs != null)
                 {
-                    try
-                    {
-                        tofs.Close();
-                        File.Delete(toPath);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    DeleteUnfinishedCopy(tofs, toPath);
                 }
                 return false;
             }
@@ -141,6 +127,20 @@ namespace Soft.Utils
                 GC.Collect();
             }
             return true;
+        }
+        /// <summary>
+        /// Closes the unfinished target and deletes it; failures during this cleanup are ignored.
+        /// </summary>
+        private static void DeleteUnfinishedCopy(System.IO.FileStream tofs, string toPath)
+        {
+            try
+            {
+                tofs.Close();
+                File.Delete(toPath);
+            }
+            catch (Exception)
+            {
+            }
         }
         /// <summary>
         /// Same copy rules as the overload above. userObj is passed unchanged to every progress
@@ -189,14 +189,7 @@ namespace Soft.Utils
                 } while (true);
                 if (copyProgressResult == FileUtil.CopyProgressResult.Cancel)
                 {
-                    try
-                    {
-                        tofs.Close();
-                        File.Delete(toPath);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    DeleteUnfinishedCopy(tofs, toPath);
                     return false;
                 }
                 if (copyProgressEvent != null)
@@ -208,14 +201,7 @@ namespace Soft.Utils
             {
                 if (tofs != null)
                 {
-                    try
-                    {
-                        tofs.Close();
-                        File.Delete(toPath);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    DeleteUnfinishedCopy(tofs, toPath);
                 }
                 return false;
             }
