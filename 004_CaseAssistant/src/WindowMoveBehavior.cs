@@ -22,9 +22,9 @@ namespace CaseAssistant
 
         private void element_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // DragMove is only valid while the left button is down, hence the button check.
-            if (win == null && sender is DependencyObject)
+            if (win == null)
                 win = Window.GetWindow((DependencyObject)sender);
+            // DragMove is only valid while the left button is down, hence the button check.
             if (e.LeftButton == MouseButtonState.Pressed && win != null)
                 win.DragMove();
         }
