@@ -92,6 +92,13 @@ namespace BraviVel.Tests.Core
             Assert.Equal(800, LoggedLines(marker).Length);
         }
 
+        [Fact]
+        public void CpuInfoIsAsLargeAsTheSystemInfoGetSystemInfoWrites()
+        {
+            // SYSTEM_INFO: 36 bytes in a 32-bit process, 48 in a 64-bit one.
+            Assert.Equal(IntPtr.Size == 8 ? 48 : 36, System.Runtime.InteropServices.Marshal.SizeOf(typeof(CPUInfo)));
+        }
+
         /// <summary>The logged lines holding the marker. The log folder is log.txt beside the program, or in the temp folder
         /// when the program runs from another directory than its assembly (as under the test runner).</summary>
         private static string[] LoggedLines(string marker)

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace Soft.Core
@@ -19,17 +20,17 @@ namespace Soft.Core
 		/// <summary>
 		/// 指向应用程序和DLL可访问的最低内存地址的指针
 		/// </summary>
-		public uint lpMinimumApplicationAddress;
+		public IntPtr lpMinimumApplicationAddress;
 		/// <summary>
 		/// 指向应用程序和DLL可访问的最高内存地址的指针
 		/// </summary>
-		public uint lpMaximumApplicationAddress;
+		public IntPtr lpMaximumApplicationAddress;
 		/// <summary>
 		/// 一个在系统上配置的处理器掩码。
-		///32位值对应处理器的数目。
+		///指针大小（64位进程中为64位），每位对应一个处理器。
 		///Bit0对应0号处理器，Bit31对应第32个处理器。
 		/// </summary>
-		public uint dwActiveProcessorMask;
+		public UIntPtr dwActiveProcessorMask;
 		/// <summary>
 		/// 当前活动的处理器的数目
 		/// </summary>
@@ -45,10 +46,10 @@ namespace Soft.Core
 		/// <summary>
 		/// 实际处理器类型
 		/// </summary>
-		public uint dwProcessorLevel;
+		public ushort dwProcessorLevel;
 		/// <summary>
 		/// 处理器开始执行指令的微体系结构指示符
 		/// </summary>
-		public uint dwProcessorRevision; 
+		public ushort dwProcessorRevision; 
 	}
 } 
