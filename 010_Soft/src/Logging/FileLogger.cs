@@ -164,13 +164,13 @@ namespace Logging
             StackFrame o = h.GetFrame(1);
             string v = o.GetMethod().Name;
             string e2 = o.GetMethod().DeclaringType.Name;
-            bool ss = EnsureLogOpen();
             lock (syncRoot)
             {
+                bool ss = EnsureLogOpen();
                 if (logWriter != null)
                     logWriter.Write("【" + DateTime.Now.ToString("HH:mm:ss") + "】" + e2 + "." + v + ":" + string.Format(e, args) + "\r\n");
+                Close();
             }
-            Close();
         }
         public static void LogWithCaller(string e)
         {
@@ -178,56 +178,56 @@ namespace Logging
             StackFrame o = h.GetFrame(1);
             string v = o.GetMethod().Name;
             string e2 = o.GetMethod().DeclaringType.Name;
-            bool ss = EnsureLogOpen();
             lock (syncRoot)
             {
+                bool ss = EnsureLogOpen();
                 if (logWriter != null)
                     logWriter.Write("【" + DateTime.Now.ToString("HH:mm:ss") + "】" + e2 + "." + v + ":" + e + "\r\n");
+                Close();
             }
-            Close();
         }
         public static void LogCategory(string e, string h, string o, params object[] args)
         {
-            bool ss = EnsureLogOpen();
             lock (syncRoot)
             {
+                bool ss = EnsureLogOpen();
                 if (logWriter != null)
                     logWriter.Write("【" + DateTime.Now.ToString("HH:mm:ss") + "】" + e + "." + h + ":" + string.Format(o, args) + "\r\n");
+                Close();
             }
-            Close();
         }
         public static void LogDetailed(string e, string h, string o)
         {
-            bool ss = EnsureLogOpen();
             lock (syncRoot)
             {
+                bool ss = EnsureLogOpen();
                 if (logWriter != null)
                     logWriter.Write("【" + DateTime.Now.ToString("HH:mm:ss") + "】" + e + "." + h + ":" + o + "\r\n");
+                Close();
             }
-            Close();
         }
         public static void LogMessage(string e)
         {
-            bool h = EnsureLogOpen();
             lock (syncRoot)
             {
+                bool h = EnsureLogOpen();
                 if (logWriter != null)
                     logWriter.Write("【" + DateTime.Now.ToString("HH:mm:ss") + "】" + e);
+                Close();
             }
-            Close();
         }
         /// <summary>
         /// h is the root folder. The entry goes under h\&lt;current logName&gt;.
         /// </summary>
         public static void LogInDirectory(string e, string h)
         {
-            OpenLog(logName, h);
             lock (syncRoot)
             {
+                OpenLog(logName, h);
                 if (logWriter != null)
                     logWriter.Write("【" + DateTime.Now.ToString("HH:mm:ss") + "】" + e);
+                Close();
             }
-            Close();
         }
         public static bool OpenLog(string e, string h)
         {
