@@ -6,6 +6,7 @@ namespace StructuredDataLib
     /// 车辆属性结构体: the car fields that CarInfoOperator edits. The Index fields are positions in the
     /// DictionaryFactory lists of the same theme.
     /// </summary>
+    [Serializable]
     public class CarData : DataBase
     {
         /// <summary>

@@ -5,6 +5,7 @@ namespace StructuredDataLib
     /// <summary>
     /// 人员属性结构体
     /// </summary>
+    [Serializable]
     public class ManData : DataBase
     {
         /// <summary>

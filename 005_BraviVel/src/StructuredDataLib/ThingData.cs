@@ -3,6 +3,7 @@ namespace StructuredDataLib
     /// <summary>
     /// 物品属性结构体
     /// </summary>
+    [System.Serializable]
     public class ThingData : DataBase
     {
         /// <summary>

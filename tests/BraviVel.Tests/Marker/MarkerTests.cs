@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Windows.Forms;
 using BraviVel.Model.Common;
@@ -241,6 +242,19 @@ namespace BraviVel.Tests.Marker
             var back = new SampleInfoOperator(picture);
             Assert.Equal(2, back.ManInfoOperator.SkinColorIndex);
             Assert.Equal(5, back.ManInfoOperator.ShoesColorIndex);
+        }
+
+        [Fact]
+        public void ASampleGoesThroughTheRuntimeSerializerWithItsPersonThingAndCar()
+        {
+            var sample = new SampleObject("p.jpg");
+            sample.Manobj.HeightMax = 180;
+            using (var stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, sample);
+                stream.Position = 0;
+                Assert.Equal(180, ((SampleObject)new BinaryFormatter().Deserialize(stream)).Manobj.HeightMax);
+            }
         }
 
         [Fact]
