@@ -134,7 +134,7 @@ namespace BraviVel.ViewModel
                         }
                         else
                         {
-                            string msg = Resources.GetString("TEXT_UPDATA_EXE");//"已下载最新版本的文件，需要关闭BraviVel4星眸并运行更新程序，是否现在关闭BraviVel4星眸并运行?";
+                            string msg = Resources.GetString("TEXT_UPDATA_ASK");//"已下载最新版本的文件，需要关闭BraviVel4星眸并运行更新程序，是否现在关闭BraviVel4星眸并运行?";
                             var result1 = CMessageBox.Show(msg, CMessageBoxButton.YesNo);
                             if (result1 == CMessageBoxResult.Yes)
                             {
