@@ -1486,7 +1486,7 @@ namespace Soft.SDK
     /// <remarks>调用该函数后，需要调用PFS_FreeBufferData()释放 PFS_FileData* 的数据内存</remarks>
     /// <see cref="PFSEnumErrors"/>
     [DllImport(PowerFS_SDKDllPath, SetLastError = false, CharSet = CharSet.Ansi, ExactSpelling = false, CallingConvention = CallingConvention.Cdecl)]
-    public static extern int PFS_GetNextFiles(int bucketHD, int needCount, out PFS_FileData[] fileData, out int reCount);
+    public static extern int PFS_GetNextFiles(int bucketHD, int needCount, out IntPtr fileData, out int reCount);
 
 
     /// <summary>
@@ -1497,7 +1497,7 @@ namespace Soft.SDK
     /// <returns>详细的服务端调用返回码</returns>
     /// <see cref="PFSEnumErrors"/>
     [DllImport(PowerFS_SDKDllPath, SetLastError = false, CharSet = CharSet.Ansi, ExactSpelling = false, CallingConvention = CallingConvention.Cdecl)]
-    public static extern int PFS_FreeBucketBuf(PFS_FileData[] fileData, int count);
+    public static extern int PFS_FreeBucketBuf(IntPtr fileData, int count);
 
     #endregion
 
