@@ -16,9 +16,6 @@ namespace DahuaCut
         public override void Start()
         {
             DahuaSDK.GetFreePort(ref this._port);
-            // Offsets the free port by 16 before use; the same adjusted value is closed and
-            // released at the end.
-            this._port += 16;
             DahuaSDK.OpenFile(this._port, this._fileName);
             // Gives the SDK time to index the file before key frames are queried.
             Thread.Sleep(500);
