@@ -259,7 +259,7 @@ namespace Soft.SDK
         /// <param name="nReserved">保留参数</param>
         /// <returns>若返回0，表示设置成功；其他值为失败。</returns>
         [DllImport(DllName)]
-        public static extern bool GVPlay_SetTimerType(int nChannel, int nTimerType, int nReserved);
+        public static extern int GVPlay_SetTimerType(int nChannel, int nTimerType, int nReserved);
 
         /// <summary>
         /// 得到当前定时器类型
