@@ -193,7 +193,7 @@ namespace Soft.Video.Windows
                         case VideoBase.ChromaType._NV12:
                             break;
                         case VideoBase.ChromaType._RGB32:
-                            Win32API.CopyMemory(location.Scan0, e.Data.Buffer, (uint)e.Data.Size);
+                            Utils.YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, (IntPtr)location.Scan0, bitmap.Width, bitmap.Height);
                             break;
                         case VideoBase.ChromaType.YV12:
                             break;
