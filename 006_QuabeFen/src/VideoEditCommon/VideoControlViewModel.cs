@@ -565,7 +565,7 @@ namespace VideoEditCommon
                         // its height.
                         Win32API.CopyMemory(srcBiData.Scan0, e.Data.Buffer, (uint)e.Data.Size);
                         break;
-                    case ChromaType.BGR15:
+                    case ChromaType.RGB32:
                         YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, srcBiData.Scan0, bitmap.Width, bitmap.Height);
                         break;
                     case ChromaType.I420:
