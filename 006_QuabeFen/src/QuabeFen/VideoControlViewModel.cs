@@ -435,7 +435,7 @@ namespace QuabeFen
                         }
                     case ChromaType.I420:
                         {
-                            Soft.Utils.YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, bmpData.Scan0, bmp.Width, bmp.Height);
+                            Soft.Utils.YuvUtil_V2.Yv12UVToRgb24Downward(e.Data.Buffer, bmpData.Scan0, bmp.Width, bmp.Height);
                             break;
                         }
                     case ChromaType.YV12:
