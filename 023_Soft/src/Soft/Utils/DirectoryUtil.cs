@@ -154,8 +154,8 @@ namespace Soft.Utils
             try
             {
 
-                // The folder is created first so that CreateShare finds it and adds the Everyone
-                // rule before sharing.
+                // The folder is created first so that CreateShare finds it and adds the current
+                // user's rule before sharing.
                 if (!Directory.Exists(localFullDirPath))
                 {
                     Directory.CreateDirectory(localFullDirPath);
@@ -333,9 +333,10 @@ namespace Soft.Utils
                 var fSecurity = dirInfo.GetAccessControl(AccessControlSections.All);
                 InheritanceFlags inherits = InheritanceFlags.ObjectInherit
                 | InheritanceFlags.ContainerInherit;
-                // Adds an Allow FullControl rule for everyone that is inherited by files and
-                // subfolders. The whole descriptor is then written back to the folder.
-                AccessRule accrule = new FileSystemAccessRule("everyone", FileSystemRights.FullControl, inherits, PropagationFlags.None, AccessControlType.Allow);
+                // Adds an Allow FullControl rule for the current user, whom ShareDirectory grants the
+                // share, that is inherited by files and subfolders. The whole descriptor is then
+                // written back to the folder.
+                AccessRule accrule = new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, inherits, PropagationFlags.None, AccessControlType.Allow);
 
                 //添加
                 fSecurity.ModifyAccessRule(AccessControlModification.Add, accrule, out isModified);
