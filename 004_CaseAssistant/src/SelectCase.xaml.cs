@@ -90,12 +90,14 @@ namespace CaseAssistant
 
             try
             {
-                // If the thumbnail move throws, the image has already been moved.
+                // If the thumbnail move throws, the image has already been moved; the catch moves it back.
                 File.Move(FileName, picDest);
                 File.Move(thumSrc, thumPath);
             }
             catch (System.Exception ex)
             {
+                if (!File.Exists(FileName) && File.Exists(picDest))
+                    File.Move(picDest, FileName);
                 CMessageBox.Show(ex.Message, NpLanguage.GetText("Mainwin_Warning"), CMessageBoxButton.OK, CMessageBoxImage.Error);
                 return;
             }
