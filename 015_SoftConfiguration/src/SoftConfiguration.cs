@@ -471,9 +471,13 @@ namespace Soft.Configuration
         #endregion
 
         #region 算法授权ip和端口
-        public static void SetAlgAuthorIp(string value)
+        /// <summary>
+        /// An int is written to the same key that GetAlgAuthorIp reads as a string, so a value
+        /// written here comes back as its decimal text.
+        /// </summary>
+        public static void SetAlgAuthorIp(int value)
         {
-            IniFile.WriteString(ConfigSectionName.Global.ToString(), "IP", value);
+            IniFile.WriteInteger(ConfigSectionName.Global.ToString(), "IP", value);
         }
 
         public static string GetAlgAuthorIp()
