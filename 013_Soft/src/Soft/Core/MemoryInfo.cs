@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace Soft.Core
@@ -19,27 +20,27 @@ namespace Soft.Core
 		/// <summary>
 		/// 总的物理内存大小
 		/// </summary>
-		public uint dwTotalPhys;
+		public UIntPtr dwTotalPhys;
 		/// <summary>
 		/// 现可使用的物理内存大小
 		/// </summary>
-		public uint dwAvailPhys;
+		public UIntPtr dwAvailPhys;
 		/// <summary>
 		/// 可提交的内存总数
 		/// </summary>
-		public uint dwTotalPageFile;
+		public UIntPtr dwTotalPageFile;
 		/// <summary>
 		/// 预留最大内存总数
 		/// </summary>
-		public uint dwAvailPageFile;
+		public UIntPtr dwAvailPageFile;
 		/// <summary>
 		/// 进程可以使用的虚拟内存总数
 		/// </summary>
-		public uint dwTotalVirtual;
+		public UIntPtr dwTotalVirtual;
 		/// <summary>
 		/// 尚未使用的虚拟内存总数
 		/// </summary>
-		public uint dwAvailVirtual;
+		public UIntPtr dwAvailVirtual;
 	}
 
 	/// <summary>

@@ -225,9 +225,8 @@ namespace BraviVel.Model.Common
         public static extern int RemoveFontResource(string lpFileName);
 
         /// <summary>
-        /// The DLL name contains a trailing space. The uint fields cap sizes at 4 GB, so totals on
-        /// larger machines are clamped by the native call; dwLength should be set to the struct
-        /// size before calling.
+        /// The DLL name contains a trailing space. dwLength should be set to the struct size before
+        /// calling.
         /// </summary>
         [System.Runtime.InteropServices.DllImport("kernel32.dll ")]
         public static extern void GlobalMemoryStatus(ref MEMORYSTATUS lpBuffer);  
@@ -236,12 +235,12 @@ namespace BraviVel.Model.Common
         {
             public uint dwLength;
             public uint dwMemoryLoad;
-            public uint dwTotalPhys;
-            public uint dwAvailPhys;
-            public uint dwTotalPageFile;
-            public uint dwAvailPageFile;
-            public uint dwTotalVirtual;
-            public uint dwAvailVirtual;
+            public UIntPtr dwTotalPhys;
+            public UIntPtr dwAvailPhys;
+            public UIntPtr dwTotalPageFile;
+            public UIntPtr dwAvailPageFile;
+            public UIntPtr dwTotalVirtual;
+            public UIntPtr dwAvailVirtual;
         }
     }
 }

@@ -214,15 +214,12 @@ namespace BraviVel.Model.Common
 			/// </summary>
 			public uint dwLength;
 			public uint dwMemoryLoad;
-			/// <summary>
-			/// 32-bit fields cap sizes near 4 GB, so values on larger machines are clamped.
-			/// </summary>
-			public uint dwTotalPhys;
-			public uint dwAvailPhys;
-			public uint dwTotalPageFile;
-			public uint dwAvailPageFile;
-			public uint dwTotalVirtual;
-			public uint dwAvailVirtual;
+			public UIntPtr dwTotalPhys;
+			public UIntPtr dwAvailPhys;
+			public UIntPtr dwTotalPageFile;
+			public UIntPtr dwAvailPageFile;
+			public UIntPtr dwTotalVirtual;
+			public UIntPtr dwAvailVirtual;
 		}
 
 		/// <summary>
