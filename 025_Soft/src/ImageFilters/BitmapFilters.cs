@@ -33,10 +33,14 @@ namespace ImageFilters
         {
             Bitmap bitmap = new Bitmap(width, height, format);
             BitmapData data = bitmap.LockBits(new System.Drawing.Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, format);
-            // pixels is copied as one continuous block, ignoring stride. This only lines up with
-            // rows when width * bytes-per-pixel is already a multiple of 4. For example, 24bpp at
-            // width 10 gives 30 bytes of data in a 32-byte stride.
-            Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
+            // pixels is copied row by row, each packed row of width * bytes-per-pixel going to its
+            // padded row; for example, 24bpp at width 10 gives 30 bytes of data in a 32-byte
+            // stride. Rows the buffer does not hold stay empty.
+            int row = width * System.Drawing.Image.GetPixelFormatSize(format) / 8;
+            for (int y = 0; y < height && (y + 1) * row <= pixels.Length; y++)
+            {
+                Marshal.Copy(pixels, y * row, data.Scan0 + y * data.Stride, row);
+            }
             bitmap.UnlockBits(data);
             return bitmap;
         }

@@ -34,9 +34,13 @@ namespace ImageProcessing
         {
             Bitmap bitmap = new Bitmap(width, height, format);
             BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, format);
-            // This copy ignores the stride. The pixels must already be laid out with the padded
-            // stride of the target, and pixels.Length must not be larger than stride*height.
-            Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
+            // Each packed row of width pixels goes to its padded row of the target (stride);
+            // rows the buffer does not hold, as for 32bpp in a 3-byte-per-pixel buffer, stay empty.
+            int row = width * Image.GetPixelFormatSize(format) / 8;
+            for (int y = 0; y < height && (y + 1) * row <= pixels.Length; y++)
+            {
+                Marshal.Copy(pixels, y * row, data.Scan0 + y * data.Stride, row);
+            }
             bitmap.UnlockBits(data);
             return bitmap;
         }
@@ -120,9 +124,9 @@ namespace ImageProcessing
         {
             IntPtr handle = IPCORE.CreatTIP();
             // The output buffer is sized at 3 bytes per pixel, with no row padding. CreateBitmap
-            // copies it straight into the Scan0 of the new bitmap, so the layout only matches when
-            // width*3 is already a multiple of 4 and the format is 24bpp. For example, a width of
-            // 640 gives 1920 bytes per row, which has no padding.
+            // copies it row by row into the padded rows of the new bitmap, reading only the part
+            // that the format's pixels take (a third of it for 8bpp). For example, a width of 10
+            // gives 30 bytes per row, copied into a 32-byte stride.
             byte[] output = new byte[image.Width * image.Height * 3];
             IntPtr input = LockPixels((Bitmap)image, format);
             IPCORE.IPBlur(handle, input, image.Width, image.Height, (int)ToBitFormat(format), kernelSize, output);

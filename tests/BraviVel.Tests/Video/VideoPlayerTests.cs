@@ -160,5 +160,17 @@ namespace BraviVel.Tests.Video
             using (Bitmap thumbnail = new FirstFrameCapturer().GetFirstFrame(clip.ClipPath))
                 Assert.Equal(0, clip.ClosestFrame(thumbnail, 0));
         }
+
+        [Fact]
+        public void FilterOutputKeepsItsRowsWhereTheStrideIsPadded()
+        {
+            // The native filters give packed rows, 3 bytes a pixel; at width 10 a 24bpp row of 30 bytes has a stride of 32.
+            var create = typeof(VideoPlayer).Assembly.GetType("ImageProcessing.ImageFilters")
+                .GetMethod("CreateBitmap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            byte[] pixels = new byte[10 * 2 * 3];
+            pixels[30 + 2] = 255;
+            using (var bitmap = (Bitmap)create.Invoke(null, new object[] { 10, 2, pixels, System.Drawing.Imaging.PixelFormat.Format24bppRgb }))
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(0, 1).ToArgb());
+        }
     }
 }
