@@ -17,6 +17,8 @@ namespace JvsCut
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override unsafe void Start()
         {
+            // Each Start reports its own outcome: true unless the cut throws below.
+            this._result = true;
             try
             {
                 FileStream fileStream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
@@ -127,6 +129,8 @@ namespace JvsCut
             }
             catch
             {
+                // A missing source, a full disk or a player error is reported as a failed cut.
+                this._result = false;
             }
 
             if (this.CutVideoOverEvent != null)

@@ -14,6 +14,8 @@ namespace VideoCutting
         {
             if (Strings.StringTable.I39sVA895b(336))
             {
+                // Each Start reports its own outcome: true unless the cut throws below.
+                this._result = true;
                 try
                 {
                     System.IO.FileStream stream = new System.IO.FileStream(this._fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
@@ -126,6 +128,8 @@ namespace VideoCutting
                 }
                 catch
                 {
+                    // A missing source, a full disk or a player error is reported as a failed cut.
+                    this._result = false;
                 }
                 // The end event is raised after a completed, cancelled or failed run, since the
                 // catch above swallows every exception.

@@ -204,6 +204,28 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void JvsCutOfAMissingFileReportsFailureAndTheNextCutItsOwnResult()
+        {
+            // The JVS cutters run on the SDK stand-ins here, which find no key frame: they copy the percent range.
+            string source = MakeStream();
+            foreach (string name in new[] { "Jvs801Cut.Jvs801CutVideo", "JvsCut.JvsCutVideo" })
+            {
+                var cutter = (CutVideoAbstract)Activator.CreateInstance(typeof(CutVideoAbstract).Assembly.GetType(name), true);
+                var results = new System.Collections.Generic.List<bool>();
+                cutter.SetCutVideoOverEvent(results.Add);
+                foreach (string file in new[] { Out("missing.ts"), source })
+                {
+                    cutter.SetCutParam(new CutVideoAbstract.CutVideoParam
+                    {
+                        FileName = file, SaveFileName = Out("jvs.ts"), StartFrame = 25, EndFrame = 75, StartPercent = 0.25f, EndPercent = 0.75f
+                    });
+                    cutter.Start();
+                }
+                Assert.Equal(new[] { false, true }, results);
+            }
+        }
+
+        [Fact]
         public void ConverterTypesAreWrittenAtTheAskedSizeOrRefused()
         {
             // NPVideoTranscode's encode parameters: a resolution, a rotation, its quality type 1 with quantizer 6.
