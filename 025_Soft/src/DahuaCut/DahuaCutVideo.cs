@@ -21,6 +21,8 @@ namespace DahuaCut
             Thread.Sleep(500);
             try
             {
+                // Each Start reports its own outcome: true unless the cut throws below.
+                this._result = true;
                 FileStream fileStream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 FileStream fileStream2 = new FileStream(this._saveFileName, FileMode.Create);
                 if (this._startPercent > 0f)
@@ -106,6 +108,8 @@ namespace DahuaCut
             }
             catch
             {
+                // A missing or locked source or an unwritable target is reported as a failed cut.
+                this._result = false;
             }
 
             // The port is closed and released even after an exception, since this sits outside the

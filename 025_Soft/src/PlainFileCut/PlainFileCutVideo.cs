@@ -17,6 +17,8 @@ namespace PlainFileCut
         {
             try
             {
+                // Each Start reports its own outcome: true unless the cut throws below.
+                this._result = true;
                 using (FileStream fileStream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     using (FileStream fileStream2 = new FileStream(this._saveFileName, FileMode.Create))
@@ -87,6 +89,8 @@ namespace PlainFileCut
             }
             catch
             {
+                // A missing or locked source or an unwritable target is reported as a failed cut.
+                this._result = false;
             }
 
             if (this.CutVideoOverEvent != null)

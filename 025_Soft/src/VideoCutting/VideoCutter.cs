@@ -20,6 +20,8 @@ namespace VideoCutting
 
             try
             {
+                // Each Start reports its own outcome: true unless the cut throws below.
+                _result = true;
                 FileStream fsR = new FileStream(_fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 FileStream fsW = new FileStream(_saveFileName, FileMode.Create);
 
@@ -115,7 +117,8 @@ namespace VideoCutting
             }
             catch
             {
-
+                // A missing or locked source or an unwritable target is reported as a failed cut.
+                _result = false;
             }
 
             HikSDK.HikPlayCloseFile(_port);

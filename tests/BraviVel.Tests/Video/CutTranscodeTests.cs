@@ -226,6 +226,28 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void CutIntoAFolderThatIsNotThereReportsFailureAndTheNextCutItsOwnResult()
+        {
+            // The byte cutters (the plain one, and the Dahua and Hik ones on their SDK stand-ins) as 005's operator retries them.
+            string source = MakeStream();
+            foreach (string name in new[] { "PlainFileCut.PlainFileCutVideo", "DahuaCut.DahuaCutVideo", "VideoCutting.VideoCutter" })
+            {
+                var cutter = (CutVideoAbstract)Activator.CreateInstance(typeof(CutVideoAbstract).Assembly.GetType(name), true);
+                var results = new System.Collections.Generic.List<bool>();
+                cutter.SetCutVideoOverEvent(results.Add);
+                foreach (string target in new[] { Path.Combine(folder, "none", "cut.ts"), Out("cut.ts") })
+                {
+                    cutter.SetCutParam(new CutVideoAbstract.CutVideoParam
+                    {
+                        FileName = source, SaveFileName = target, StartFrame = 25, EndFrame = 75, StartPercent = 0.25f, EndPercent = 0.75f
+                    });
+                    cutter.Start();
+                }
+                Assert.Equal(new[] { false, true }, results);
+            }
+        }
+
+        [Fact]
         public void ConverterTypesAreWrittenAtTheAskedSizeOrRefused()
         {
             // NPVideoTranscode's encode parameters: a resolution, a rotation, its quality type 1 with quantizer 6.
