@@ -233,7 +233,7 @@ namespace BraviVel.Tests.VideoWindows
                 host.WaitFor(p => Playing(p.Provider, 900), "the seek");
                 host.Do(p => p.AbLoop = true);
                 MediaAbLoopPosition byDefault = host.Do(p => p.AbLoopPosition);
-                Assert.Equal(1000 - 50, byDefault.EndPosition);
+                Assert.Equal(host.Do(p => p.Provider.FrameCount) - 50, byDefault.EndPosition);
                 int start = byDefault.StartPosition;
                 // As the play bar sends it when B is dragged on its slider.
                 host.Do(p => p.AbLoopPosition = new MediaAbLoopPosition(start, 975));
