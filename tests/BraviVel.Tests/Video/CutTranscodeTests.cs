@@ -209,20 +209,7 @@ namespace BraviVel.Tests.Video
             // The JVS cutters run on the SDK stand-ins here, which find no key frame: they copy the percent range.
             string source = MakeStream();
             foreach (string name in new[] { "Jvs801Cut.Jvs801CutVideo", "JvsCut.JvsCutVideo" })
-            {
-                var cutter = (CutVideoAbstract)Activator.CreateInstance(typeof(CutVideoAbstract).Assembly.GetType(name), true);
-                var results = new System.Collections.Generic.List<bool>();
-                cutter.SetCutVideoOverEvent(results.Add);
-                foreach (string file in new[] { Out("missing.ts"), source })
-                {
-                    cutter.SetCutParam(new CutVideoAbstract.CutVideoParam
-                    {
-                        FileName = file, SaveFileName = Out("jvs.ts"), StartFrame = 25, EndFrame = 75, StartPercent = 0.25f, EndPercent = 0.75f
-                    });
-                    cutter.Start();
-                }
-                Assert.Equal(new[] { false, true }, results);
-            }
+                Assert.Equal(new[] { false, true }, CutResults(name, (Out("missing.ts"), Out("jvs.ts")), (source, Out("jvs.ts"))));
         }
 
         [Fact]
@@ -231,20 +218,24 @@ namespace BraviVel.Tests.Video
             // The byte cutters (the plain one, and the Dahua and Hik ones on their SDK stand-ins) as 005's operator retries them.
             string source = MakeStream();
             foreach (string name in new[] { "PlainFileCut.PlainFileCutVideo", "DahuaCut.DahuaCutVideo", "VideoCutting.VideoCutter" })
+                Assert.Equal(new[] { false, true }, CutResults(name, (source, Path.Combine(folder, "none", "cut.ts")), (source, Out("cut.ts"))));
+        }
+
+        /// <summary>What the named cutter's over event gives for each cut, run one after another on the same cutter.</summary>
+        private static bool[] CutResults(string cutterName, params (string Source, string Target)[] cuts)
+        {
+            var cutter = (CutVideoAbstract)Activator.CreateInstance(typeof(CutVideoAbstract).Assembly.GetType(cutterName), true);
+            var results = new System.Collections.Generic.List<bool>();
+            cutter.SetCutVideoOverEvent(results.Add);
+            foreach (var cut in cuts)
             {
-                var cutter = (CutVideoAbstract)Activator.CreateInstance(typeof(CutVideoAbstract).Assembly.GetType(name), true);
-                var results = new System.Collections.Generic.List<bool>();
-                cutter.SetCutVideoOverEvent(results.Add);
-                foreach (string target in new[] { Path.Combine(folder, "none", "cut.ts"), Out("cut.ts") })
+                cutter.SetCutParam(new CutVideoAbstract.CutVideoParam
                 {
-                    cutter.SetCutParam(new CutVideoAbstract.CutVideoParam
-                    {
-                        FileName = source, SaveFileName = target, StartFrame = 25, EndFrame = 75, StartPercent = 0.25f, EndPercent = 0.75f
-                    });
-                    cutter.Start();
-                }
-                Assert.Equal(new[] { false, true }, results);
+                    FileName = cut.Source, SaveFileName = cut.Target, StartFrame = 25, EndFrame = 75, StartPercent = 0.25f, EndPercent = 0.75f
+                });
+                cutter.Start();
             }
+            return results.ToArray();
         }
 
         [Fact]
