@@ -294,10 +294,11 @@ namespace Update
                         // False means there is no main window or the message could not be sent, so
                         // the process is killed outright; so is one that has not exited in time. One
                         // that exits meanwhile needs no kill (Mono's WaitForExit returns at once for a
-                        // process it did not start, and Kill then finds it gone).
+                        // process it did not start, and Kill then finds it gone: InvalidOperationException,
+                        // or Win32Exception for one that is exiting or already reaped).
                         if (shipProcesses[i].CloseMainWindow() == false || !shipProcesses[i].WaitForExit(5000))
                         {
-                            try { shipProcesses[i].Kill(); } catch (InvalidOperationException) { }
+                            try { shipProcesses[i].Kill(); } catch (InvalidOperationException) { } catch (System.ComponentModel.Win32Exception) { }
                         }
                     }
                     blRestart = true;
