@@ -408,6 +408,8 @@ namespace VideoTranscoding
 
                     continue;
                 }
+                // A frame has come, so the empty-queue time is counted afresh.
+                this.StopWatch.Reset();
 
                 Monitor.Enter(_objlockFrame);
                 FrameData toReport = _frameDataQueue.Dequeue();
