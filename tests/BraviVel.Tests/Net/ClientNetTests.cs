@@ -222,7 +222,7 @@ namespace BraviVel.Tests.Net
             try
             {
                 File.Copy(typeof(ClientNetTests).Assembly.Location, Path.Combine(dir, "Lib.dll"));
-                string name = Path.DirectorySeparatorChar + "Lib.dll";
+                string name = "Lib.dll"; // relative to the update folder, as the server lists it
                 long length = new FileInfo(Path.Combine(dir, "Lib.dll")).Length;
                 UpdateLibService service = LibraryUpdate();
                 service.UpdateDir = dir;

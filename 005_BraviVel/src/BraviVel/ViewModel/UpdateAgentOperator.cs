@@ -569,7 +569,7 @@ namespace BraviVel.ViewModel
                 bool isnotfind = true;
                 for (int j = 0; j < thefilelist.Count; j++)
                 {
-                    if (fList[i].FileName == thefilelist[j].FullName.Replace(localDir, ""))
+                    if (fList[i].FileName == thefilelist[j].FullName.Replace(localDir, "").TrimStart(Path.DirectorySeparatorChar))
                     {
                         isnotfind = false;
                         string olsfile =

@@ -167,7 +167,7 @@ namespace BraviVel.Client.INet
                 bool exists = true;
                 for (int j = 0; j < fList.Count; j++)
                 {
-                    if (list[i].FileName == fList[j].FullName.Replace(UpdateDir, ""))
+                    if (list[i].FileName == fList[j].FullName.Replace(UpdateDir, "").TrimStart(Path.DirectorySeparatorChar))
                     {
                         exists = false;
                         string version = FileVersionInfo.GetVersionInfo(fList[j].FullName).FileVersion;
