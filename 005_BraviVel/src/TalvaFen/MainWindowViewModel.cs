@@ -342,6 +342,10 @@ namespace TalvaFen
             catch (Exception ex)
             {
                 SoftLogger.Logger.Info(ex.Message);
+                // A failed write tells the user and leaves the figures marked modified.
+                CMessageBox.Show(ex.Message, NpLanguage.GetText("Text_MainWindow_Warring"), CMessageBoxButton.OK, CMessageBoxImage.Warning);
+                ResetFigurePosition();
+                return;
             }
             // Drawing onto the full-size image changes figure sizes, so they are reset to the
             // on-screen layout before the figures are marked unmodified.
