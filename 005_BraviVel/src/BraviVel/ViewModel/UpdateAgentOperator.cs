@@ -603,18 +603,18 @@ namespace BraviVel.ViewModel
 
         public void Destroy()
         {
+            if (_thUpdate != null)
+            {
+                _thUpdate.Abort();
+                _thUpdate = null;
+            }
+
             _runout = true;
             _updatedCount = 0;
             if (_ftpOper != null)
             {
                 _ftpOper.Close();
                 _ftpOper = null;
-            }
-
-            if (_thUpdate != null)
-            {
-                _thUpdate.Abort();
-                _thUpdate = null;
             }
 
             _isRunnig = false;

@@ -174,17 +174,17 @@ namespace BraviVel.ViewModel
         }
 
         /// <summary>
-        /// The service is disposed before the thread is aborted, so the worker may still be inside
-        /// a service call while disposal happens.
+        /// The thread is aborted before the service is disposed, so the worker does not go on
+        /// with a disposed service.
         /// </summary>
         public void Destroy()
         {
-            _service.Dispose();
             if (_thUpdate != null)
             {
                 _thUpdate.Abort();
                 _thUpdate = null;
             }
+            _service.Dispose();
             _isRunnig = false;
         }
 
