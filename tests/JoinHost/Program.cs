@@ -8,6 +8,7 @@ namespace JoinHost
     /// <summary>
     /// `mono JoinHost.exe &lt;output&gt; &lt;clip&gt;...`: joins the clips as VideoJoin's export command does (IsResulotion on, join
     /// type Tolerate, temporary files deleted) and prints each progress value on a line; exit code 0 once progress reached 100.
+    /// Outputs given as `a.mp4|b.mp4` are joined one after the other by the same joiner.
     /// </summary>
     internal static class Program
     {
@@ -22,8 +23,14 @@ namespace JoinHost
                 if (pos >= 100)
                     done.Set();
             });
-            combine.StartConmbine(args.Skip(1).ToList(), args[0], JoinTypeEnum.Tolerate, true);
-            Environment.Exit(done.WaitOne(TimeSpan.FromSeconds(120)) ? 0 : 1);
+            foreach (string output in args[0].Split('|'))
+            {
+                done.Reset();
+                combine.StartConmbine(args.Skip(1).ToList(), output, JoinTypeEnum.Tolerate, true);
+                if (!done.WaitOne(TimeSpan.FromSeconds(120)))
+                    Environment.Exit(1);
+            }
+            Environment.Exit(0);
         }
     }
 }

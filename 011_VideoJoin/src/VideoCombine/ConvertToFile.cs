@@ -308,6 +308,8 @@ namespace VideoCombine
                 return;
             }
             this._totalFileCounts = videoFiles.Count;
+            this._frameCount = 0;
+            this._calcHaveCombineCount = 0;
             // Never starts more converters than there are files, so 3 files with ThreadCount 8
             // start only 3. ThreadCount must be at least 1, because 0 makes the modulus below
             // throw DivideByZeroException.

@@ -385,6 +385,7 @@ namespace VideoCombine
             };
 
             _convertjoint.Init(arg);
+            _isCancel = false;
             _convertjoint.ToAviCombineEvent += ToAviCombineCompleteDec;
             _convertjoint.StartToAvi(files, _frameEncoders, syVideo.VideoFileList);
         }

@@ -105,6 +105,17 @@ namespace BraviVel.Tests.Join
         }
 
         [Fact]
+        public void TheSameJoinerJoinsASecondTime()
+        {
+            var clips = new List<string> { Clip("a.avi", "160x120", 2), Clip("b.avi", "160x120", 1) };
+            string first = Path.Combine(folder, "one.mp4"), second = Path.Combine(folder, "two.mp4");
+
+            Join(clips, first + "|" + second);
+
+            Assert.Equal(75, Probe(second)[2]);
+        }
+
+        [Fact]
         public void HikFilesWhoseFramesDoNotCheckOutAreJoinedBehindTheJoinHeader()
         {
             // Files marked MKHJ that hold no frame header: the frame check fails and the files are copied one after the other.
