@@ -96,11 +96,11 @@ namespace NPVideoTranscode
             {
                 if (_selectThreadIndex < _setThreadcount.Length)
                 {
-                    int.TryParse(_setThreadcount[_selectThreadIndex], out threadcount);
+                    if (!int.TryParse(_setThreadcount[_selectThreadIndex], out threadcount)) threadcount = 1;
                 }
                 else
                 {
-                    int.TryParse(_setThreadcount[_setThreadcount.Length - 1], out threadcount);
+                    if (!int.TryParse(_setThreadcount[_setThreadcount.Length - 1], out threadcount)) threadcount = 1;
                     //恢复有效值
                     GlobalConfig.NomalConfig["thredcountindex"] = (_setThreadcount.Length - 1).ToString();
                 }

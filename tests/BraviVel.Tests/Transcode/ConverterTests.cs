@@ -320,6 +320,14 @@ namespace BraviVel.Tests.Transcode
         }
 
         [Fact]
+        public void AThreadEntryThatIsNoNumberGivesOneThread()
+        {
+            var settings = (ParamConfig)FormatterServices.GetUninitializedObject(typeof(ParamConfig));
+            typeof(ParamConfig).GetField("_setThreadcount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, new[] { "setThreadcount" });
+            Assert.Equal(1, settings.ThreadExecuteMax());
+        }
+
+        [Fact]
         public void SchedulerStartsNoMoreThanExecuteMaxWhenARunningTaskFollowsWaitingOnes()
         {
             string[] clips = { Clip("a", 4), Clip("b", 4), Clip("c", 4) };
