@@ -480,7 +480,7 @@ namespace Soft.SDK
         //                  SDK_MEMORY_TOO_SMALL：内存地址太小
         //                  SDK_OPERATE_INTERNAL_ERROR  ：其他错误
         [DllImport(DllName)]
-        public static extern Int32 TC_GetFileName(Int32 _iID, string _pcFileName);
+        public static extern Int32 TC_GetFileName(Int32 _iID, System.Text.StringBuilder _pcFileName);
 
         //获得文件总帧数
         //_iID              ：播放器id
