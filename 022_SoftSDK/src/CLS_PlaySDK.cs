@@ -189,7 +189,7 @@ namespace Soft.SDK
         public static extern Int32 TC_GetBeginEnd(int _iID, ref int _piBegin, ref int _piEnd);
 
         [DllImport(DllName)]
-        public static extern Int32 TC_GetFileName(int _iID, String _pcFileName);
+        public static extern Int32 TC_GetFileName(int _iID, System.Text.StringBuilder _pcFileName);
 
         [DllImport(DllName, CallingConvention = CallingConvention.Cdecl)]
         public static extern Int32 TC_GetFrameCount(int _iID);
