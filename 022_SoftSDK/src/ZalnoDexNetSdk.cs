@@ -29,11 +29,7 @@ namespace Soft.SDK
         /// </summary>
         public delegate bool TWNetMessageCallBack(int command, int dvrIp, string pData, uint dataLen, IntPtr user);
         public delegate void EXCEPTION_CALLBACK(int dwType, int lUserID, int lHandle, IntPtr user);
-        /// <summary>
-        /// The user argument here is a uint while other callbacks take IntPtr, so on a 64-bit
-        /// process a pointer passed as user data would be truncated.
-        /// </summary>
-        public delegate void TWNetRealDataCallBack(int realHandle, IntPtr pData, uint dataLen, uint user);
+        public delegate void TWNetRealDataCallBack(int realHandle, IntPtr pData, uint dataLen, IntPtr user);
 
         #region 服务器交互代码
 
