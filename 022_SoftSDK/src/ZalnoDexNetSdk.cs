@@ -65,13 +65,13 @@ namespace Soft.SDK
         /// 设置接收设备状态和报警信息
         /// </summary>
         [DllImport(DllName, EntryPoint = "NET_SDK_SetDVRMessageCallBack")]
-        public static extern bool TWNetSetDVRMessageCallBack(TWNetMessageCallBack proc, uint user);
+        public static extern bool TWNetSetDVRMessageCallBack(TWNetMessageCallBack proc, IntPtr user);
         /// <summary>
         /// 设置接收SDK内部异常的信息
         /// </summary>
         [DllImport(DllName, EntryPoint = "NET_SDK_SetSDKMessageCallBack")]
         public static extern bool NET_SDK_SetSDKMessageCallBack(int nMsg, IntPtr hWnd,
-          EXCEPTION_CALLBACK fExceptionCallBack, uint pUser);
+          EXCEPTION_CALLBACK fExceptionCallBack, IntPtr pUser);
 
 
         /// <summary>
