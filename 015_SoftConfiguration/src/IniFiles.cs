@@ -156,7 +156,7 @@ namespace Soft.Configuration
 
         /// <summary>
         /// Section names and keys are matched by their text before the first '=', ignoring spaces
-        /// around it. Keys are compared case-sensitively here.
+        /// around it. Keys are compared without regard to case, as the profile API matches them.
         /// </summary>
         public bool KeyExist(string Section, string Key)
         {
@@ -183,7 +183,7 @@ namespace Soft.Configuration
                     }
                 }
             }
-            Dictionary<string, string> dictionary = new Dictionary<string, string>(AllKey.Count);
+            Dictionary<string, string> dictionary = new Dictionary<string, string>(AllKey.Count, StringComparer.OrdinalIgnoreCase);
             foreach (String s in AllKey)
             {
                 string[] strings = s.Split("=".ToCharArray(), 2);

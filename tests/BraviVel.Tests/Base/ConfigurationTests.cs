@@ -32,6 +32,19 @@ namespace BraviVel.Tests
         }
 
         [Fact]
+        public void IniFilesReadsAKeyStoredInOtherLetterCaseWithoutOverwritingIt()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
+            try
+            {
+                var ini = new IniFiles(file);
+                ini.WriteInteger("Global", "Port", 7077);
+                Assert.Equal(7077, ini.ReadInteger("Global", "port", 0));
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
         public void SoftConfigurationKeepsItsSettingsInItsIniFile()
         {
             bool old = SoftConfiguration.GetProcessDecoder();
