@@ -25,7 +25,7 @@ namespace Soft.Configuration
         [DllImport("kernel32", EntryPoint = "GetLastError")]
         public static extern int GetLastError();
         [DllImport("kernel32", EntryPoint = "GetPrivateProfileSection")]
-        public static extern int GetPrivateProfileSection(string lpAppName, byte[] buffer, int nSize, string lpFileName);
+        public static extern int GetPrivateProfileSection(byte[] lpAppName, byte[] buffer, int nSize, string lpFileName);
 
         public string FileName
         {
@@ -75,10 +75,10 @@ namespace Soft.Configuration
         /// </summary>
         public string ReadString(string Section, string Key, string Default, string encodingName = "utf-8", int size = UInt16.MaxValue)
         {
-            if (!this.KeyExist(Section, Key))
+            if (!this.KeyExist(Section, Key, encodingName))
             {
                 //下次不再报错,默认值写入
-                WriteString(Section, Key, Default);
+                WriteString(Section, Key, Default, encodingName);
             }
             // The buffer holds size bytes, 65535 by default; longer values are cut off, and the
             // read returns bytes, not characters.
@@ -158,12 +158,11 @@ namespace Soft.Configuration
         /// Section names and keys are matched by their text before the first '=', ignoring spaces
         /// around it. Keys are compared without regard to case, as the profile API matches them.
         /// </summary>
-        public bool KeyExist(string Section, string Key)
+        public bool KeyExist(string Section, string Key, string encodingName = "utf-8")
         {
             Byte[] Buffer = new Byte[65535];
-            // Unlike the reads, the section name is passed as a string through the default
-            // marshalling, not as encoded bytes.
-            int bufLen = GetPrivateProfileSection(Section, Buffer, Buffer.GetUpperBound(0), this._FullFileName);
+            // As in the reads, the section name is passed as bytes in the file's encoding.
+            int bufLen = GetPrivateProfileSection(getBytes(Section, encodingName), Buffer, Buffer.GetUpperBound(0), this._FullFileName);
             //对Section进行解析
             StringCollection AllKey = new StringCollection();
             if (bufLen != 0)
@@ -175,9 +174,8 @@ namespace Soft.Configuration
                     // closing double zero adds no entry.
                     if ((Buffer[i] == 0) && ((i - j) > 0))
                     {
-                        // Entries are decoded with the system default code page, while values are
-                        // written as UTF-8, so non-ASCII keys may fail to match.
-                        String KeyLine = Encoding.GetEncoding(0).GetString(Buffer, j, i - j);
+                        // Entries are decoded with the encoding they were written in.
+                        String KeyLine = Encoding.GetEncoding(encodingName).GetString(Buffer, j, i - j);
                         AllKey.Add(KeyLine);
                         j = i + 1;
                     }
