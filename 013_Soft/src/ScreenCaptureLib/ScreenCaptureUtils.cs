@@ -28,7 +28,7 @@ namespace ScreenCaptureLib
         /// <summary>The product whose recorder runs in this process.</summary>
         public static ScreenCaptureSoftCategory SoftName { get; set; }
 
-        /// <summary>One instance for the process: every KeyValueConfig writes its whole table again when it is finalized.</summary>
+        /// <summary>One instance for the process: every KeyValueConfig writes its own whole table on each set, over what another instance saved.</summary>
         private static KeyValueConfig Settings
         {
             get

@@ -58,6 +58,22 @@ namespace BraviVel.Tests.Core
         }
 
         [Fact]
+        public void KeyValueConfigCollectedAfterANewerOneSavedLeavesTheFile()
+        {
+            string path = Path.Combine(NewDir(), "RecordingSetting.ini");
+            OpenAndDrop(path);
+            var newer = new KeyValueConfig(path);
+            newer["cbType"] = "True";
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal("True", new KeyValueConfig(path)["cbType"]);
+            GC.KeepAlive(newer);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void OpenAndDrop(string path) { new KeyValueConfig(path); }
+
+        [Fact]
         public void DesEncryptRoundTrips()
         {
             string secret = "user=admin;pwd=12 34 中文";

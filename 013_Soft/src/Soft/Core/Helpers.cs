@@ -20,6 +20,8 @@ namespace Soft.Core
 		/// </summary>
 		Dictionary<string, string> dictSettings = new Dictionary<string, string>();
 		public string Filename;
+		/// <summary>Set while the last write of the table failed, so the finalizer has something to save.</summary>
+		bool unsaved;
 
         /// <summary>
         /// 构造函数
@@ -32,12 +34,13 @@ namespace Soft.Core
 		}
 
 		/// <summary>
-		/// Rewrites the file on finalization as well; this runs on the finalizer thread after every
-		/// setter has already written.
+		/// Rewrites the file on finalization only when the last write failed; every setter has
+		/// already written, and an older table must not overwrite what another instance saved.
 		/// </summary>
 		~KeyValueConfig()
 		{
-			WriteSettings();
+			if (unsaved)
+				WriteSettings();
 		}
 
         /// <summary>
@@ -157,11 +160,13 @@ namespace Soft.Core
 		{
 			try
 			{
+				unsaved = true;
 				// File.Create truncates, so a failure part way through leaves the file shorter
 				// than the in-memory settings.
 				FileStream fs = File.Create(Filename);
 				WriteSettings(fs);
 				fs.Close();
+				unsaved = false;
 			}
 			catch (Exception ex)
 			{
