@@ -98,10 +98,10 @@ namespace Logging
             {
                 // Files go under log\<name> inside the application's base directory.
                 string o = string.Format("{0}log\\{1}", AppDomain.CurrentDomain.BaseDirectory, e);
-                if (!Directory.Exists(o))
-                    Directory.CreateDirectory(o);
                 try
                 {
+                    if (!Directory.Exists(o))
+                        Directory.CreateDirectory(o);
                     // Returns true only when this call opened the stream. If a stream is already
                     // open, nothing changes and false is returned.
                     if (logStream == null)
@@ -236,7 +236,7 @@ namespace Logging
             lock (syncRoot)
             {
                 // Unlike Initialize, the folder sits under the given root rather than the base
-                // directory, and creating it happens inside the try.
+                // directory.
                 string v = string.Format("{0}\\{1}", h, e);
                 try
                 {
