@@ -122,6 +122,18 @@ namespace BraviVel.Tests.Core
             Assert.All(rgb.Skip(64), b => Assert.Equal(0, b));
         }
 
+        [Fact]
+        public void BmpRgb24ToRgb24BufferReportsABitmapItCannotLock()
+        {
+            using (var bmp = new System.Drawing.Bitmap(3, 2, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+            {
+                var data = bmp.LockBits(new System.Drawing.Rectangle(0, 0, 3, 2), System.Drawing.Imaging.ImageLockMode.ReadOnly, bmp.PixelFormat);
+                IntPtr buffer = Marshal.AllocHGlobal(18);
+                try { Assert.ThrowsAny<Exception>(() => YuvUtil_V2.BmpRgb24ToRgb24Buffer(bmp, buffer)); }
+                finally { Marshal.FreeHGlobal(buffer); bmp.UnlockBits(data); }
+            }
+        }
+
         private static byte[] Convert(byte[] frame, Action<IntPtr, IntPtr, int, int> convert)
         {
             // Rows of 2 BGR pixels padded to 8 bytes; the first 12 bytes cover row 0, its padding and row 1's first pixel.

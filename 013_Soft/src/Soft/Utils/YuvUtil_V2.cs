@@ -143,8 +143,8 @@ namespace Soft.Utils
 
         /// <summary>
         /// Copies a bitmap's pixels as tightly packed 24bpp rows into rgb24Buffer, which must hold
-        /// at least Width*Height*3 bytes. Every exception is swallowed, so on failure the buffer is
-        /// left partly filled or untouched and the caller is not told.
+        /// at least Width*Height*3 bytes. A failure is thrown on to the caller, as the buffer is then
+        /// left partly filled or untouched.
         /// </summary>
         public static unsafe void BmpRgb24ToRgb24Buffer(System.Drawing.Bitmap bmp, IntPtr rgb24Buffer)
         {
@@ -202,10 +202,11 @@ namespace Soft.Utils
             }
             catch (Exception)
             {
-                // On any failure a full collection and finalizer run is forced, then the method
-                // returns without reporting the error.
+                // On any failure a full collection and finalizer run is forced, then the error is
+                // thrown on.
                 System.GC.Collect();
                 System.GC.WaitForPendingFinalizers();
+                throw;
             }
         }
 
