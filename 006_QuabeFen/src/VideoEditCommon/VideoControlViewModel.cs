@@ -559,11 +559,11 @@ namespace VideoEditCommon
                 // types the bitmap is left as allocated, and that unfilled image is still drawn.
                 switch (e.Data.ChromaType)
                 {
-                    case ChromaType.RGB16:
-                        // This is a raw copy of e.Data.Size bytes into the locked bitmap. It
-                        // assumes the source buffer is no larger than the bitmap's stride times
-                        // its height.
-                        Win32API.CopyMemory(srcBiData.Scan0, e.Data.Buffer, (uint)e.Data.Size);
+                    case ChromaType.RGB24:
+                        // Each packed row of width * 3 bytes is copied into its padded row of the
+                        // locked bitmap (stride), as FrameData.ToBitmap copies it.
+                        for (int row = 0; row < bitmap.Height; row++)
+                            Win32API.CopyMemory(srcBiData.Scan0 + row * srcBiData.Stride, e.Data.Buffer + row * bitmap.Width * 3, (uint)(bitmap.Width * 3));
                         break;
                     case ChromaType.RGB32:
                         YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, srcBiData.Scan0, bitmap.Width, bitmap.Height);
@@ -588,7 +588,7 @@ namespace VideoEditCommon
                         break;
                     case ChromaType.RGB444:
                         break;
-                    case ChromaType.RGB24:
+                    case ChromaType.RGB16:
                         break;
                 }
                 // The bits must be unlocked before the bitmap is drawn. GDI+ cannot draw a bitmap
