@@ -568,10 +568,10 @@ namespace VideoEditCommon
                     case ChromaType.RGB32:
                         YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, srcBiData.Scan0, bitmap.Width, bitmap.Height);
                         break;
-                    case ChromaType.I420:
+                    case ChromaType.YV12:
                         YuvUtil_V2.Yv12ToRgb24Downward(e.Data.Buffer, srcBiData.Scan0, bitmap.Width, bitmap.Height);
                         break;
-                    case ChromaType.YV12:
+                    case ChromaType.I420:
                         YuvUtil_V2.Yv12UVToRgb24Downward(e.Data.Buffer, srcBiData.Scan0, bitmap.Width, bitmap.Height);
                         break;
                     case ChromaType.MPFourCC:
