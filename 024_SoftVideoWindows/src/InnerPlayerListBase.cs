@@ -196,12 +196,14 @@ namespace Soft.Video.Windows
                             Utils.YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, (IntPtr)location.Scan0, bitmap.Width, bitmap.Height);
                             break;
                         case VideoBase.ChromaType.YV12:
+                            Utils.YuvUtil_V2.Yv12ToRgb24Downward(e.Data.Buffer, (IntPtr)location.Scan0, bitmap.Width, bitmap.Height);
                             break;
                         case VideoBase.ChromaType.RGB32:
                             Utils.YuvUtil_V2.Rgb32ToRgb24(e.Data.Buffer, (IntPtr)location.Scan0, bitmap.Width, bitmap.Height);
                             break;
                         case VideoBase.ChromaType.RGB24:
-                            Utils.YuvUtil_V2.Yv12ToRgb24Downward(e.Data.Buffer, (IntPtr)location.Scan0, bitmap.Width, bitmap.Height);
+                            for (int y = 0; y < bitmap.Height; y++)
+                                Win32API.CopyMemory(location.Scan0 + y * location.Stride, e.Data.Buffer + y * bitmap.Width * 3, (uint)(bitmap.Width * 3));
                             break;
                         case VideoBase.ChromaType.I420:
                             SDK.YuvUtil_FFmpeg.Yv12UVToRgb24(e.Data.Buffer, (IntPtr)location.Scan0, bitmap.Width, bitmap.Height);
