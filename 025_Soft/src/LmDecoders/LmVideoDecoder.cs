@@ -191,7 +191,7 @@ namespace LmDecoders
 			switch (pFrameType)
 			{
 				case LMSDK.VIDEO_TYPE_I420:
-					type = Soft.VideoBase.ChromaType.RGB32;
+					type = Soft.VideoBase.ChromaType.I420;
                     RawFrame(frameData, width, height, nSize, type, 0);
                     break;
 				case LMSDK.VIDEO_TYPE_YV12:

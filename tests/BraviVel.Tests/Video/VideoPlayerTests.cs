@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using Soft.VideoBase;
 using Xunit;
@@ -171,6 +173,23 @@ namespace BraviVel.Tests.Video
             pixels[30 + 2] = 255;
             using (var bitmap = (Bitmap)create.Invoke(null, new object[] { 10, 2, pixels, System.Drawing.Imaging.PixelFormat.Format24bppRgb }))
                 Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(0, 1).ToArgb());
+        }
+
+        [Fact]
+        public void LmDecoderHandsAnI420FrameOnAsI420()
+        {
+            // The LM SDK's decode callback with an 8x8 I420 frame (96 bytes); LM_FRAME_INFO is five ints.
+            var type = typeof(VideoPlayer).Assembly.GetType("LmDecoders.LmVideoDecoder");
+            var decoder = (VideoDecoderBase)Activator.CreateInstance(type, true);
+            ChromaType chroma = ChromaType.Unknown;
+            decoder.SetCallback(null, (i, data) => chroma = data.ChromaType, null);
+            IntPtr info = Marshal.AllocHGlobal(20), frame = Marshal.AllocHGlobal(96);
+            Marshal.Copy(new[] { Soft.SDK.LMSDK.VIDEO_TYPE_I420, 8, 8, 8, 96 }, 0, info, 5);
+            type.GetMethod("HandleDecodedFrame", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(decoder, new object[] { frame, info, IntPtr.Zero, 0u });
+            Marshal.FreeHGlobal(info);
+            Marshal.FreeHGlobal(frame);
+            Assert.Equal(ChromaType.I420, chroma);
         }
     }
 }
