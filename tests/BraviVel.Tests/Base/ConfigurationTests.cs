@@ -20,6 +20,8 @@ namespace BraviVel.Tests
 
                 var again = new IniFiles(file);
                 Assert.Equal(7077, again.ReadInteger("Global", "Port", 0));
+                // a key stored in other letter case is found, not overwritten with the default
+                Assert.Equal(7077, again.ReadInteger("Global", "port", 0));
                 Assert.True(again.ReadBool("Global", "Audio", false));
                 Assert.Equal("D:\\录像 1", again.ReadString("视频", "路径", ""));
                 Assert.Equal(2.5, again.ReadDouble("Global", "Missing", 2.5));
@@ -27,19 +29,6 @@ namespace BraviVel.Tests
                 Assert.Contains("Missing=2.5", File.ReadAllText(file));
                 Assert.True(again.KeyExist("Global", "Port"));
                 Assert.False(again.KeyExist("APE", "Port"));
-            }
-            finally { File.Delete(file); }
-        }
-
-        [Fact]
-        public void IniFilesReadsAKeyStoredInOtherLetterCaseWithoutOverwritingIt()
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
-            try
-            {
-                var ini = new IniFiles(file);
-                ini.WriteInteger("Global", "Port", 7077);
-                Assert.Equal(7077, ini.ReadInteger("Global", "port", 0));
             }
             finally { File.Delete(file); }
         }
