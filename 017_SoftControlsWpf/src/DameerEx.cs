@@ -516,10 +516,14 @@ namespace Soft.Controls.Wpf
 
         private void btn_Click(object sender, SelectionChangedEventArgs e)
         {
+            // A change that only removes a date (the selected day clicked off) picks no day.
+            if (e.AddedItems.Count == 0)
+            {
+                return;
+            }
             Checked = true;
             Updated = true;
             // Picking a day turns the value on and records the day for the drop-down's OK action.
-            // This assumes at least one added date.
             updatedTime = (DateTime)e.AddedItems[0];
             vpm.Update();
         }
