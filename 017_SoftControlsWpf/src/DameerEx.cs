@@ -535,6 +535,12 @@ namespace Soft.Controls.Wpf
 
         private void mouseWheelValue(object sender, MouseWheelEventArgs e)
         {
+            // While the checkbox is off the value reads as null, so a step would start from
+            // DateTime.MinValue and overwrite the kept value; the wheel, like the text, waits.
+            if (!Checked)
+            {
+                return;
+            }
             // Only the sign of the wheel delta is used, so each notch moves the selected part by
             // one.
             vpm.StepDateTime(e.Delta < 0 ? -1 : 1,true);
