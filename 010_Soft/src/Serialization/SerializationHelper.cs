@@ -195,6 +195,7 @@ namespace Serialization
             }
             catch
             {
+                throw;
             }
             return backStr;
         }

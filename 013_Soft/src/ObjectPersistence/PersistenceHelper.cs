@@ -185,6 +185,7 @@ namespace ObjectPersistence
 			}
 			catch
 			{
+				throw;
 			}
 			return result;
 		}

@@ -84,6 +84,16 @@ namespace BraviVel.Tests.Core
         }
 
         [Fact]
+        public void SavingAnObjectTheXmlSerializerCannotWriteLeavesTheEncryptedFileAsItWas()
+        {
+            string path = Path.Combine(NewDir(), "settings.dat");
+            File.WriteAllText(path, "kept");
+            MethodInfo save = typeof(DESEncrypt).Assembly.GetType("Serialization.SerializationHelper").GetMethod("SaveEncrypted");
+            save.Invoke(null, new object[] { path, new Hashtable { { "a", 1 } } });
+            Assert.Equal("kept", File.ReadAllText(path));
+        }
+
+        [Fact]
         public void LogPrinterWritesItsLog()
         {
             string marker = "probe " + Guid.NewGuid();
