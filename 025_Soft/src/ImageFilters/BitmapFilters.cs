@@ -631,11 +631,11 @@ namespace ImageFilters
                 {
                     // Each channel is scaled so that the mean of the brightest pixels becomes
                     // maxGray in every channel. For example, with a bright-region blue mean of 200
-                    // and maxGray 240, blue 100 becomes 120. A channel whose mean is 0 causes a
-                    // division by zero.
-                    int blue = (row[0] * maxGray) / sumBlue;
-                    int green = (row[1] * maxGray) / sumGreen;
-                    int red = (row[2] * maxGray) / sumRed;
+                    // and maxGray 240, blue 100 becomes 120. A channel whose mean is 0 (blue and
+                    // green under pure red highlights) has nothing to scale by and is kept.
+                    int blue = (sumBlue == 0) ? row[0] : (row[0] * maxGray) / sumBlue;
+                    int green = (sumGreen == 0) ? row[1] : (row[1] * maxGray) / sumGreen;
+                    int red = (sumRed == 0) ? row[2] : (row[2] * maxGray) / sumRed;
                     if (red > 0xff)
                     {
                         red = 0xff;
