@@ -1726,8 +1726,8 @@ namespace ImageFilters
                 int threshold;
                 int backgroundCount;
                 int foregroundCount;
-                int foregroundSum;
-                int backgroundSum;
+                long foregroundSum;
+                long backgroundSum;
                 byte* scan0;
                 double maxVariance;
                 bitmap = image;
@@ -1767,15 +1767,15 @@ namespace ImageFilters
                         if (value <= i)
                         {
                             backgroundCount++;
-                            // The sums are int. For about 8.4 million pixels at 255, the sum
-                            // exceeds int.MaxValue and wraps.
+                            // The sums are long, because about 8.4 million pixels at 255
+                            // already pass int.MaxValue.
                             backgroundSum += value;
                             continue;
                         }
                         foregroundCount++;
                         foregroundSum += value;
                     }
-                    // Both operands are int, so this is integer division and the means are
+                    // Both operands are integers, so this is integer division and the means are
                     // truncated before being converted to double. For example, 7 / 2 gives 3.0.
                     double backgroundMean = (backgroundCount == 0) ? 0.0 : (backgroundSum / backgroundCount);
                     double foregroundMean = (foregroundCount == 0) ? 0.0 : (foregroundSum / foregroundCount);
