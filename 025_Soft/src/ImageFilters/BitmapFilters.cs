@@ -1342,6 +1342,7 @@ namespace ImageFilters
             int stride;
             int y;
             int x;
+            int bytesPerPixel;
             byte* scan0;
             bitmap = (Bitmap)image.Clone();
             data = bitmap.LockBits(new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, bitmap.PixelFormat);
@@ -1349,17 +1350,18 @@ namespace ImageFilters
             height = bitmap.Height;
             stride = data.Stride;
             scan0 = (byte*)((void*)data.Scan0);
+            bytesPerPixel = System.Drawing.Image.GetPixelFormatSize(bitmap.PixelFormat) / 8;
             for (y = 0; y < height; y++)
             {
                 byte* row = scan0 + (y * stride);
                 for (x = 0; x < width; x++)
                 {
-                    // Assumes 3 bytes per pixel. For a 32bpp bitmap, the loop would walk off the
-                    // end of each row's pixel data.
+                    // B, G and R are inverted and the pixel is stepped by its own size, so a
+                    // 32bpp pixel keeps its alpha byte.
                     row[0] = (byte)(0xff - row[0]);
                     row[1] = (byte)(0xff - row[1]);
                     row[2] = (byte)(0xff - row[2]);
-                    row += 3;
+                    row += bytesPerPixel;
                 }
             }
             bitmap.UnlockBits(data);
