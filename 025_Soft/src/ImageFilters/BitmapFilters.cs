@@ -614,12 +614,13 @@ namespace ImageFilters
                     row += 3;
                 }
             }
-            // This returns the original image, not the clone, and the clone stays locked. Normally
-            // it cannot happen because the walk stops with more than 2% of pixels above threshold,
-            // but it is reached when the 2% quota is below one pixel (fewer than 50 pixels).
+            // No pixel lies above the threshold when the brightest sum alone fills the 2% quota,
+            // as in a mostly white image (or one of fewer than 50 pixels). There is no brighter
+            // region to scale by, so the clone is unlocked and returned as it is.
             if (brightCount == 0)
             {
-                return image;
+                bitmap.UnlockBits(bitmapData);
+                return bitmap;
             }
             sumBlue /= brightCount;
             sumGreen /= brightCount;
