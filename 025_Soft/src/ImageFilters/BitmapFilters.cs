@@ -1224,10 +1224,6 @@ namespace ImageFilters
                         hue -= 360.0;
                     }
                     saturation += saturationOffset;
-                    // The computed saturation is replaced by GDI+'s own value in 0..1, and line
-                    // 1114 does the same for brightness. The offsets and byte-scale clamps above
-                    // therefore have no effect.
-                    saturation = pixel.GetSaturation();
                     if (saturation < 0.0)
                     {
                         saturation = 0.0;
@@ -1237,7 +1233,6 @@ namespace ImageFilters
                         saturation = 255.0;
                     }
                     lightness += lightnessOffset;
-                    lightness = pixel.GetBrightness();
                     if (lightness < 0.0)
                     {
                         lightness = 0.0;
@@ -1325,9 +1320,9 @@ namespace ImageFilters
                             blue = lower;
                         }
                     }
-                    // lightness lies in 0..1 here, so channels are scaled by 255 and anything
-                    // above 1 is clamped to 255. Alpha is carried over unchanged.
-                    bitmap.SetPixel(x, y, System.Drawing.Color.FromArgb((int)alpha, (red > 1.0) ? 0xff : ((int)(red * 255.0)), (green > 1.0) ? 0xff : ((int)(green * 255.0)), (blue > 1.0) ? 0xff : ((int)(blue * 255.0))));
+                    // The channels are on the 0..255 scale, as in ApplyHslAdjustment, and are
+                    // truncated. Alpha is carried over unchanged.
+                    bitmap.SetPixel(x, y, System.Drawing.Color.FromArgb((int)alpha, (int)red, (int)green, (int)blue));
                 }
             }
             return bitmap;
