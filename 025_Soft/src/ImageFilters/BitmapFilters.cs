@@ -1031,11 +1031,15 @@ namespace ImageFilters
                         hue -= 360.0;
                     }
                     hue += hueShift;
-                    // Hue is only wrapped downward. A negative hueShift can leave hue below 0, and
-                    // then every sector comparison takes the first branch.
+                    // The shifted hue is wrapped back into 0..360 either way. For example, red (0)
+                    // shifted by -30 becomes 330.
                     if (hue >= 360.0)
                     {
                         hue -= 360.0;
+                    }
+                    if (hue < 0.0)
+                    {
+                        hue += 360.0;
                     }
                     saturation += saturationOffset;
                     if (saturation < 0.0)
@@ -1222,6 +1226,10 @@ namespace ImageFilters
                     if (hue >= 360.0)
                     {
                         hue -= 360.0;
+                    }
+                    if (hue < 0.0)
+                    {
+                        hue += 360.0;
                     }
                     saturation += saturationOffset;
                     if (saturation < 0.0)
