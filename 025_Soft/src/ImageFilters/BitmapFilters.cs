@@ -1019,8 +1019,8 @@ namespace ImageFilters
                     {
                         saturation = 255.0 * range / (510.0 - total);
                     }
-                    // When range is 0, this division gives NaN. Saturation is 0 in that case, so
-                    // the grey branch below ignores hue.
+                    // When range is 0 (a grey pixel), this division gives NaN. Such a pixel takes
+                    // the grey branch below whatever the saturation offset, so hue is not used.
                     double hue = hueBase + 60.0 * hueDelta / range;
                     if (hue < 0.0)
                     {
@@ -1059,7 +1059,7 @@ namespace ImageFilters
                     {
                         lightness = 255.0;
                     }
-                    if (saturation == 0.0)
+                    if ((range == 0.0) || (saturation == 0.0))
                     {
                         red = lightness;
                         green = lightness;
@@ -1249,7 +1249,7 @@ namespace ImageFilters
                     {
                         lightness = 255.0;
                     }
-                    if (saturation == 0.0)
+                    if ((range == 0.0) || (saturation == 0.0))
                     {
                         red = lightness;
                         green = lightness;
