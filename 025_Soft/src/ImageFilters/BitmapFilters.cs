@@ -742,7 +742,7 @@ namespace ImageFilters
             float maxSaturation = 0f;
             float minSaturation = 1f;
             float maxValue = 0f;
-            float minValue = 1f;
+            float minValue = 255f;
             for (int y = 0; y < height; y++)
             {
                 for (int x = 0; x < width; x++)
@@ -781,9 +781,9 @@ namespace ImageFilters
                     RGBToHSV(pixel.R, pixel.G, pixel.B, out hue, out saturation, out value);
                     if (maxSaturation != minSaturation)
                     {
-                        // Min/Max are used because the initial sentinels (max 0, min 1) may end up
-                        // swapped if no pixel updates them. Saturation is stretched linearly to
-                        // 0..1.
+                        // Min/Max are used because the initial sentinels (max 0, min 1 or 255) may
+                        // end up swapped if no pixel updates them. Saturation is stretched linearly
+                        // to 0..1.
                         saturation = (saturation - Math.Min(maxSaturation, minSaturation)) / (Math.Max(maxSaturation, minSaturation) - Math.Min(maxSaturation, minSaturation));
                     }
                     if (maxValue != minValue)
