@@ -1805,9 +1805,10 @@ namespace ImageFilters
                     byte* row = scan0 + (y * stride);
                     for (x = 0; x < width; x++)
                     {
-                        // Pixels below the threshold become black and all others become white. The
-                        // caller's bitmap is modified in place and returned.
-                        row[0] = row[1] = row[2] = (byte)((gray[x + (y * width)] < threshold) ? 0 : 0xff);
+                        // Pixels at or below the threshold (the background class above) become
+                        // black and all others become white. The caller's bitmap is modified in
+                        // place and returned.
+                        row[0] = row[1] = row[2] = (byte)((gray[x + (y * width)] <= threshold) ? 0 : 0xff);
                         row += bytesPerPixel;
                     }
                 }
