@@ -1321,13 +1321,16 @@ namespace VideoCombine
         {
             var list = obj as List<VideoFile>;
             var vf = ImportFiles(_names);
-            for (int i = 0; i < vf.Count; i++)
+            var encoders = _frameEncoders == null ? null : new List<FrameEncoder>();
+            for (int i = 0, j = 0; i < vf.Count; i++)
             {
                 if (list != null)
                 {
-                    // list is indexed by position in vf. ImportFiles drops pictures and unreadable
-                    // files, so positions can shift and list[i] may belong to a different file.
-                    var item = list[i];
+                    // ImportFiles drops pictures and unreadable files, so the item (and frame
+                    // encoder) of vf[i] is the next one in list that names its file.
+                    while (new FileInfo(list[j].FullName).FullName != vf[i].FullName) j++;
+                    if (encoders != null) encoders.Add(_frameEncoders[j]);
+                    var item = list[j++];
                     if (item != null)
                     {
                         vf[i].StartPosition = item.StartPosition;
@@ -1335,6 +1338,7 @@ namespace VideoCombine
                     }
                 }
             }
+            _frameEncoders = encoders;
             var syVideo = GetVideoInfo(vf, _outFileName, _jointype);
             SetCombinInfoEx(syVideo);
         }

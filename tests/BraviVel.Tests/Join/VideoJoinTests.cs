@@ -105,6 +105,22 @@ namespace BraviVel.Tests.Join
         }
 
         [Fact]
+        public void EachClipKeepsItsOwnTrimWhenAPictureIsLeftOut()
+        {
+            // The per-clip join with trims: the picture before the clips is left out, and the trim of a (frames 10-19)
+            // stays with a while b is joined whole.
+            string picture = Path.Combine(folder, "p.png");
+            using (var bitmap = new System.Drawing.Bitmap(16, 16))
+                bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            var clips = new List<string> { picture, Clip("a.avi", "160x120", 2) + "@10-19", Clip("b.avi", "160x120", 1.6) };
+            string output = Path.Combine(folder, "trimmed.mp4");
+
+            Join(clips, output);
+
+            Assert.Equal(10 + 40, Probe(output)[2]);
+        }
+
+        [Fact]
         public void TheSameJoinerJoinsASecondTime()
         {
             var clips = new List<string> { Clip("a.avi", "160x120", 2), Clip("b.avi", "160x120", 1) };
