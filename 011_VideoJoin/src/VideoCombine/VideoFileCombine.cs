@@ -1074,6 +1074,10 @@ namespace VideoCombine
 
                 _isCancel = false;
             }
+            else
+            {
+                CombineOver(100);
+            }
         }
 
         /// <summary>

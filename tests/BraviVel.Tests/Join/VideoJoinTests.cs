@@ -161,6 +161,46 @@ namespace BraviVel.Tests.Join
         }
 
         [Fact]
+        public void HikFilesWhoseFramesCheckOutAreJoinedWithRenumberedFramesAndReportDone()
+        {
+            // Files marked MKHJ holding 120 frames (24-byte header: tag 1, number, time stamp, 704, 576, length 100) of
+            // frame numbers 2, 4, ... and time stamps 40, 80, ...: the second file's frames follow the first one's numbering.
+            var files = new List<VideoCombine.VideoFile>();
+            for (int i = 0; i < 2; i++)
+            {
+                var data = new byte[40 + 120 * 124];
+                System.Text.Encoding.ASCII.GetBytes("MKHJ").CopyTo(data, 0);
+                for (int f = 0; f < 120; f++)
+                {
+                    int at = 40 + f * 124;
+                    data[at] = 1;
+                    BitConverter.GetBytes(2 * (f + 1)).CopyTo(data, at + 4);
+                    BitConverter.GetBytes(40 * (f + 1)).CopyTo(data, at + 8);
+                    BitConverter.GetBytes((ushort)704).CopyTo(data, at + 12);
+                    BitConverter.GetBytes((ushort)576).CopyTo(data, at + 14);
+                    data[at + 16] = 100;
+                }
+                string file = Path.Combine(folder, "hik" + i + ".mp4");
+                File.WriteAllBytes(file, data);
+                files.Add(new VideoCombine.VideoFile { FullName = file, Resolution = "704*576", TimeLength = 5, FrameRate = 25, VType = "mp4" });
+            }
+            string output = Path.Combine(folder, "hik.mp4");
+            var done = new ManualResetEventSlim();
+            var combine = new VideoFileCombine();
+            combine.AddCombinePosEvent(pos => { if (pos >= 100) done.Set(); });
+
+            combine.StartConmbine(files, output, JoinTypeEnum.HikVideo);
+
+            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            byte[] joined = File.ReadAllBytes(output);
+            // The first file whole, 160 filler frames, the second file from its first frame.
+            int second = 40 + 120 * 124 + 160 * 24;
+            Assert.Equal(second + 120 * 124, joined.Length);
+            Assert.Equal(240 + 2, BitConverter.ToInt32(joined, second + 4));
+            Assert.Equal(4800 + 40, BitConverter.ToInt32(joined, second + 8));
+        }
+
+        [Fact]
         public void ImportGivesLengthSizeAndCover()
         {
             // What GetVideoInfoWindow.ImportFiles does for each file, and its cover folder beside the program.
