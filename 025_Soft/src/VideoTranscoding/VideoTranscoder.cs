@@ -504,10 +504,12 @@ namespace VideoTranscoding
                 catch { }
             }
 
+            Monitor.Enter(_objlockFrame);
             while (_frameDataQueue.Count != 0)
             {
                 _frameDataQueue.Dequeue().Dispose();
             }
+            Monitor.Exit(_objlockFrame);
             _transcoding = false;
 
             // Releases a producer that may still be waiting on a full queue, so the decoder thread
