@@ -387,6 +387,7 @@ namespace VideoTranscoding
                 Thread.Sleep(10);
             }
 
+            Exception error = null;
             // Frames still queued when decoding ends are written too, unless the run was stopped.
             while (!_decoderStoped || (_frameDataQueue.Count > 0 && !_deleteOnStop))
             {
@@ -464,8 +465,9 @@ namespace VideoTranscoding
                             if (toReport != null)
                                 this._isCreateEncoder = _frameRecorder.OpenOutput(this._destFile, _modifyWidth, _modifyHeight, (int)_srcChromaType, _ffEncodeParam, frameRate, _srcDecoder.AudioSamplesPerSec, _srcDecoder.AudioChannel, _srcDecoder.AudioSampleBitPer);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            error = ex;
                             if (toReport != null)
                             {
                                 toReport.Dispose();
@@ -475,6 +477,7 @@ namespace VideoTranscoding
 
                         if (this._isCreateEncoder == false)
                         {
+                            error = new IOException("Cannot open output file " + this._destFile);
                             if (toReport != null)
                             {
                                 toReport.Dispose();
@@ -522,8 +525,8 @@ namespace VideoTranscoding
             if (_runCompleted != null)
             {
                 // The Cancelled flag of the completion args is true when the run was stopped
-                // through Stop.
-                _runCompleted(this, new RunWorkerCompletedEventArgs(null, null, _deleteOnStop));
+                // through Stop; Error tells why the output could not be opened.
+                _runCompleted(this, new RunWorkerCompletedEventArgs(null, error, _deleteOnStop));
             }
             try
             {

@@ -73,11 +73,12 @@ namespace BraviVel.Tests.Video
             return Run("ffmpeg", "-v error -i \"" + file + "\" -vf \"select=eq(n\\," + n + ")\" -vsync 0 -frames:v 1 -f rawvideo -pix_fmt bgr24 -");
         }
 
-        /// <summary>A transcode's events: progress values in order, and how often Completed came.</summary>
+        /// <summary>A transcode's events: progress values in order, how often Completed came and its error.</summary>
         private class Events
         {
             public readonly System.Collections.Concurrent.ConcurrentQueue<int> Progress = new System.Collections.Concurrent.ConcurrentQueue<int>();
             public int Completions;
+            public Exception Error;
             public readonly ManualResetEvent Completed = new ManualResetEvent(false);
 
             public Events(VideoTranscoder transcoder)
@@ -85,6 +86,8 @@ namespace BraviVel.Tests.Video
                 transcoder.ProgressChanged += (s, e) => Progress.Enqueue(e.ProgressPercentage);
                 transcoder.Completed += (s, e) =>
                 {
+                    // The SDK transcoder completes with no arguments.
+                    Error = e?.Error;
                     Interlocked.Increment(ref Completions);
                     Completed.Set();
                 };
@@ -259,10 +262,12 @@ namespace BraviVel.Tests.Video
                 run.Wait();
                 if (c.Size == null)
                 {
-                    // MovFileWriter's encoder cannot open a .soft file, so the transcoder writes nothing.
+                    // MovFileWriter's encoder cannot open a .soft file, so the transcoder writes nothing and says so.
                     Assert.False(File.Exists(target));
+                    Assert.IsType<IOException>(run.Error);
                     continue;
                 }
+                Assert.Null(run.Error);
                 Assert.Equal(c.Size.Concat(new[] { Frames }), Probe(target));
             }
         }
