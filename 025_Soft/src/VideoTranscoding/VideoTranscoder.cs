@@ -112,9 +112,9 @@ namespace VideoTranscoding
             if (!string.IsNullOrEmpty(destFile))
             {
                 string destFolder = Path.GetDirectoryName(destFile);
-                // GetDirectoryName returns null for a root path, so creation is only attempted for
-                // a real parent folder.
-                if (!Directory.Exists(destFolder) && destFolder != null)
+                // GetDirectoryName returns null for a root path and an empty string for a bare file
+                // name, so creation is only attempted for a real parent folder.
+                if (!Directory.Exists(destFolder) && !string.IsNullOrEmpty(destFolder))
                 {
                     Directory.CreateDirectory(destFolder);
                 }

@@ -152,6 +152,24 @@ namespace BraviVel.Tests.Video
                 Assert.True(Math.Abs(picture[outside] - source[outside]) < 40 && Math.Abs(picture[outside + 1] - source[outside + 1]) < 40);
             }
         }
+        [Fact]
+        public void ATargetWithoutFolderIsWrittenInTheCurrentFolder()
+        {
+            string target = "bvcut-" + Guid.NewGuid().ToString("N") + ".mp4";
+            try
+            {
+                var transcoder = new VideoTranscoder(Clip, target, TranscoderType.Normal, true);
+                var run = new Events(transcoder);
+                Assert.True(Start(transcoder));
+                run.Wait();
+                Assert.Equal(new[] { Width, Height, Frames }, Probe(Path.GetFullPath(target)));
+            }
+            finally
+            {
+                File.Delete(target);
+            }
+        }
+
         /// <summary>An MPEG transport stream of 100 frames (4 s, noisy so that it is several MB), which a byte-range cut keeps playable.</summary>
         private string MakeStream()
         {
