@@ -70,7 +70,7 @@ namespace SvacDecoder
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void Start()
+		public override int Start()
 		{
 			// Resets the tracked position before playing so playback starts from frame 0.
 			base.SetPosition(0);
@@ -84,6 +84,7 @@ namespace SvacDecoder
 			{
 				OnSnaped();
 			}
+			return 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
