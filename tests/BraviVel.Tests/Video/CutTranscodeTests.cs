@@ -152,6 +152,7 @@ namespace BraviVel.Tests.Video
                 Assert.True(Math.Abs(picture[outside] - source[outside]) < 40 && Math.Abs(picture[outside + 1] - source[outside + 1]) < 40);
             }
         }
+
         [Fact]
         public void ATargetWithoutFolderIsWrittenInTheCurrentFolder()
         {
