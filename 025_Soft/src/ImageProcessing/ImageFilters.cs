@@ -606,11 +606,11 @@ namespace ImageProcessing
                     for (x = 0; x < width; ++x)
                     {
                         // Each channel is scaled by maxGray divided by the average of its bright
-                        // pixels. This maps the reference white to gray. A bright-area channel
-                        // average of 0 would make this divide by zero.
-                        int blue = (*row * maxGray) / sumBlue;
-                        int green = (row[1] * maxGray) / sumGreen;
-                        int red = (row[2] * maxGray) / sumRed;
+                        // pixels. This maps the reference white to gray. A channel whose bright-area
+                        // average is 0 (pure red highlights have no blue or green) is left as it is.
+                        int blue = sumBlue == 0 ? *row : (*row * maxGray) / sumBlue;
+                        int green = sumGreen == 0 ? row[1] : (row[1] * maxGray) / sumGreen;
+                        int red = sumRed == 0 ? row[2] : (row[2] * maxGray) / sumRed;
                         if (red > 255) red = 255; else if (red < 0) red = 0;
                         if (green > 255) green = 255; else if (green < 0) green = 0;
                         if (blue > 255) blue = 255; else if (blue < 0) blue = 0;

@@ -175,6 +175,34 @@ namespace BraviVel.Tests.Video
                 Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(0, 1).ToArgb());
         }
 
+        private static Bitmap Filtered(string filter, params object[] args)
+        {
+            return (Bitmap)typeof(VideoPlayer).Assembly.GetType("ImageProcessing.ImageFilters").GetMethod(filter).Invoke(null, args);
+        }
+
+        private static Bitmap Filled(int width, int height, Color color)
+        {
+            var bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+                graphics.Clear(color);
+            return bitmap;
+        }
+
+        [Fact]
+        public void WhiteBalanceTakesPureRedHighlights()
+        {
+            // The brightest 2% are one pure red pixel: its blue and green averages are 0, so those channels stay as they are.
+            using (Bitmap image = Filled(10, 10, Color.FromArgb(50, 50, 50)))
+            {
+                image.SetPixel(0, 0, Color.FromArgb(255, 0, 0));
+                using (Bitmap balanced = Filtered("AutoWhiteBalance", image))
+                {
+                    Assert.Equal(Color.FromArgb(85, 0, 0).ToArgb(), balanced.GetPixel(0, 0).ToArgb());
+                    Assert.Equal(Color.FromArgb(16, 50, 50).ToArgb(), balanced.GetPixel(5, 5).ToArgb());
+                }
+            }
+        }
+
         [Fact]
         public void LmDecoderHandsAnI420FrameOnAsI420()
         {
