@@ -1004,7 +1004,10 @@ namespace ImageProcessing
         public static Image AdjustHsbFactors(Image image, double saturation, double brightness, double hue)
         {
             // This uses GetPixel and SetPixel, so it works on any pixel format those calls accept
-            // and keeps alpha.
+            // and keeps alpha. The percentage arguments become deltas on a 0..255 scale, as in
+            // AdjustHslFactors.
+            double saturationDelta = 127.0 * saturation / 100.0;
+            double brightnessDelta = 127.0 * brightness / 100.0;
             Bitmap bitmap = (Bitmap)image.Clone();
             int width = bitmap.Width;
             int height = bitmap.Height;
@@ -1044,13 +1047,10 @@ namespace ImageProcessing
                         // a negative shift, can leave the angle outside 0..360.
                         hueAngle = hueAngle + (double)hue;
                         if (hueAngle >= 360.0) hueAngle = hueAngle - 360.0;
-                        // The saturation and lightness used here come from GDI+ in 0..1, not from
-                        // the 0..255 values computed above. Because of this, the 127.5 split and
-                        // the /255 factors below act on much smaller numbers.
-                        sat = pixel.GetSaturation();
+                        sat = sat + (double)saturationDelta;
                         if (sat < 0.0) sat = 0.0;
                         if (sat > 255.0) sat = 255.0;
-                        light = pixel.GetBrightness();
+                        light = light + (double)brightnessDelta;
                         if (light < 0.0) light = 0.0;
                         if (light > 255.0) light = 255.0;
                         if (sat == 0.0) { red = light; green = light; blue = light; }
@@ -1082,8 +1082,7 @@ namespace ImageProcessing
                             else if (angle < 240.0) blue = low + span * (4.0 - angle * 0.0166666666666666666666666666666667);
                             else blue = low;
                         }
-                        // Channels above 1 are saturated to 255 and the rest are scaled by 255.
-                        bitmap.SetPixel(x, y, Color.FromArgb((int)alpha, red > 1 ? 255 : (int)(red * 255.0), green > 1 ? 255 : (int)(green * 255.0), blue > 1 ? 255 : (int)(blue * 255.0)));
+                        bitmap.SetPixel(x, y, Color.FromArgb((int)alpha, (int)red, (int)green, (int)blue));
                     }
                 }
             }

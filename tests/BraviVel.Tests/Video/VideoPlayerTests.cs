@@ -204,6 +204,21 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void PixelwiseHslAdjustmentGivesTheColoursOfTheLockedOne()
+        {
+            // AdjustHsbFactors (GetPixel/SetPixel) takes the same percentages as AdjustHslFactors (locked rows).
+            using (Bitmap image = Filled(3, 1, Color.FromArgb(40, 120, 200)))
+            {
+                image.SetPixel(1, 0, Color.FromArgb(255, 0, 0));
+                image.SetPixel(2, 0, Color.FromArgb(200, 180, 20));
+                using (Bitmap locked = Filtered("AdjustHslFactors", image, 30.0, 20.0, 0.0))
+                using (Bitmap pixelwise = Filtered("AdjustHsbFactors", image, 30.0, 20.0, 0.0))
+                    for (int x = 0; x < 3; x++)
+                        Assert.Equal(locked.GetPixel(x, 0), pixelwise.GetPixel(x, 0));
+            }
+        }
+
+        [Fact]
         public void LmDecoderHandsAnI420FrameOnAsI420()
         {
             // The LM SDK's decode callback with an 8x8 I420 frame (96 bytes); LM_FRAME_INFO is five ints.
