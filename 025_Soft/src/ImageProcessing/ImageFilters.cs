@@ -940,15 +940,14 @@ namespace ImageProcessing
                         delta = maximum - minimum;
                         sum = maximum + minimum;
                         light = 0.5 * sum;
-                        // A gray pixel (delta 0) gets saturation 0. The hue assignment after the
-                        // if/else still runs and divides by zero, but the gray output branch never
-                        // reads that hue.
+                        // A gray pixel (delta 0) gets saturation 0 and hue 0; a saturation delta
+                        // can still send it through the colour branch, which reads that hue.
                         if (delta == 0) { hueAngle = 0.0; sat = 0.0; }
                         else if (light < 127.5)
                             sat = 255.0 * delta / sum;
                         else
                             sat = 255.0 * delta / (510.0 - sum);
-                        hueAngle = hueOffset + 60.0 * hueNumerator / delta;
+                        hueAngle = delta == 0 ? 0.0 : hueOffset + 60.0 * hueNumerator / delta;
                         if (hueAngle < 0.0) hueAngle = hueAngle + 360.0;
                         if (hueAngle >= 360.0) hueAngle = hueAngle - 360.0;
                         if (hueAngle >= 360.0) hueAngle = hueAngle - 360.0;
@@ -1040,7 +1039,7 @@ namespace ImageProcessing
                             sat = 255.0 * delta / sum;
                         else
                             sat = 255.0 * delta / (510.0 - sum);
-                        hueAngle = hueOffset + 60.0 * hueNumerator / delta;
+                        hueAngle = delta == 0 ? 0.0 : hueOffset + 60.0 * hueNumerator / delta;
                         if (hueAngle < 0.0) hueAngle = hueAngle + 360.0;
                         if (hueAngle >= 360.0) hueAngle = hueAngle - 360.0;
                         // The hue shift is added and then wrapped once. A shift of 360 or more, or

@@ -219,6 +219,19 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void HslSaturationKeepsTheLightnessOfAGrayPixel()
+        {
+            // Gray 100 has hue 0; +30% saturation (38.1 on 0..255) spreads it to 114.9 and 85.1 about its lightness.
+            using (Bitmap image = Filled(1, 1, Color.FromArgb(100, 100, 100)))
+            using (Bitmap locked = Filtered("AdjustHslFactors", image, 30.0, 0.0, 0.0))
+            using (Bitmap pixelwise = Filtered("AdjustHsbFactors", image, 30.0, 0.0, 0.0))
+            {
+                Assert.Equal(Color.FromArgb(114, 85, 85), locked.GetPixel(0, 0));
+                Assert.Equal(Color.FromArgb(114, 85, 85), pixelwise.GetPixel(0, 0));
+            }
+        }
+
+        [Fact]
         public void LmDecoderHandsAnI420FrameOnAsI420()
         {
             // The LM SDK's decode callback with an 8x8 I420 frame (96 bytes); LM_FRAME_INFO is five ints.
