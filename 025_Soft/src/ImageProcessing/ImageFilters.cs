@@ -700,9 +700,8 @@ namespace ImageProcessing
                     float saturation = pixel.GetSaturation();
                     float value = pixel.GetBrightness();
                     // The GDI+ hue, saturation and brightness values are overwritten here. The RGB
-                    // bytes go in as 0..255, so value comes out in 0..255 while saturation stays
-                    // in 0..1.
-                    RgbToHsv(pixel.R, pixel.G, pixel.B, ref hue, ref saturation, ref value);
+                    // bytes go in scaled to 0..1, so value comes out in 0..1 like saturation.
+                    RgbToHsv(pixel.R / 255f, pixel.G / 255f, pixel.B / 255f, ref hue, ref saturation, ref value);
                     if (saturation > maxSaturation) maxSaturation = saturation;
                     if (saturation < minSaturation) minSaturation = saturation;
                     if (value > maxValue) maxValue = value;
@@ -717,7 +716,7 @@ namespace ImageProcessing
                     float hue = pixel.GetHue();
                     float saturation = pixel.GetSaturation();
                     float value = pixel.GetBrightness();
-                    RgbToHsv(pixel.R, pixel.G, pixel.B, ref hue, ref saturation, ref value);
+                    RgbToHsv(pixel.R / 255f, pixel.G / 255f, pixel.B / 255f, ref hue, ref saturation, ref value);
                     // The stretch is skipped when all pixels share the same value, which avoids
                     // dividing by zero.
                     if (maxSaturation != minSaturation) saturation = (saturation - Math.Min(maxSaturation, minSaturation)) / (Math.Max(maxSaturation, minSaturation) - Math.Min(maxSaturation, minSaturation));

@@ -232,6 +232,21 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void SaturationStretchTakesTheDarkestValueWithoutBlack()
+        {
+            // Values 100 and 200 (of 255), no black pixel: the stretch maps them to 0 and 1.
+            using (Bitmap image = Filled(2, 1, Color.FromArgb(100, 50, 50)))
+            {
+                image.SetPixel(1, 0, Color.FromArgb(200, 100, 100));
+                using (Bitmap stretched = Filtered("StretchSaturation", image))
+                {
+                    Assert.Equal(Color.FromArgb(0, 0, 0), stretched.GetPixel(0, 0));
+                    Assert.Equal(Color.FromArgb(255, 127, 127), stretched.GetPixel(1, 0));
+                }
+            }
+        }
+
+        [Fact]
         public void LmDecoderHandsAnI420FrameOnAsI420()
         {
             // The LM SDK's decode callback with an 8x8 I420 frame (96 bytes); LM_FRAME_INFO is five ints.
