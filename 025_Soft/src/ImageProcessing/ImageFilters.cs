@@ -1542,7 +1542,7 @@ namespace ImageProcessing
                         row = scan0 + (y * stride);
                         for (x = 0; x < width; ++x)
                         {
-                            *row = row[1] = row[2] = (byte)((gray[x + (y * width)] < threshold) ? 0 : 255);
+                            *row = row[1] = row[2] = (byte)((gray[x + (y * width)] <= threshold) ? 0 : 255);
                             row += bytesPerPixel;
                         }
                     }

@@ -247,6 +247,23 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void OtsuThresholdSplitsABrightNineMegapixelImage()
+        {
+            // 3000x3000: a band of gray 164 over gray 239 over gray 251. The pixels at the chosen level are in its dark class.
+            using (Bitmap image = Filled(3000, 3000, Color.FromArgb(251, 251, 251)))
+            {
+                using (Graphics graphics = Graphics.FromImage(image))
+                {
+                    graphics.FillRectangle(new SolidBrush(Color.FromArgb(239, 239, 239)), 0, 0, 3000, 1529);
+                    graphics.FillRectangle(new SolidBrush(Color.FromArgb(164, 164, 164)), 0, 0, 3000, 15);
+                }
+                Filtered("OtsuThreshold", image);
+                Assert.Equal(Color.FromArgb(0, 0, 0), image.GetPixel(0, 0));
+                Assert.Equal(Color.FromArgb(255, 255, 255), image.GetPixel(0, 1529));
+            }
+        }
+
+        [Fact]
         public void LmDecoderHandsAnI420FrameOnAsI420()
         {
             // The LM SDK's decode callback with an 8x8 I420 frame (96 bytes); LM_FRAME_INFO is five ints.
