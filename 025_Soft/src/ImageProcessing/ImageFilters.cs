@@ -1498,8 +1498,8 @@ namespace ImageProcessing
                     int threshold = 0;
                     int backgroundCount = 0;
                     int foregroundCount = 0;
-                    int backgroundSum = 0;
-                    int foregroundSum = 0;
+                    long backgroundSum = 0;
+                    long foregroundSum = 0;
                     double backgroundMean = 0;
                     double foregroundMean = 0;
                     double variance = 0;

@@ -249,7 +249,8 @@ namespace BraviVel.Tests.Video
         [Fact]
         public void OtsuThresholdSplitsABrightNineMegapixelImage()
         {
-            // 3000x3000: a band of gray 164 over gray 239 over gray 251. The pixels at the chosen level are in its dark class.
+            // 3000x3000: a band of gray 164 over gray 239 over gray 251, 2.2 billion in all (past int.MaxValue). The best
+            // split lies between 239 and 251, and the pixels at the chosen level are in its dark class.
             using (Bitmap image = Filled(3000, 3000, Color.FromArgb(251, 251, 251)))
             {
                 using (Graphics graphics = Graphics.FromImage(image))
@@ -259,6 +260,7 @@ namespace BraviVel.Tests.Video
                 }
                 Filtered("OtsuThreshold", image);
                 Assert.Equal(Color.FromArgb(0, 0, 0), image.GetPixel(0, 0));
+                Assert.Equal(Color.FromArgb(0, 0, 0), image.GetPixel(0, 1528));
                 Assert.Equal(Color.FromArgb(255, 255, 255), image.GetPixel(0, 1529));
             }
         }
