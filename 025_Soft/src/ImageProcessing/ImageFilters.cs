@@ -1041,9 +1041,10 @@ namespace ImageProcessing
                         hueAngle = delta == 0 ? 0.0 : hueOffset + 60.0 * hueNumerator / delta;
                         if (hueAngle < 0.0) hueAngle = hueAngle + 360.0;
                         if (hueAngle >= 360.0) hueAngle = hueAngle - 360.0;
-                        // The hue shift is added and then wrapped once. A shift of 360 or more, or
-                        // a negative shift, can leave the angle outside 0..360.
+                        // The hue shift is added and then wrapped once each way. A shift beyond
+                        // -360..360 can leave the angle outside 0..360.
                         hueAngle = hueAngle + (double)hue;
+                        if (hueAngle < 0.0) hueAngle = hueAngle + 360.0;
                         if (hueAngle >= 360.0) hueAngle = hueAngle - 360.0;
                         sat = sat + (double)saturationDelta;
                         if (sat < 0.0) sat = 0.0;

@@ -232,6 +232,15 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void HslHueShiftBackTurnsRedToBlue()
+        {
+            // Hue 0 shifted by -120 is 240.
+            using (Bitmap image = Filled(1, 1, Color.FromArgb(255, 0, 0)))
+            using (Bitmap pixelwise = Filtered("AdjustHsbFactors", image, 0.0, 0.0, -120.0))
+                Assert.Equal(Color.FromArgb(0, 0, 255), pixelwise.GetPixel(0, 0));
+        }
+
+        [Fact]
         public void SaturationStretchTakesTheDarkestValueWithoutBlack()
         {
             // Values 100 and 200 (of 255), no black pixel: the stretch maps them to 0 and 1.
