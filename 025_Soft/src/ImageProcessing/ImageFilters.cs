@@ -904,7 +904,7 @@ namespace ImageProcessing
         public static Image AdjustHslFactors(Image image, double saturation, double lightness, double hue)
         {
             // The percentage arguments are turned into deltas on a 0..255 scale. For example, a
-            // value of 50 gives 63.5. The hue argument is never applied in this method.
+            // value of 50 gives 63.5. The hue argument is a shift in degrees.
             double saturationDelta = 127.0 * saturation / 100.0;
             double lightnessDelta = 127.0 * lightness / 100.0;
             unsafe
@@ -949,6 +949,8 @@ namespace ImageProcessing
                         hueAngle = delta == 0 ? 0.0 : hueOffset + 60.0 * hueNumerator / delta;
                         if (hueAngle < 0.0) hueAngle = hueAngle + 360.0;
                         if (hueAngle >= 360.0) hueAngle = hueAngle - 360.0;
+                        hueAngle = hueAngle + (double)hue;
+                        if (hueAngle < 0.0) hueAngle = hueAngle + 360.0;
                         if (hueAngle >= 360.0) hueAngle = hueAngle - 360.0;
                         sat = sat + (double)saturationDelta;
                         if (sat < 0.0) sat = 0.0;

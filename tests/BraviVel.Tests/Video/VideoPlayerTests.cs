@@ -236,8 +236,12 @@ namespace BraviVel.Tests.Video
         {
             // Hue 0 shifted by -120 is 240.
             using (Bitmap image = Filled(1, 1, Color.FromArgb(255, 0, 0)))
+            using (Bitmap locked = Filtered("AdjustHslFactors", image, 0.0, 0.0, -120.0))
             using (Bitmap pixelwise = Filtered("AdjustHsbFactors", image, 0.0, 0.0, -120.0))
+            {
+                Assert.Equal(Color.FromArgb(0, 0, 255), locked.GetPixel(0, 0));
                 Assert.Equal(Color.FromArgb(0, 0, 255), pixelwise.GetPixel(0, 0));
+            }
         }
 
         [Fact]
