@@ -596,9 +596,8 @@ namespace ImageProcessing
                         row += 3;
                     }
                 }
-                // When no pixel passes, the original image is returned and not the clone, and the
-                // clone stays locked.
-                if (count == 0) return image;
+                // When no pixel passes, the clone is returned as it is.
+                if (count == 0) { bitmap.UnlockBits(data); return bitmap; }
                 sumBlue /= count; sumGreen /= count; sumRed /= count;
                 for (y = 0; y < height; ++y)
                 {
