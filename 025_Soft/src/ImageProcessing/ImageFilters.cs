@@ -1090,8 +1090,8 @@ namespace ImageProcessing
         }
 
         /// <summary>
-        /// This inverts B, G and R on a clone with a fixed 3-byte step, so it matches only 24bpp
-        /// layouts.
+        /// This inverts B, G and R on a clone, stepping by its pixel size, so a 32bpp pixel keeps
+        /// its fourth (alpha) byte.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Bitmap InvertColors(Image image)
@@ -1113,7 +1113,7 @@ namespace ImageProcessing
                     for (x = 0; x < width; ++x)
                     {
                         *row = (byte)(255 - *row); row[1] = (byte)(255 - row[1]); row[2] = (byte)(255 - row[2]);
-                        row += 3;
+                        row += Image.GetPixelFormatSize(bitmap.PixelFormat) / 8;
                     }
                 }
             }

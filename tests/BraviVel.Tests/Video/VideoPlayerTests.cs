@@ -279,6 +279,17 @@ namespace BraviVel.Tests.Video
         }
 
         [Fact]
+        public void AdvancedSharpenThenInvertGivesTheInvertedColours()
+        {
+            // Laplacian sharpening hands a 32bpp ARGB bitmap on to the inversion.
+            var renderParams = new RenderParams { IsUseAdvanceSharp = true, IsUseInverseColor = true };
+            using (Bitmap image = Filled(8, 8, Color.FromArgb(10, 20, 30)))
+            using (Bitmap shown = MemoryRenderer.ApplayToImage(image, renderParams))
+                for (int x = 0; x < 6; x++)
+                    Assert.Equal(Color.FromArgb(245, 235, 225), shown.GetPixel(x, 2));
+        }
+
+        [Fact]
         public void LmDecoderHandsAnI420FrameOnAsI420()
         {
             // The LM SDK's decode callback with an 8x8 I420 frame (96 bytes); LM_FRAME_INFO is five ints.
