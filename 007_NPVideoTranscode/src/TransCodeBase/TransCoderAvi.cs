@@ -45,9 +45,13 @@ namespace TransCodeBase
 
         private void VideoCoder_Completed(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            _progress = 100;
+            // A run whose output could not be opened completes with an error (the SDK transcoder
+            // completes with no arguments) and is marked Error, keeping its progress.
+            bool failed = e != null && e.Error != null;
+            if (!failed)
+                _progress = 100;
             _isComplete = true;
-            CoderState = TransCoderState.Complete;
+            CoderState = failed ? TransCoderState.Error : TransCoderState.Complete;
             Watchtime.Stop();
             if (CompleteTaskEventhandle != null)
             {

@@ -258,6 +258,18 @@ namespace BraviVel.Tests.Transcode
         }
 
         [Fact]
+        public void ATaskWhoseOutputCannotBeOpenedEndsInError()
+        {
+            // The output name is taken by a folder, which the encoder cannot open as a file.
+            TransCoderManger manager = Manager(2);
+            TransCoderParamType param = Param(Clip("a", 1), 0, TranscoderType.Efficeo4MP4, ".mp4");
+            Directory.CreateDirectory(param.DstUrl);
+            manager.AddTaskCoder(param);
+            RunQueue(manager);
+            Assert.Equal(TransCoderState.Error, manager.AddCoderTasks[0].CoderState);
+        }
+
+        [Fact]
         public void ATaskPausedAndContinuedBeforeItStartedIsConvertedInItsTurn()
         {
             TransCoderManger manager = Manager(1);
