@@ -1102,6 +1102,7 @@ namespace ImageProcessing
             int width = bitmap.Width;
             int height = bitmap.Height;
             int stride = data.Stride;
+            int bytesPerPixel = Image.GetPixelFormatSize(bitmap.PixelFormat) / 8;
             int x, y;
             unsafe
             {
@@ -1113,7 +1114,7 @@ namespace ImageProcessing
                     for (x = 0; x < width; ++x)
                     {
                         *row = (byte)(255 - *row); row[1] = (byte)(255 - row[1]); row[2] = (byte)(255 - row[2]);
-                        row += Image.GetPixelFormatSize(bitmap.PixelFormat) / 8;
+                        row += bytesPerPixel;
                     }
                 }
             }
