@@ -131,18 +131,20 @@ namespace BraviVel.Tests.Join
             Assert.Equal(75, Probe(second)[2]);
         }
 
-        [Fact]
-        public void HikFilesWhoseFramesDoNotCheckOutAreJoinedBehindTheJoinHeader()
+        /// <summary>
+        /// Joins two files (the given bytes of file 0 and 1, marked MKHJ; 704x576, 25 fps, of the given length) as a Hik
+        /// join, waits for progress 100 and gives the output.
+        /// </summary>
+        private byte[] JoinHik(Func<int, byte[]> data, int timeLength)
         {
-            // Files marked MKHJ that hold no frame header: the frame check fails and the files are copied one after the other.
             var files = new List<VideoCombine.VideoFile>();
             for (int i = 0; i < 2; i++)
             {
-                var data = new byte[3000 + i];
-                System.Text.Encoding.ASCII.GetBytes("MKHJ").CopyTo(data, 0);
+                byte[] bytes = data(i);
+                System.Text.Encoding.ASCII.GetBytes("MKHJ").CopyTo(bytes, 0);
                 string file = Path.Combine(folder, "hik" + i + ".mp4");
-                File.WriteAllBytes(file, data);
-                files.Add(new VideoCombine.VideoFile { FullName = file, Resolution = "704*576", TimeLength = 10, FrameRate = 25, VType = "mp4" });
+                File.WriteAllBytes(file, bytes);
+                files.Add(new VideoCombine.VideoFile { FullName = file, Resolution = "704*576", TimeLength = timeLength, FrameRate = 25, VType = "mp4" });
             }
             string output = Path.Combine(folder, "hik.mp4");
             var done = new ManualResetEventSlim();
@@ -152,7 +154,15 @@ namespace BraviVel.Tests.Join
             combine.StartConmbine(files, output, JoinTypeEnum.HikVideo);
 
             Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-            byte[] joined = File.ReadAllBytes(output);
+            return File.ReadAllBytes(output);
+        }
+
+        [Fact]
+        public void HikFilesWhoseFramesDoNotCheckOutAreJoinedBehindTheJoinHeader()
+        {
+            // Files marked MKHJ that hold no frame header: the frame check fails and the files are copied one after the other.
+            byte[] joined = JoinHik(i => new byte[3000 + i], 10);
+
             Assert.Equal(40 + 3000 + 3001, joined.Length);
             Assert.Equal("VVID", System.Text.Encoding.ASCII.GetString(joined, 0, 4));
             Assert.Equal(20, BitConverter.ToInt32(joined, 12));
@@ -165,11 +175,9 @@ namespace BraviVel.Tests.Join
         {
             // Files marked MKHJ holding 120 frames (24-byte header: tag 1, number, time stamp, 704, 576, length 100) of
             // frame numbers 2, 4, ... and time stamps 40, 80, ...: the second file's frames follow the first one's numbering.
-            var files = new List<VideoCombine.VideoFile>();
-            for (int i = 0; i < 2; i++)
+            byte[] joined = JoinHik(i =>
             {
                 var data = new byte[40 + 120 * 124];
-                System.Text.Encoding.ASCII.GetBytes("MKHJ").CopyTo(data, 0);
                 for (int f = 0; f < 120; f++)
                 {
                     int at = 40 + f * 124;
@@ -180,19 +188,9 @@ namespace BraviVel.Tests.Join
                     BitConverter.GetBytes((ushort)576).CopyTo(data, at + 14);
                     data[at + 16] = 100;
                 }
-                string file = Path.Combine(folder, "hik" + i + ".mp4");
-                File.WriteAllBytes(file, data);
-                files.Add(new VideoCombine.VideoFile { FullName = file, Resolution = "704*576", TimeLength = 5, FrameRate = 25, VType = "mp4" });
-            }
-            string output = Path.Combine(folder, "hik.mp4");
-            var done = new ManualResetEventSlim();
-            var combine = new VideoFileCombine();
-            combine.AddCombinePosEvent(pos => { if (pos >= 100) done.Set(); });
+                return data;
+            }, 5);
 
-            combine.StartConmbine(files, output, JoinTypeEnum.HikVideo);
-
-            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-            byte[] joined = File.ReadAllBytes(output);
             // The first file whole, 160 filler frames, the second file from its first frame.
             int second = 40 + 120 * 124 + 160 * 24;
             Assert.Equal(second + 120 * 124, joined.Length);
