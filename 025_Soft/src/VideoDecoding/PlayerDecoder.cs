@@ -106,20 +106,21 @@ namespace VideoDecoding
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void Start()
+        public override int Start()
         {
             base.SetPosition(0);
             // Start reopens the file when the previous start cleared isOpened, so a second Start
             // after Stop creates a new player.
             if (!this.isOpened && !this.Open(this._fileName))
             {
-                return;
+                return 1;
             }
             CLSSDK.TC_Play(this.playerPort);
             // Plays at fast-forward speed 2.
             CLSSDK.TC_FastForward(this.playerPort, 2);
             this.isOpened = false;
             base.OnSnaped();
+            return 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
